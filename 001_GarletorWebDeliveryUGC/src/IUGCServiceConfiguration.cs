@@ -1,0 +1,9 @@
+using Garletor.Web.Delivery.Service;
+
+namespace Garletor.Web.Delivery.UGC
+{
+	public interface IUGCServiceConfiguration : IServiceConfiguration
+    {
+		bool UsingDiscoveryService { get; }
+    }
+}

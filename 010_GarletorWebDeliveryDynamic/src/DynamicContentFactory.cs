@@ -1,0 +1,56 @@
+using Garletor.Web.Delivery.Core;
+using System;
+
+namespace Garletor.Web.Delivery.Dynamic
+{
+	/// <summary>
+	/// Holds one lazily created instance of each retriever and assembler, shared by every caller.
+	/// </summary>
+	public static class DynamicContentFactory
+	{
+		static readonly Lazy<IPageContentAssembler> _pageContentAssembler = new Lazy<IPageContentAssembler>(() => new PageContentAssemblerImpl());
+		public static IPageContentAssembler PageContentAssembler { get { return _pageContentAssembler.Value; } }
+
+		static readonly Lazy<IDynamicMetaRetriever> _dynamicMetaRetriever = new Lazy<IDynamicMetaRetriever>(() => new DynamicMetaRetrieverImpl());
+		public static IDynamicMetaRetriever DynamicMetaRetriever { get { return _dynamicMetaRetriever.Value; } }
+
+		static readonly Lazy<IDynamicMappingsRetriever> _dynamicMappingsRetriever = new Lazy<IDynamicMappingsRetriever>(() => new DynamicMappingsRetrieverImpl());
+		public static IDynamicMappingsRetriever DynamicMappingsRetriever { get { return _dynamicMappingsRetriever.Value; } }
+
+		static readonly Lazy<IComponentPresentationAssembler> _componentPresentationAssembler = new Lazy<IComponentPresentationAssembler>(() => new ComponentPresentationAssemblerImpl());
+
+        public static IComponentPresentationAssembler ComponentPresentationAssembler(int publicationId)
+        {
+            // All overloads return the same assembler instance and overwrite its state, so
+            // concurrent callers with different publications or pages can see each other's values.
+            var assemblerImpl = (ComponentPresentationAssemblerImpl)_componentPresentationAssembler.Value;
+            // Page id is reset to -1 so a page set by an earlier caller is not sent with this
+            // request.
+            assemblerImpl.PageId = -1;
+            assemblerImpl.PublicationId = publicationId;
+
+            return assemblerImpl;
+        }
+
+        public static IComponentPresentationAssembler ComponentPresentationAssembler(int publicationId, int pageId)
+        {
+            var assemblerImpl = (ComponentPresentationAssemblerImpl)_componentPresentationAssembler.Value;
+            assemblerImpl.PageId = pageId;
+            assemblerImpl.PublicationId = publicationId;
+
+            return assemblerImpl;
+        }
+
+        public static IComponentPresentationAssembler ComponentPresentationAssembler(string itemUri)
+        {
+            var assemblerImpl = (ComponentPresentationAssemblerImpl)_componentPresentationAssembler.Value;
+            assemblerImpl.PageId = -1;
+            // Publication is reset before ItemUri is set, which assigns it again from the URI or
+            // leaves -1 if the URI does not parse.
+            assemblerImpl.PublicationId = -1;
+            assemblerImpl.ItemUri = itemUri;
+
+            return assemblerImpl;
+        }
+	}
+}

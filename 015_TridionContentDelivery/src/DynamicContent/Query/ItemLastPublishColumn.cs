@@ -1,0 +1,21 @@
+using Tridion.ContentDelivery.DynamicContent.Query;
+
+namespace Tridion.ContentDelivery.DynamicContent.Query
+{
+    #region Using
+
+    using Garletor.Web.Delivery.Broker.Querying.Sorting;
+
+    #endregion
+
+    /// <summary>
+    /// Sorts on the date the item was last published.
+    /// </summary>
+    public class ItemLastPublishColumn : SortColumn
+    {
+        public ItemLastPublishColumn()
+            : base(BrokerSortColumn.ITEMS_LAST_PUBLISHED_DATE)
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Tridion.ContentDelivery.DynamicContent.Query;
+
+namespace Tridion.ContentDelivery.DynamicContent.Query
+{
+    #region Using
+
+    using Garletor.Web.Delivery.Broker.Querying.Sorting;
+
+    #endregion
+
+    /// <summary>
+    /// Sorts on the item's minor version.
+    /// </summary>
+    public class ItemMinorVersionColumn : SortColumn
+    {
+        public ItemMinorVersionColumn()
+            : base(BrokerSortColumn.ITEMS_MINOR_VERSION)
+        {
+        }
+    }
+}

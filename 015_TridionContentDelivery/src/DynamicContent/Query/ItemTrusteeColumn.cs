@@ -1,0 +1,21 @@
+using Tridion.ContentDelivery.DynamicContent.Query;
+
+namespace Tridion.ContentDelivery.DynamicContent.Query
+{
+    #region Using
+
+    using Garletor.Web.Delivery.Broker.Querying.Sorting;
+
+    #endregion
+
+    /// <summary>
+    /// Sorts on the item trustee.
+    /// </summary>
+    public class ItemTrusteeColumn : SortColumn
+    {
+        public ItemTrusteeColumn()
+            : base(BrokerSortColumn.ITEMS_TRUSTEE)
+        {
+        }
+    }
+}

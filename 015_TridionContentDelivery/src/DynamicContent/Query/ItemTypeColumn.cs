@@ -1,0 +1,21 @@
+using Tridion.ContentDelivery.DynamicContent.Query;
+
+namespace Tridion.ContentDelivery.DynamicContent.Query
+{
+    #region Using
+
+    using Garletor.Web.Delivery.Broker.Querying.Sorting;
+
+    #endregion
+
+    /// <summary>
+    /// Sorts on the item type.
+    /// </summary>
+    public class ItemTypeColumn : SortColumn
+    {
+        public ItemTypeColumn()
+            : base(BrokerSortColumn.ITEMS_ITEM_TYPE)
+        {
+        }
+    }
+}
