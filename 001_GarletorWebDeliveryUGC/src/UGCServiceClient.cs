@@ -282,7 +282,7 @@ namespace Garletor.Web.Delivery.UGC
 				// unquoted query parameter.
 				ODataV2ClientAction action = new ODataV2ClientAction("CommentScoreIncrement", true);
 				action.Method = HttpMethod.Get;
-				action.WithQueryParam("commentId", commentId, true, AbstractODataRequest.QuotingMethod.None);
+				action.WithQueryParam("commentId", commentId, true, AbstractODataRequest.QuotingMethod.NONE);
 				Execute(action);
 			}
 			catch (Exception e)
@@ -302,7 +302,7 @@ namespace Garletor.Web.Delivery.UGC
 			{
 				ODataV2ClientAction action = new ODataV2ClientAction("CommentScoreDecrement", true);
 				action.Method = HttpMethod.Get;
-				action.WithQueryParam("commentId", commentId, true, AbstractODataRequest.QuotingMethod.None);
+				action.WithQueryParam("commentId", commentId, true, AbstractODataRequest.QuotingMethod.NONE);
 				Execute(action);
 			}
 			catch (Exception e)

@@ -763,3 +763,710 @@ namespace Garletor.Web.Context.OData.Client
         }
     }
 }
+namespace Garletor.Web.Context.OData.Client
+{
+    /// <summary>
+    /// There are no comments for ODataContextPropertyValue in the schema.
+    /// </summary>
+    [Microsoft.OData.Client.OriginalNameAttribute("ODataContextPropertyValue")]
+    public class ODataContextPropertyValue : System.ComponentModel.INotifyPropertyChanged
+    {
+        /// <summary>
+        /// There are no comments for Property BooleanValue in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("booleanValue")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public System.Nullable<bool> BooleanValue
+        {
+            get
+            {
+                return this._BooleanValue;
+            }
+            set
+            {
+                this._BooleanValue = value;
+                this.OnPropertyChanged("booleanValue");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataContextPropertyValue.BooleanValue in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private System.Nullable<bool> _BooleanValue;
+        /// <summary>
+        /// There are no comments for Property IntegerValue in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("integerValue")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public System.Nullable<int> IntegerValue
+        {
+            get
+            {
+                return this._IntegerValue;
+            }
+            set
+            {
+                this._IntegerValue = value;
+                this.OnPropertyChanged("integerValue");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataContextPropertyValue.IntegerValue in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private System.Nullable<int> _IntegerValue;
+        /// <summary>
+        /// There are no comments for Property FloatValue in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("floatValue")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public System.Nullable<double> FloatValue
+        {
+            get
+            {
+                return this._FloatValue;
+            }
+            set
+            {
+                this._FloatValue = value;
+                this.OnPropertyChanged("floatValue");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataContextPropertyValue.FloatValue in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private System.Nullable<double> _FloatValue;
+        /// <summary>
+        /// There are no comments for Property SetValue in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("setValue")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public System.Collections.ObjectModel.ObservableCollection<string> SetValue
+        {
+            get
+            {
+                return this._SetValue;
+            }
+            set
+            {
+                this._SetValue = value;
+                this.OnPropertyChanged("setValue");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataContextPropertyValue.SetValue in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private System.Collections.ObjectModel.ObservableCollection<string> _SetValue = new System.Collections.ObjectModel.ObservableCollection<string>();
+        /// <summary>
+        /// There are no comments for Property StringValue in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("stringValue")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public string StringValue
+        {
+            get
+            {
+                return this._StringValue;
+            }
+            set
+            {
+                this._StringValue = value;
+                this.OnPropertyChanged("stringValue");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataContextPropertyValue.StringValue in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private string _StringValue;
+        /// <summary>
+        /// There are no comments for Property VersionValue in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("versionValue")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public ODataVersion VersionValue
+        {
+            get
+            {
+                return this._VersionValue;
+            }
+            set
+            {
+                this._VersionValue = value;
+                this.OnPropertyChanged("versionValue");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataContextPropertyValue.VersionValue in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private ODataVersion _VersionValue;
+        /// <summary>
+        /// There are no comments for Property PathValue in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("pathValue")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public ODataContextSegmentPath PathValue
+        {
+            get
+            {
+                return this._PathValue;
+            }
+            set
+            {
+                this._PathValue = value;
+                this.OnPropertyChanged("pathValue");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataContextPropertyValue.PathValue in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private ODataContextSegmentPath _PathValue;
+        /// <summary>
+        /// There are no comments for Property Type in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("type")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public System.Nullable<ODataContextPropertyType> Type
+        {
+            get
+            {
+                return this._Type;
+            }
+            set
+            {
+                this._Type = value;
+                this.OnPropertyChanged("type");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataContextPropertyValue.Type in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private System.Nullable<ODataContextPropertyType> _Type;
+        /// <summary>
+        /// There are no comments for PropertyChanged in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        /// <summary>
+        /// There are no comments for OnPropertyChanged in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        protected virtual void OnPropertyChanged(string property)
+        {
+            if ((this.PropertyChanged != null))
+            {
+                this.PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(property));
+            }
+        }
+    }
+}
+namespace Garletor.Web.Context.OData.Client
+{
+    /// <summary>
+    /// There are no comments for ODataVersion in the schema.
+    /// </summary>
+    [Microsoft.OData.Client.OriginalNameAttribute("ODataVersion")]
+    public class ODataVersion : System.ComponentModel.INotifyPropertyChanged
+    {
+        /// <summary>
+        /// There are no comments for Property Name in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("name")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public string Name
+        {
+            get
+            {
+                return this._Name;
+            }
+            set
+            {
+                this._Name = value;
+                this.OnPropertyChanged("name");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataVersion.Name in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private string _Name;
+        /// <summary>
+        /// There are no comments for Property MajorVersionPart in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("majorVersionPart")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public ODataVersionPart MajorVersionPart
+        {
+            get
+            {
+                return this._MajorVersionPart;
+            }
+            set
+            {
+                this._MajorVersionPart = value;
+                this.OnPropertyChanged("majorVersionPart");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataVersion.MajorVersionPart in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private ODataVersionPart _MajorVersionPart;
+        /// <summary>
+        /// There are no comments for Property MinorVersionPart in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("minorVersionPart")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public ODataVersionPart MinorVersionPart
+        {
+            get
+            {
+                return this._MinorVersionPart;
+            }
+            set
+            {
+                this._MinorVersionPart = value;
+                this.OnPropertyChanged("minorVersionPart");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataVersion.MinorVersionPart in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private ODataVersionPart _MinorVersionPart;
+        /// <summary>
+        /// There are no comments for Property IncrementalVersionPart in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("incrementalVersionPart")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public ODataVersionPart IncrementalVersionPart
+        {
+            get
+            {
+                return this._IncrementalVersionPart;
+            }
+            set
+            {
+                this._IncrementalVersionPart = value;
+                this.OnPropertyChanged("incrementalVersionPart");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataVersion.IncrementalVersionPart in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private ODataVersionPart _IncrementalVersionPart;
+        /// <summary>
+        /// There are no comments for PropertyChanged in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        /// <summary>
+        /// There are no comments for OnPropertyChanged in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        protected virtual void OnPropertyChanged(string property)
+        {
+            if ((this.PropertyChanged != null))
+            {
+                this.PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(property));
+            }
+        }
+    }
+}
+namespace Garletor.Web.Context.OData.Client
+{
+    /// <summary>
+    /// There are no comments for ODataVersionPart in the schema.
+    /// </summary>
+    [Microsoft.OData.Client.OriginalNameAttribute("ODataVersionPart")]
+    public class ODataVersionPart : System.ComponentModel.INotifyPropertyChanged
+    {
+        /// <summary>
+        /// Create a new ODataVersionPart object.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public static ODataVersionPart CreateODataVersionPart(int number, int modifierNumber, int modifierPriority)
+        {
+            ODataVersionPart odataVersionPart = new ODataVersionPart();
+            odataVersionPart.Number = number;
+            odataVersionPart.ModifierNumber = modifierNumber;
+            odataVersionPart.ModifierPriority = modifierPriority;
+            return odataVersionPart;
+        }
+        /// <summary>
+        /// There are no comments for Property Number in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("number")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public int Number
+        {
+            get
+            {
+                return this._Number;
+            }
+            set
+            {
+                this._Number = value;
+                this.OnPropertyChanged("number");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataVersionPart.Number in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private int _Number;
+        /// <summary>
+        /// There are no comments for Property Modifier in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("modifier")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public string Modifier
+        {
+            get
+            {
+                return this._Modifier;
+            }
+            set
+            {
+                this._Modifier = value;
+                this.OnPropertyChanged("modifier");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataVersionPart.Modifier in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private string _Modifier;
+        /// <summary>
+        /// There are no comments for Property ModifierNumber in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("modifierNumber")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public int ModifierNumber
+        {
+            get
+            {
+                return this._ModifierNumber;
+            }
+            set
+            {
+                this._ModifierNumber = value;
+                this.OnPropertyChanged("modifierNumber");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataVersionPart.ModifierNumber in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private int _ModifierNumber;
+        /// <summary>
+        /// There are no comments for Property ModifierPriority in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("modifierPriority")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public int ModifierPriority
+        {
+            get
+            {
+                return this._ModifierPriority;
+            }
+            set
+            {
+                this._ModifierPriority = value;
+                this.OnPropertyChanged("modifierPriority");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataVersionPart.ModifierPriority in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private int _ModifierPriority;
+        /// <summary>
+        /// There are no comments for PropertyChanged in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        /// <summary>
+        /// There are no comments for OnPropertyChanged in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        protected virtual void OnPropertyChanged(string property)
+        {
+            if ((this.PropertyChanged != null))
+            {
+                this.PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(property));
+            }
+        }
+    }
+}
+namespace Garletor.Web.Context.OData.Client
+{
+    /// <summary>
+    /// There are no comments for ODataContextSegmentPath in the schema.
+    /// </summary>
+    [Microsoft.OData.Client.OriginalNameAttribute("ODataContextSegmentPath")]
+    public class ODataContextSegmentPath : System.ComponentModel.INotifyPropertyChanged
+    {
+        /// <summary>
+        /// There are no comments for Property Segments in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("segments")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public System.Collections.ObjectModel.ObservableCollection<string> Segments
+        {
+            get
+            {
+                return this._Segments;
+            }
+            set
+            {
+                this._Segments = value;
+                this.OnPropertyChanged("segments");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataContextSegmentPath.Segments in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private System.Collections.ObjectModel.ObservableCollection<string> _Segments = new System.Collections.ObjectModel.ObservableCollection<string>();
+        /// <summary>
+        /// There are no comments for Property Key in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("key")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public string Key
+        {
+            get
+            {
+                return this._Key;
+            }
+            set
+            {
+                this._Key = value;
+                this.OnPropertyChanged("key");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataContextSegmentPath.Key in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private string _Key;
+        /// <summary>
+        /// There are no comments for PropertyChanged in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        /// <summary>
+        /// There are no comments for OnPropertyChanged in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        protected virtual void OnPropertyChanged(string property)
+        {
+            if ((this.PropertyChanged != null))
+            {
+                this.PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(property));
+            }
+        }
+    }
+}
+namespace Garletor.Web.Context.OData.Client
+{
+    /// <summary>
+    /// There are no comments for ODataAspect in the schema.
+    /// </summary>
+    [Microsoft.OData.Client.OriginalNameAttribute("ODataAspect")]
+    public class ODataAspect : System.ComponentModel.INotifyPropertyChanged
+    {
+        /// <summary>
+        /// There are no comments for Property ContextProperties in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("contextProperties")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public System.Collections.ObjectModel.ObservableCollection<ODataContextProperty> ContextProperties
+        {
+            get
+            {
+                return this._ContextProperties;
+            }
+            set
+            {
+                this._ContextProperties = value;
+                this.OnPropertyChanged("contextProperties");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataAspect.ContextProperties in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private System.Collections.ObjectModel.ObservableCollection<ODataContextProperty> _ContextProperties = new System.Collections.ObjectModel.ObservableCollection<ODataContextProperty>();
+        /// <summary>
+        /// There are no comments for PropertyChanged in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        /// <summary>
+        /// There are no comments for OnPropertyChanged in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        protected virtual void OnPropertyChanged(string property)
+        {
+            if ((this.PropertyChanged != null))
+            {
+                this.PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(property));
+            }
+        }
+    }
+}
+namespace Garletor.Web.Context.OData.Client
+{
+    /// <summary>
+    /// There are no comments for ODataContextProperty in the schema.
+    /// </summary>
+    [Microsoft.OData.Client.OriginalNameAttribute("ODataContextProperty")]
+    public class ODataContextProperty : System.ComponentModel.INotifyPropertyChanged
+    {
+        /// <summary>
+        /// There are no comments for Property PropertyValue in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("propertyValue")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public ODataContextPropertyValue PropertyValue
+        {
+            get
+            {
+                return this._PropertyValue;
+            }
+            set
+            {
+                this._PropertyValue = value;
+                this.OnPropertyChanged("propertyValue");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataContextProperty.PropertyValue in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private ODataContextPropertyValue _PropertyValue;
+        /// <summary>
+        /// There are no comments for Property AspectName in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("aspectName")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public string AspectName
+        {
+            get
+            {
+                return this._AspectName;
+            }
+            set
+            {
+                this._AspectName = value;
+                this.OnPropertyChanged("aspectName");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataContextProperty.AspectName in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private string _AspectName;
+        /// <summary>
+        /// There are no comments for Property PropertyName in the schema.
+        /// </summary>
+        [Microsoft.OData.Client.OriginalNameAttribute("propertyName")]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public string PropertyName
+        {
+            get
+            {
+                return this._PropertyName;
+            }
+            set
+            {
+                this._PropertyName = value;
+                this.OnPropertyChanged("propertyName");
+            }
+        }
+        /// <summary>
+        /// There are no comments for ODataContextProperty.PropertyName in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        private string _PropertyName;
+        /// <summary>
+        /// There are no comments for PropertyChanged in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        /// <summary>
+        /// There are no comments for OnPropertyChanged in the schema.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.4.0")]
+        protected virtual void OnPropertyChanged(string property)
+        {
+            if ((this.PropertyChanged != null))
+            {
+                this.PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(property));
+            }
+        }
+    }
+}
+namespace Garletor.Web.Context.OData.Client
+{
+    /// <summary>
+    /// Class containing all extension methods
+    /// </summary>
+    public static class ExtensionMethods
+    {
+        /// <summary>
+        /// Get an entity of type global::Garletor.Web.Context.OData.Client.ODataContextVocabulary as global::Garletor.Web.Context.OData.Client.ODataContextVocabularySingle specified by key from an entity set
+        /// </summary>
+        /// <param name="source">source entity set</param>
+        /// <param name="keys">dictionary with the names and values of keys</param>
+        public static global::Garletor.Web.Context.OData.Client.ODataContextVocabularySingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::Garletor.Web.Context.OData.Client.ODataContextVocabulary> source, global::System.Collections.Generic.Dictionary<string, object> keys)
+        {
+            return new global::Garletor.Web.Context.OData.Client.ODataContextVocabularySingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
+        }
+        /// <summary>
+        /// Get an entity of type global::Garletor.Web.Context.OData.Client.ODataContextVocabulary as global::Garletor.Web.Context.OData.Client.ODataContextVocabularySingle specified by key from an entity set
+        /// </summary>
+        /// <param name="source">source entity set</param>
+        /// <param name="id">The value of id</param>
+        public static global::Garletor.Web.Context.OData.Client.ODataContextVocabularySingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::Garletor.Web.Context.OData.Client.ODataContextVocabulary> source,
+            string id)
+        {
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
+            {
+                { "id", id }
+            };
+            return new global::Garletor.Web.Context.OData.Client.ODataContextVocabularySingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
+        }
+        /// <summary>
+        /// Get an entity of type global::Garletor.Web.Context.OData.Client.ODataContextMap as global::Garletor.Web.Context.OData.Client.ODataContextMapSingle specified by key from an entity set
+        /// </summary>
+        /// <param name="source">source entity set</param>
+        /// <param name="keys">dictionary with the names and values of keys</param>
+        public static global::Garletor.Web.Context.OData.Client.ODataContextMapSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::Garletor.Web.Context.OData.Client.ODataContextMap> source, global::System.Collections.Generic.Dictionary<string, object> keys)
+        {
+            return new global::Garletor.Web.Context.OData.Client.ODataContextMapSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
+        }
+        /// <summary>
+        /// Get an entity of type global::Garletor.Web.Context.OData.Client.ODataContextMap as global::Garletor.Web.Context.OData.Client.ODataContextMapSingle specified by key from an entity set
+        /// </summary>
+        /// <param name="source">source entity set</param>
+        /// <param name="evidenceListsKey">The value of evidenceListsKey</param>
+        public static global::Garletor.Web.Context.OData.Client.ODataContextMapSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::Garletor.Web.Context.OData.Client.ODataContextMap> source,
+            string evidenceListsKey)
+        {
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
+            {
+                { "evidenceListsKey", evidenceListsKey }
+            };
+            return new global::Garletor.Web.Context.OData.Client.ODataContextMapSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
+        }
+    }
+}

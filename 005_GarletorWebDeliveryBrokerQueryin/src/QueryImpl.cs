@@ -109,8 +109,8 @@ namespace Garletor.Web.Delivery.Broker.Querying
         /// <returns></returns>
         private ODataV4ClientAction CreateAction(string actionName)
         {
-            // Every query action needs login.
-            ODataV4ClientAction action = new ODataV4ClientAction( actionName, requiresLogin: true);
+            // Query action results may be cached.
+            ODataV4ClientAction action = new ODataV4ClientAction( actionName, allowCaching: true);
             action.CacheRegion = REGION;
             // Each part is sent as a pair: its type name, then its JSON. A part that is null is
             // left out entirely.

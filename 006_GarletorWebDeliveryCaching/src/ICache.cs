@@ -21,11 +21,6 @@ namespace Garletor.Web.Delivery.Caching
         ICacheSerializer<T> Serializer { get; set; }
     }
 
-    public interface ICacheItem
-    {
-        object GetData();
-    }
-
     /// <summary>
     /// A provider is itself a cache and can also hand out a cache for a given region.
     /// </summary>

@@ -32,11 +32,13 @@ namespace Garletor.Web.Delivery.Core
         {
             KeyedHashAlgorithm digestAlgo = null;
 
-            // Only HMACSHA256 is handled; any other enum value leaves digestAlgo null.
             switch (algorithm)
             {
                 case CryptoAlgorithm.HMACSHA256:
                     digestAlgo = new HMACSHA256();
+                    break;
+                case CryptoAlgorithm.Hmacsha1:
+                    digestAlgo = new HMACSHA1();
                     break;
             }
 

@@ -1,10 +1,11 @@
 namespace Garletor.Web.Delivery.Core
 {
     /// <summary>
-    /// Signing algorithms the delivery code accepts; HMACSHA256 is currently the only member.
+    /// Signing algorithms the delivery code accepts.
     /// </summary>
     public enum CryptoAlgorithm
     {
-        HMACSHA256
+        HMACSHA256,
+        Hmacsha1
     }
 }

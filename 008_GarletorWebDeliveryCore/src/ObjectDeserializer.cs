@@ -300,13 +300,13 @@ namespace Garletor.Web.Delivery.Core
                                  {
                                      // Exclusion is checked against the C# property name, before
                                      // any rename.
-                                     if (_settings.ExcludedProperty(type, propertyName, JsonSettings.SerializiationType.Deserialization))
+                                     if (_settings.ExcludedProperty(type, propertyName, JsonSettings.SerializiationType.Deserialize))
                                      {
                                          continue;
                                      }
 
                                      // Apply optional property renames.
-                                     mapperPropertyName = _settings.RemapProperty(propertyName, JsonSettings.SerializiationType.Deserialization);
+                                     mapperPropertyName = _settings.RemapProperty(propertyName, JsonSettings.SerializiationType.Deserialize);
 
                                      // Apply camelCase if no rename rule is specified.
                                      if (!_settings.IgnoreCamelCaseConversion(propertyName))

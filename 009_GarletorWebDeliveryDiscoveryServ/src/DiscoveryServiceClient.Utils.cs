@@ -4,9 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Security.Authentication;
 using Garletor.Web.Delivery.Core;
-using Garletor.Web.Delivery.DiscoveryService.Tridion.WebDelivery.Configuration;
 using Garletor.Web.Delivery.DiscoveryService.Tridion.WebDelivery.Platform;
 using Garletor.Web.Delivery.Service;
+using Garletor.Web.Delivery.ServicesCore;
 
 namespace Garletor.Web.Delivery.DiscoveryService
 {

@@ -1,5 +1,6 @@
 using Garletor.Web.Delivery.Core;
 using Garletor.Web.Delivery.Service;
+using Garletor.Web.Delivery.ServicesCore;
 using System;
 
 namespace Garletor.Web.Delivery.DiscoveryService

@@ -79,14 +79,14 @@ namespace Garletor.Web.Delivery.Dynamic
             {
                 var odataQuery = new ODataClientQuery();
                 odataQuery.CacheRegion = CacheRegions.REGION;
-                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, publicationId, false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
-                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_CONTENT_BINARY_ID, binaryId, false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
+                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, publicationId, false, AbstractODataRequest.QuotingMethod.NONE);
+                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_CONTENT_BINARY_ID, binaryId, false, AbstractODataRequest.QuotingMethod.NONE);
                 // The variant id goes through the web service encoding first, so callers pass it
                 // in its plain form.
-                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_VARIANT_ID, BinaryVariantUtils.DenormalizeAndEncodeWebServiceVariantId(variantId), false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
+                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_VARIANT_ID, BinaryVariantUtils.DenormalizeAndEncodeWebServiceVariantId(variantId), false, AbstractODataRequest.QuotingMethod.NONE);
                 // Stream content is set to false, so this query asks for the binary record without
                 // streaming its content.
-                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_STREAM_CONTENT, false, false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
+                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_STREAM_CONTENT, false, false, AbstractODataRequest.QuotingMethod.NONE);
 
                 var binaryDataClient = ContentServiceProvider.Instance.ServiceClient
                     .CreateQuery<BinaryContent>(odataQuery)

@@ -79,16 +79,16 @@ namespace Garletor.Web.Delivery.Dynamic
         {
             var odataclientAction = new ODataV4ClientFunction("GetComponentPresentationContentFunctionImport");
             odataclientAction.CacheRegion = CacheRegions.REGION;
-            odataclientAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, PublicationId, false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
-            odataclientAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_COMPONENT_ID, componentId, false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
-            odataclientAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_COMPONENT_TEMPLATE_ID, componentTemplateId, false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
-            odataclientAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_RENDER_PARAMETERS, renderingParameters, false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
+            odataclientAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, PublicationId, false, AbstractODataRequest.QuotingMethod.NONE);
+            odataclientAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_COMPONENT_ID, componentId, false, AbstractODataRequest.QuotingMethod.NONE);
+            odataclientAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_COMPONENT_TEMPLATE_ID, componentTemplateId, false, AbstractODataRequest.QuotingMethod.NONE);
+            odataclientAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_RENDER_PARAMETERS, renderingParameters, false, AbstractODataRequest.QuotingMethod.NONE);
 
             // The page id is only sent when positive, so -1 and 0 both mean render without page
             // context.
             if (PageId > 0)
             {
-                odataclientAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_PAGE_ID, PageId.ToString(), false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
+                odataclientAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_PAGE_ID, PageId.ToString(), false, AbstractODataRequest.QuotingMethod.NONE);
             }
 
             var content = ContentServiceProvider.Instance.ServiceClient.Execute<string>(odataclientAction, false);

@@ -296,9 +296,9 @@ namespace Garletor.Web.Delivery.Dynamic
                 //this odata invocation is responsible for fetching the content portion of a component presentation
                 var odataQuery = new ODataV4ClientFunction("GetComponentPresentationFunctionImport");
                 odataQuery.CacheRegion = CacheRegions.REGION;
-                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, publicationId, false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
-                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_COMPONENT_ID, componentId, false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
-                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_COMPONENT_TEMPLATE_ID, templateId, false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
+                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, publicationId, false, AbstractODataRequest.QuotingMethod.NONE);
+                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_COMPONENT_ID, componentId, false, AbstractODataRequest.QuotingMethod.NONE);
+                odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_COMPONENT_TEMPLATE_ID, templateId, false, AbstractODataRequest.QuotingMethod.NONE);
 
                 var componentPresentation = ContentServiceProvider.Instance.ServiceClient
                     .Execute<Garletor.Web.Delivery.ContentService.ComponentPresentation>(odataQuery)
@@ -581,7 +581,7 @@ namespace Garletor.Web.Delivery.Dynamic
         {
             var odataAction = new ODataV4ClientAction("GetComponentPresentationMetaActionImport", true);
             odataAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, publicationId);
-            odataAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_CP_META_DAO_METHOD_NAME, methodName, false, AbstractODataRequest.QuotingMethod.ALWAYS_QUOTE);
+            odataAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_CP_META_DAO_METHOD_NAME, methodName, false, AbstractODataRequest.QuotingMethod.FORCE);
             odataAction.WithParam(ContentServiceClientConstants.QUERY_PARAM_CP_META_DAO_PARAMETERS, Json.Serialize(parameters, null));
 
             return ContentServiceProvider.Instance.ServiceClient.Execute<ComponentPresentationMeta>(odataAction).ToList();

@@ -17,7 +17,7 @@ namespace Garletor.Web.Delivery.Dynamic
             var odataquery = new ODataV4ClientFunction("GetPublicationMappingsFunctionImport");
             odataquery.CacheRegion = CacheRegions.REGION;
             // The URL is sent unquoted, so callers pass it in the form the service expects.
-            odataquery.WithParam(ContentServiceClientConstants.QUERY_PARAM_URL, url, false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
+            odataquery.WithParam(ContentServiceClientConstants.QUERY_PARAM_URL, url, false, AbstractODataRequest.QuotingMethod.NONE);
 
             var publicationMapping = ContentServiceProvider.Instance.ServiceClient
                 .Execute<PublicationMapping>(odataquery)
@@ -36,7 +36,7 @@ namespace Garletor.Web.Delivery.Dynamic
         {
             var odataQuery = new ODataV4ClientFunction("GetPublicationUrlsFunctionImport");
             odataQuery.CacheRegion = CacheRegions.REGION;
-            odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, publicationId.ToString(), false, AbstractODataRequest.QuotingMethod.NEVER_QUOTE);
+            odataQuery.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, publicationId.ToString(), false, AbstractODataRequest.QuotingMethod.NONE);
 
             // Only the first result is read; its Urls collection holds every URL of the
             // publication.

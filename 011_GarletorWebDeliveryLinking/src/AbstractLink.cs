@@ -5,7 +5,6 @@ using Garletor.Web.Delivery.ContentService;
 using Garletor.Web.Delivery.Model;
 using Garletor.Web.Delivery.Service;
 using Garletor.Web.Delivery.Linking.Impl;
-using Garletor.Web.Delivery.Service.Model;
 using Garletor.Web.Delivery.Core;
 
 namespace Garletor.Web.Delivery.Linking

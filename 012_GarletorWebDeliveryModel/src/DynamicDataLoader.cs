@@ -16,7 +16,7 @@ namespace Garletor.Web.Delivery.Model
 
         private ICustomMeta GetCustomMeta(ODataClientQuery query)
         {
-            var list = new List<CustomMeta>();
+            var list = new List<Tridion.ContentDelivery.CustomMeta>();
             try
             {
                 // Only Component and Page entities are queried; any other entity name leaves the

@@ -430,7 +430,7 @@ namespace Garletor.Web.Delivery.Model
         {
             get
             {
-                JsonSettings jsonSettings = new JsonSettings {CamelCase = StringUtils.CamelCase.LOWER };
+                JsonSettings jsonSettings = new JsonSettings {CamelCase = StringUtils.CamelCase.Lower };
                 jsonSettings.RemapPropertyName("binaryType", "type");
                 jsonSettings.AddTypeSpecificDeserialization(typeof(NameValuePair), NameValuePairDeserializer);
                 return jsonSettings;

@@ -88,7 +88,7 @@ namespace Garletor.Web.Context.OData.Client.Adapters
 
         public bool HasExpression
         {
-            get { return _contextPropertyDefinition.Expression == null; }
+            get { return _contextPropertyDefinition.Expression != null; }
         }
 
         public object DefaultValue
@@ -120,12 +120,12 @@ namespace Garletor.Web.Context.OData.Client.Adapters
 
         public bool HasImplies
         {
-            get { return _contextPropertyDefinition.Implies == null; }
+            get { return _contextPropertyDefinition.Implies != null; }
         }
 
         public bool HasRequires
         {
-            get { return _contextPropertyDefinition.Requires == null; }
+            get { return _contextPropertyDefinition.Requires != null; }
         }
 
         /// <summary>

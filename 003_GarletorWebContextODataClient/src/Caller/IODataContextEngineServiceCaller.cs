@@ -80,8 +80,8 @@ namespace Garletor.Web.Context.OData.Client.Caller
                 ODataV4ClientFunction request = new ODataV4ClientFunction("EvaluateExpressionFunctionImport");
                 // The expression is URL-encoded and sent single-quoted as a function parameter.
                 // The type is sent by its enum name.
-                request.WithParam(QueryParamExpression, HttpUtils.UrlPathEncode(expression),true,AbstractODataRequest.QuotingMethod.SingleQuotes)
-                    .WithParam(QueryParamExpressionType, type.ToString());
+                request.WithParam(QueryParamExpression, HttpUtils.UrlPathEncode(expression),true,AbstractODataRequest.QuotingMethod.FORCE);
+                request.WithParam(QueryParamExpressionType, type.ToString());
 
                 // The service result is read as a string, and an empty response gives a null
                 // result while still returning true.

@@ -18,7 +18,7 @@ namespace Garletor.Web.Context.OData.Client.Serialization
         {
             // Property names are always camel-cased, so Key, Value and Origin go out as key, value
             // and origin in the service's JSON format.
-            JsonSettings jsonSettings = new JsonSettings { CamelCase = StringUtils.CamelCase.Always };
+            JsonSettings jsonSettings = new JsonSettings { CamelCase = StringUtils.CamelCase.Lower };
 
             List<SerializableEvidenceItem> evidenceToSerialize = new List<SerializableEvidenceItem>();
 

@@ -38,7 +38,7 @@ namespace Garletor.Web.Delivery.Dynamic.Meta
             /// <param name="func">oData Function.</param>
             /// <param name="expectSingleItem">Set to true if only a single item is expected as result.</param>
             /// <returns>The list of deserialized items, empty list or a list containing a single item depending on the function call</returns>
-            protected List<T> ExecuteFunc<T>(ODataV4ClientFunction func, bool expectSingleItem)
+            protected List<T> ExecuteFunc<T>(ODataV4ClientFunction func, bool expectSingleItem = false)
             {
                 if (func.AllowCaching)
                 {

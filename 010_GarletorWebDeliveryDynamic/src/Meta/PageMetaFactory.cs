@@ -208,7 +208,7 @@ namespace Garletor.Web.Delivery.Dynamic.Meta
             TcmUri pageUri = TcmUri.FromString(pageId);
             if (pageUri != null)
             {
-                return GetMeta(pageUri.PubId, pageUri.ItemId);
+                return GetMeta(pageUri.PublicationId, pageUri.ItemId);
             }
 
             return null;

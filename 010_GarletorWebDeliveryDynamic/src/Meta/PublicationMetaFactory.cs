@@ -77,7 +77,7 @@ namespace Garletor.Web.Delivery.Dynamic.Meta
         {
             // All property lookups go through ExecutePropertyFunc, so they share its value
             // escaping and its null-on-failure result.
-            return ExecutePropertyFunc(PublicationProperty.Name, title);
+            return ExecutePropertyFunc(PublicationProperty.TITLE, title);
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace Garletor.Web.Delivery.Dynamic.Meta
         /// <returns>IPublicationMeta instance otherwise null if no publication exists for the specified key</returns>
         public IPublicationMeta[] GetMetaByKey(string key)
         {
-            return ExecutePropertyFunc(PublicationProperty.Key, key);
+            return ExecutePropertyFunc(PublicationProperty.KEY, key);
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace Garletor.Web.Delivery.Dynamic.Meta
         /// <returns>IPublicationMeta instance otherwise null if no publication exists for the specified path</returns>
         public IPublicationMeta[] GetMetaByPublicationPath(string publicationPath)
         {
-            return ExecutePropertyFunc(PublicationProperty.PublicationPath, publicationPath);
+            return ExecutePropertyFunc(PublicationProperty.PUB_PATH, publicationPath);
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace Garletor.Web.Delivery.Dynamic.Meta
         /// <returns>IPublicationMeta instance otherwise null if no publication exists for the specified url</returns>
         public IPublicationMeta[] GetMetaByPublicationUrl(string publicationUrl)
         {
-            return ExecutePropertyFunc(PublicationProperty.PublicationUrl, publicationUrl);
+            return ExecutePropertyFunc(PublicationProperty.PUB_URL, publicationUrl);
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace Garletor.Web.Delivery.Dynamic.Meta
         /// <returns>IPublicationMeta instance otherwise null if no publication exists for the specified multimedia path</returns>
         public IPublicationMeta[] GetMetaByMultimediaPath(string multimediaPath)
         {
-            return ExecutePropertyFunc(PublicationProperty.MultimediaPath, multimediaPath);
+            return ExecutePropertyFunc(PublicationProperty.MULTIMEDIA_PATH, multimediaPath);
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace Garletor.Web.Delivery.Dynamic.Meta
         /// <returns>IPublicationMeta instance otherwise null if no publication exists for the specified multimedia url</returns>
         public IPublicationMeta[] GetMetaByMultimediaUrl(string multimediaUrl)
         {
-            return ExecutePropertyFunc(PublicationProperty.MultimediaUrl, multimediaUrl);
+            return ExecutePropertyFunc(PublicationProperty.MULTIMEDIA_URL, multimediaUrl);
         }
 
         /// <summary>

@@ -30,13 +30,13 @@ namespace Garletor.Web.Delivery.Linking.Impl
                     var getLinkFunction = new ODataV4ClientFunction("GetBinaryLinkFunctionImport") { CacheRegion = AbstractLink.REGION };
                     // Every value is always quoted. Only the variant id, tag attributes and link
                     // text are encoded.
-                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, tcmUri.PublicationId, false, AbstractODataRequest.QuotingMethod.ALWAYS);
-                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_BINARY_ID, tcmUri.ItemId, false, AbstractODataRequest.QuotingMethod.ALWAYS);
-                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_VARIANT_ID, variantId, true, AbstractODataRequest.QuotingMethod.ALWAYS);
-                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_ANCHOR, anchor, false, AbstractODataRequest.QuotingMethod.ALWAYS);
-                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_LINK_TAG_ATTRIBUTES, linkTagAttributes, true, AbstractODataRequest.QuotingMethod.ALWAYS);
-                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_LINK_TEXT, linkText, true, AbstractODataRequest.QuotingMethod.ALWAYS);
-                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_SHOW_TEXT_ON_FAIL, showTextOnFail, false, AbstractODataRequest.QuotingMethod.ALWAYS);
+                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, tcmUri.PublicationId, false, AbstractODataRequest.QuotingMethod.FORCE);
+                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_BINARY_ID, tcmUri.ItemId, false, AbstractODataRequest.QuotingMethod.FORCE);
+                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_VARIANT_ID, variantId, true, AbstractODataRequest.QuotingMethod.FORCE);
+                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_ANCHOR, anchor, false, AbstractODataRequest.QuotingMethod.FORCE);
+                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_LINK_TAG_ATTRIBUTES, linkTagAttributes, true, AbstractODataRequest.QuotingMethod.FORCE);
+                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_LINK_TEXT, linkText, true, AbstractODataRequest.QuotingMethod.FORCE);
+                    getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_SHOW_TEXT_ON_FAIL, showTextOnFail, false, AbstractODataRequest.QuotingMethod.FORCE);
 
                     return ExecuteFunc(getLinkFunction);
                 }

@@ -2,7 +2,6 @@ using Garletor.Web.Delivery.ContentService;
 using Garletor.Web.Delivery.Core;
 using Garletor.Web.Delivery.Model;
 using Garletor.Web.Delivery.Service;
-using Garletor.Web.Delivery.Service.Model;
 using System;
 
 namespace Garletor.Web.Delivery.Linking.Impl
@@ -94,14 +93,14 @@ namespace Garletor.Web.Delivery.Linking.Impl
             var getLinkFunction = new ODataV4ClientFunction("GetComponentLinkFunctionImport") { CacheRegion = AbstractLink.REGION };
             // Unlike the binary link, this sends the instance's PublicationId. That value is 0 if
             // the constructor URI was invalid.
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, PublicationId, false, AbstractODataRequest.QuotingMethod.ALWAYS);
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_SOURCE_PAGE_ID, sourcePageId, false, AbstractODataRequest.QuotingMethod.ALWAYS);
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_TARGET_COMPONENT_ID, targetComponentId, false, AbstractODataRequest.QuotingMethod.ALWAYS);
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_EXCLUDE_TEMPLATE_ID, excludeComponentTemplateId, false, AbstractODataRequest.QuotingMethod.ALWAYS);
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_LINK_TAG_ATTRIBUTES, linkTagAttributes, true, AbstractODataRequest.QuotingMethod.ALWAYS);
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_LINK_TEXT, linkText, true, AbstractODataRequest.QuotingMethod.ALWAYS);
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_SHOW_TEXT_ON_FAIL, showTextOnFail, false, AbstractODataRequest.QuotingMethod.ALWAYS);
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_SHOW_ANCHOR, addAnchor, false, AbstractODataRequest.QuotingMethod.ALWAYS);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, PublicationId, false, AbstractODataRequest.QuotingMethod.FORCE);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_SOURCE_PAGE_ID, sourcePageId, false, AbstractODataRequest.QuotingMethod.FORCE);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_TARGET_COMPONENT_ID, targetComponentId, false, AbstractODataRequest.QuotingMethod.FORCE);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_EXCLUDE_TEMPLATE_ID, excludeComponentTemplateId, false, AbstractODataRequest.QuotingMethod.FORCE);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_LINK_TAG_ATTRIBUTES, linkTagAttributes, true, AbstractODataRequest.QuotingMethod.FORCE);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_LINK_TEXT, linkText, true, AbstractODataRequest.QuotingMethod.FORCE);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_SHOW_TEXT_ON_FAIL, showTextOnFail, false, AbstractODataRequest.QuotingMethod.FORCE);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_SHOW_ANCHOR, addAnchor, false, AbstractODataRequest.QuotingMethod.FORCE);
 
             // Results are cached by function hash. A null result is passed to the cache as is.
             return ExecuteFunc(getLinkFunction);

@@ -1,5 +1,3 @@
-using Garletor.Web.Delivery.Broker.Querying.Criteria.Rdbms;
-
 namespace Garletor.Web.Delivery.Broker.Querying.Criteria.Content
 {
     /// <summary>

@@ -20,7 +20,7 @@ namespace Garletor.Web.Delivery.Broker.Querying.Criteria.Metadata
         {
             MetadataType = metadataType;
             // A null field name is accepted; the constructors without a field name pass null.
-            FieldName = fieldName;
+            MetadataKey = FieldName = fieldName;
             RangeIncluded = rangeIncluded;
         }
 

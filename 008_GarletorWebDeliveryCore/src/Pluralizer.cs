@@ -1,0 +1,28 @@
+namespace Garletor.Web.Delivery.Core
+{
+    /// <summary>
+    /// Gives the entity-set name of an entity type name with the English plural rules the service
+    /// names follow: "Capability" gives "Capabilities", "Keyword" "Keywords", "Status" "Statuses".
+    /// </summary>
+    public static class Pluralizer
+    {
+        public static string Pluralize(string clrTypeName)
+        {
+            if (string.IsNullOrEmpty(clrTypeName))
+            {
+                return clrTypeName;
+            }
+
+            string lower = clrTypeName.ToLowerInvariant();
+            if (lower.Length > 1 && lower.EndsWith("y") && "aeiou".IndexOf(lower[lower.Length - 2]) < 0)
+            {
+                return clrTypeName.Substring(0, clrTypeName.Length - 1) + "ies";
+            }
+            if (lower.EndsWith("s") || lower.EndsWith("x") || lower.EndsWith("z") || lower.EndsWith("ch") || lower.EndsWith("sh"))
+            {
+                return clrTypeName + "es";
+            }
+            return clrTypeName + "s";
+        }
+    }
+}

@@ -1,0 +1,43 @@
+// Part of the remote-services stand-in; replaces the contextual image service (an image renderer, which can't be
+// had here). Under /cid/ it answers the forwarded path and query with the source image from the data set, untouched,
+// and says in response headers what it was asked: X-Cid-Request (transform segments, source path, query) and
+// X-Cid-Bearer ("seen" when the request carried a granted bearer token, "none" when OAuth is off and none came).
+using System;
+using System.Linq;
+
+namespace StubServices
+{
+    public class ContextualImages : IStubService
+    {
+        private const string Prefix = "/cid/";
+
+        public bool Handle(StubRequest request)
+        {
+            var segments = request.SegmentsAfter(Prefix);
+            if (segments == null) return false;
+            if (!request.RequireToken()) return true;
+
+            // "<transform>/…/source/site/<path>": the segments before "source" are the transforms; "site" names the origin.
+            int source = Array.FindIndex(segments, s => s.Equals("source", StringComparison.OrdinalIgnoreCase));
+            var transforms = source < 0 ? new string[0] : segments.Take(source).ToArray();
+            var rest = segments.Skip(source + 1).ToList();
+            if (source >= 0 && rest.Count > 0 && rest[0].Equals("site", StringComparison.OrdinalIgnoreCase)) rest.RemoveAt(0);
+            string sourcePath = "/" + Uri.UnescapeDataString(string.Join("/", rest));
+
+            var auth = request.Header("authorization");
+            request.SetHeader("X-Cid-Request", "transforms=" + string.Join("/", transforms) + "; source=" + sourcePath + "; query=" + request.RawQuery);
+            request.SetHeader("X-Cid-Bearer", auth != null && auth.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) ? "seen" : "none");
+
+            var match = DataSet.Items("binaries")
+                .SelectMany(b => (b["variants"] as Newtonsoft.Json.Linq.JArray ?? new Newtonsoft.Json.Linq.JArray()).Select(v => new { Binary = b, Variant = v }))
+                .FirstOrDefault(x => string.Equals((string)x.Variant["urlPath"], sourcePath, StringComparison.OrdinalIgnoreCase));
+            if (match == null)
+            {
+                request.WriteError(404, "404", "No source image at " + sourcePath);
+                return true;
+            }
+            request.WriteBytes((string)match.Binary["mimeType"] ?? "application/octet-stream", DataSet.ReadBytes((string)match.Variant["file"]));
+            return true;
+        }
+    }
+}
