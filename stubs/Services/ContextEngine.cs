@@ -43,7 +43,7 @@ namespace StubServices
                 }
                 if (rest == "$metadata")
                 {
-                    request.SetHeader(ContentMetadataService.VersionHeader, ContentMetadataService.CisVersion);
+                    request.SetHeader(ContentMetadataService.VersionHeader, Version4(ContentMetadataService.CisVersion));
                     request.WriteText(Metadata, "application/xml; charset=utf-8");
                     return true;
                 }
@@ -92,6 +92,11 @@ namespace StubServices
                 return true;
             }
         }
+
+        /// <summary>The configured version in four parts ("8.5.0" → "8.5.0.0"): the client compares it as a
+        /// System.Version with TryEvaluateExpression's [SupportedCisVersion("8.5.0.0")], and 8.5.0 &lt; 8.5.0.0 there.</summary>
+        private static string Version4(string version) =>
+            System.Version.TryParse(version, out var v) ? new System.Version(v.Major, v.Minor, Math.Max(v.Build, 0), Math.Max(v.Revision, 0)).ToString() : version;
 
         private static JObject Vocabulary()
         {

@@ -81,7 +81,7 @@ namespace StubServices
                     string url = get("TargetPageUrl");
                     var page = DataSet.Page(pub, id)
                         ?? (string.IsNullOrEmpty(url) ? null : DataSet.Find("pages", o => (int?)o["publicationId"] == pub && (string)o["url"] == url));
-                    link["TargetURI"] = DataSet.TcmUri(pub, page == null ? id : (int)page["id"], 64);
+                    if (page != null || id > 0) link["TargetURI"] = DataSet.TcmUri(pub, page == null ? id : (int)page["id"], 64);
                     if (page != null)
                     {
                         link["Url"] = (string)page["url"];

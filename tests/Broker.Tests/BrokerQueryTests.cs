@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Garletor.Web.Delivery.Broker.Querying;
 using Garletor.Web.Delivery.Broker.Querying.Criteria;
@@ -84,5 +85,46 @@ public class BrokerQueryTests
         var query = unknownCriteria ? Query(new UnknownCriteria()) : Query(new ItemTypeCriteria(64), new UnknownFilter());
         Assert.Empty(query.ExecuteQuery());
         Assert.Empty(query.ExecuteEntityQuery());
+    }
+
+    [Fact]
+    public void AuthenticationErrorsSurface()
+    {
+        // A fresh AppDomain whose settings carry a wrong client secret (Mono reads them from <base>/System.Web.dll.Config).
+        string base_ = Path.Combine(Path.GetTempPath(), "broker-wrong-secret-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(base_);
+        foreach (var dll in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll")) File.Copy(dll, Path.Combine(base_, Path.GetFileName(dll)));
+        string config = File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Replace("site-secret", "wrong-secret");
+        File.WriteAllText(Path.Combine(base_, "System.Web.dll.Config"), config);
+        File.WriteAllText(Path.Combine(base_, "wrong.config"), config);
+        var domain = AppDomain.CreateDomain("wrong-secret", null,
+            new AppDomainSetup { ApplicationBase = base_, ConfigurationFile = Path.Combine(base_, "wrong.config") });
+        try
+        {
+            var probe = (WrongSecretProbe)domain.CreateInstanceAndUnwrap(typeof(WrongSecretProbe).Assembly.FullName, typeof(WrongSecretProbe).FullName);
+            Assert.Equal(typeof(System.Security.Authentication.AuthenticationException).FullName, probe.Run());
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+            Directory.Delete(base_, true);
+        }
+    }
+}
+
+public class WrongSecretProbe : MarshalByRefObject
+{
+    /// <summary>The type of the exception the query throws, or "none".</summary>
+    public string Run()
+    {
+        try
+        {
+            new BrokerQuery(new ItemTypeCriteria(64)).ExecuteQuery();
+            return "none";
+        }
+        catch (Exception ex)
+        {
+            return ex.GetType().FullName + (ex is System.Security.Authentication.AuthenticationException ? "" : ": " + ex);
+        }
     }
 }
