@@ -49,6 +49,7 @@ namespace Garletor.Web.Delivery.Service
                 }
                 var res = HttpUtils.CreateRequest(HttpUtils.CreateUri(serviceUri, UriKind.Absolute), authHeader, null).GetResponse();
                 var responseCisVersion = res.Headers[CIS_VERSION_HEADER];
+                res.Close();
 
                 if (responseCisVersion != null)
                     Version.TryParse(responseCisVersion, out _cisVersion);

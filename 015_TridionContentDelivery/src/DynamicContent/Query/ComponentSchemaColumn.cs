@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class ComponentSchemaColumn : SortColumn
     {
         public ComponentSchemaColumn()
-            : base(BrokerSortColumn.COMPONENT_SCHEMA_SCHEMA_XML)
+            : base(BrokerSortColumn.COMPONENT_SCHEMA_COLUMN)
         {
         }
     }

@@ -23,13 +23,13 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
 		/// wherever a FieldOperator is expected, since FieldOperator cannot be built outside this
 		/// assembly.
 		/// </summary>
-		public static readonly FieldOperator Equal			=new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.Equal);
-		public static readonly FieldOperator GreaterThan    =new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.GreaterThan);
-		public static readonly FieldOperator LessThan		=new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.LessThan);
-		public static readonly FieldOperator GreaterThanOrEqual =new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.GreaterThanOrEqual);
-		public static readonly FieldOperator LessThanOrEqual	=new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.LessThanOrEqual);
-		public static readonly FieldOperator Like			=new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.Like);
-		public static readonly FieldOperator NotEqual		=new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.NotEqual);
+		public static readonly FieldOperator Equal			=new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.EQUAL);
+		public static readonly FieldOperator GreaterThan    =new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.GREATER_THAN);
+		public static readonly FieldOperator LessThan		=new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.LESS_THAN);
+		public static readonly FieldOperator GreaterThanOrEqual =new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.GREATER_OR_EQUAL_THAN);
+		public static readonly FieldOperator LessThanOrEqual	=new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.LESS_OR_EQUAL_THAN);
+		public static readonly FieldOperator Like			=new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.LIKE);
+		public static readonly FieldOperator NotEqual		=new FieldOperator(Garletor.Web.Delivery.Broker.Querying.Criteria.FieldOperator.NOT_EQUAL);
 
 		#region Public methods
 		/// <summary>

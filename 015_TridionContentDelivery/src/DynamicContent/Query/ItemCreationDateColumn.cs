@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class ItemCreationDateColumn : SortColumn
     {
         public ItemCreationDateColumn()
-            : base(BrokerSortColumn.ITEMS_CREATION_DATE)
+            : base(BrokerSortColumn.ITEM_CREATION_DATE_COLUMN)
         {
         }
     }

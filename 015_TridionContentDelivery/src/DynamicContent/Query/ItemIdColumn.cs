@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class ItemIdColumn : SortColumn
     {
         public ItemIdColumn()
-            : base(BrokerSortColumn.ITEMS_ITEM_REFERENCE_ID)
+            : base(BrokerSortColumn.ITEM_ID)
         {
         }
     }

@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class ItemInitialPublicationColumn : SortColumn
     {
         public ItemInitialPublicationColumn()
-            : base(BrokerSortColumn.ITEMS_INITIAL_PUBLICATION_DATE)
+            : base(BrokerSortColumn.ITEM_INITIAL_PUBLICATION_COLUMN)
         {
         }
     }

@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class ItemLastPublishColumn : SortColumn
     {
         public ItemLastPublishColumn()
-            : base(BrokerSortColumn.ITEMS_LAST_PUBLISHED_DATE)
+            : base(BrokerSortColumn.ITEM_LAST_PUBLISH_COLUMN)
         {
         }
     }

@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class ItemMajorVersionColumn : SortColumn
     {
         public ItemMajorVersionColumn()
-            : base(BrokerSortColumn.ITEMS_MAJOR_VERSION)
+            : base(BrokerSortColumn.ITEM_MAJOR_VERSION)
         {
         }
     }

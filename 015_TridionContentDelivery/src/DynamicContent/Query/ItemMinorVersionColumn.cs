@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class ItemMinorVersionColumn : SortColumn
     {
         public ItemMinorVersionColumn()
-            : base(BrokerSortColumn.ITEMS_MINOR_VERSION)
+            : base(BrokerSortColumn.ITEM_MINOR_VERSION)
         {
         }
     }

@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class ItemOwningPublicationColumn : SortColumn
     {
         public ItemOwningPublicationColumn()
-            : base(BrokerSortColumn.ITEMS_OWNING_PUBLICATION_ID)
+            : base(BrokerSortColumn.ITEM_OWNING_PUBLICATION_ID)
         {
         }
     }

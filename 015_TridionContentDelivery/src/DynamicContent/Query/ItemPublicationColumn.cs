@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class ItemPublicationColumn : SortColumn
     {
         public ItemPublicationColumn()
-            : base(BrokerSortColumn.ITEMS_PUBLICATION_ID)
+            : base(BrokerSortColumn.ITEM_PUBLICATION_COLUMN)
         {
         }
     }

@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class ItemTitleColumn : SortColumn
     {
         public ItemTitleColumn()
-            : base(BrokerSortColumn.ITEMS_TITLE)
+            : base(BrokerSortColumn.ITEM_TITLE_COLUMN)
         {
         }
     }

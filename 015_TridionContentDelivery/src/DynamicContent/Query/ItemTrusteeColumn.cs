@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class ItemTrusteeColumn : SortColumn
     {
         public ItemTrusteeColumn()
-            : base(BrokerSortColumn.ITEMS_TRUSTEE)
+            : base(BrokerSortColumn.ITEM_TRUSTEE_COLUMN)
         {
         }
     }

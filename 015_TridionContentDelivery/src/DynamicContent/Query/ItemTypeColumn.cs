@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class ItemTypeColumn : SortColumn
     {
         public ItemTypeColumn()
-            : base(BrokerSortColumn.ITEMS_ITEM_TYPE)
+            : base(BrokerSortColumn.ITEM_TYPE_COLUMN)
         {
         }
     }

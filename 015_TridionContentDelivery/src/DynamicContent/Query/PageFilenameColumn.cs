@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class PageFilenameColumn : SortColumn
     {
         public PageFilenameColumn()
-            : base(BrokerSortColumn.PAGE_FILENAME)
+            : base(BrokerSortColumn.PAGE_FILENAME_COLUMN)
         {
         }
     }

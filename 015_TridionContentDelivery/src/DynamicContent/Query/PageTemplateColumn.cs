@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class PageTemplateColumn : SortColumn
     {
         public PageTemplateColumn()
-            : base(BrokerSortColumn.PAGE_PAGE_TEMPLATE_ID)
+            : base(BrokerSortColumn.PAGE_TEMPLATE_COLUMN)
         {
         }
     }

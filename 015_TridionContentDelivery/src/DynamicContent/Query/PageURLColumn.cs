@@ -14,7 +14,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
     public class PageURLColumn : SortColumn
     {
         public PageURLColumn()
-            : base(BrokerSortColumn.PAGE_URL)
+            : base(BrokerSortColumn.PAGE_URL_COLUMN)
         {
         }
     }
