@@ -28,7 +28,7 @@ namespace Tridion.ContentDelivery
         /// Returns an untyped ArrayList because the legacy API exposes IList. A null input yields
         /// an empty list, not null.
         /// </summary>
-        internal static IList Convert(List<IComponentPresentation> toConvert)
+        internal static IList Convert(this List<IComponentPresentation> toConvert)
         {
             ArrayList list = new ArrayList();
 
@@ -44,22 +44,22 @@ namespace Tridion.ContentDelivery
                     continue;
                 }
 
-                list.Add(new ComponentPresentation(cp));
+                list.Add(new DynamicContent.ComponentPresentation(cp));
             }
 
             return list;
         }
 
-        internal static ComponentPresentation[] Convert(IComponentPresentation[] toConvert)
+        internal static DynamicContent.ComponentPresentation[] Convert(this IComponentPresentation[] toConvert)
         {
             if (toConvert == null)
             {
-                return new ComponentPresentation[0];
+                return new DynamicContent.ComponentPresentation[0];
             }
 
             // Null elements are dropped, so the result can be shorter than the input, and indexes
             // do not line up with the source array.
-            return toConvert.Where(x => x != null).Select(x => new ComponentPresentation(x)).ToArray();
+            return toConvert.Where(x => x != null).Select(x => new DynamicContent.ComponentPresentation(x)).ToArray();
         }
 
         internal static IList Convert(IList<IComponentPresentationMeta> toConvert)
@@ -84,7 +84,7 @@ namespace Tridion.ContentDelivery
             return list;
         }
 
-        internal static IKeyword[] Convert(Keyword[] toConvert)
+        internal static IKeyword[] Convert(this Taxonomies.Keyword[] toConvert)
         {
             if (toConvert == null)
             {
@@ -96,16 +96,16 @@ namespace Tridion.ContentDelivery
             return toConvert.Where(x => x != null).Select(x => x.Wrapped).ToArray();
         }
 
-        internal static Keyword[] Convert(IKeyword[] toConvert)
+        internal static Taxonomies.Keyword[] Convert(this IKeyword[] toConvert)
         {
             if (toConvert == null)
             {
-                return new Keyword[0];
+                return new Taxonomies.Keyword[0];
             }
 
             // Each call creates new Keyword wrappers. Reference equality with earlier wrappers of
             // the same keyword does not hold.
-            return toConvert.Where(x => x != null).Select(x => new Keyword(x)).ToArray();
+            return toConvert.Where(x => x != null).Select(x => new Taxonomies.Keyword(x)).ToArray();
         }
 
         internal static IList Convert(IList<IPageMeta> toConvert)
@@ -220,7 +220,7 @@ namespace Tridion.ContentDelivery
                     continue;
                 }
 
-                list.Add(new Keyword(kw));
+                list.Add(new Taxonomies.Keyword(kw));
             }
 
             return list;
@@ -266,7 +266,7 @@ namespace Tridion.ContentDelivery
 
             foreach (string key in toConvert.Keys)
             {
-                hashTable.Add(key, new CustomMeta(toConvert[key]));
+                hashTable.Add(key, new Meta.CustomMeta(toConvert[key]));
             }
 
             return hashTable;

@@ -109,6 +109,14 @@ namespace AspNetTesting
             return application;
         }
 
+        /// <summary>Sends the response as the runtime does when the request ends (final flush, with Content-Length).</summary>
+        public static void EndRequest(HttpContext context)
+        {
+            var finalFlush = typeof(HttpResponse).GetMethod("Flush", Hidden, null, new[] { typeof(bool) }, null);
+            if (finalFlush != null) finalFlush.Invoke(context.Response, new object[] { true });
+            else context.Response.Flush();
+        }
+
         /// <summary>Raises one of the application's pipeline events (e.g. "BeginRequest") on the handlers the modules' Init added.</summary>
         public static void Raise(HttpApplication application, string eventName)
         {

@@ -16,7 +16,7 @@ public class ContextualImageProxyModuleTests
         var app = AspNetTestHost.Begin(worker, out var context);
         new ContextualImageProxyModule().Init(app);
         AspNetTestHost.Raise(app, "BeginRequest");
-        context.Response.Flush();
+        AspNetTestHost.EndRequest(context);
         return worker;
     }
 

@@ -4,6 +4,7 @@ using Tridion.ContentDelivery.Taxonomies;
 
 namespace Tridion.ContentDelivery.Meta
 {
+    using Keyword = Tridion.ContentDelivery.Taxonomies.Keyword;
     /// <summary>COM object that represents the <see cref="T:ComponentPresentationMeta"/> class.</summary>
     public sealed class ComponentPresentationMetaFactory : IDisposable
     {

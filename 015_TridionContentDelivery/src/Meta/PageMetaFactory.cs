@@ -4,6 +4,7 @@ using Tridion.ContentDelivery.Taxonomies;
 
 namespace Tridion.ContentDelivery.Meta
 {
+    using Keyword = Tridion.ContentDelivery.Taxonomies.Keyword;
     /// <summary>
     /// Class to load Page Meta. Apart from loading Page metadata by URI, an application can also 
     /// load this metadata if it knows the relative path and file name of the page.

@@ -3,6 +3,7 @@ using Tridion.ContentDelivery.Meta;
 
 namespace Tridion.ContentDelivery.Taxonomies
 {
+    using CustomMeta = Tridion.ContentDelivery.Meta.CustomMeta;
     /// <summary>
     /// Thin wrapper over a library keyword. Every property reads or writes through Wrapped, so
     /// there is no caching, and setters change the shared library object.
