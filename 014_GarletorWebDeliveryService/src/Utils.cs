@@ -125,20 +125,21 @@ namespace Garletor.Web.Delivery.Service
                 // store, or neither value present, this is false.
                 if (claimStore != null)
                 {
-                    Dictionary<string, string[]> headers = claimStore.Get<Dictionary<string, string[]>>(new Uri(WebClaims.REQUEST_HEADERS));
+                    // After a merge of the service's reply the claim holds a Dictionary<string, object>.
+                    System.Collections.IDictionary headers = claimStore.Get<object>(new Uri(WebClaims.REQUEST_HEADERS)) as System.Collections.IDictionary;
                     if (headers != null)
                     {
                         // The header name is looked up in lower case, so the claim's header keys
                         // are expected in that form.
-                        if (headers.ContainsKey(PREVIEW_SESSION_TOKEN_HTTPHEADER.ToLower()))
+                        if (headers.Contains(PREVIEW_SESSION_TOKEN_HTTPHEADER.ToLower()))
                             return true;
                     }
 
-                    Dictionary<string, string> cookies = claimStore.Get<Dictionary<string, string>>(new Uri(WebClaims.REQUEST_COOKIES));
+                    System.Collections.IDictionary cookies = claimStore.Get<object>(new Uri(WebClaims.REQUEST_COOKIES)) as System.Collections.IDictionary;
                     if (cookies != null)
                     {
                         // The cookie name is matched as written.
-                        if (cookies.ContainsKey(PREVIEW_SESSION_TOKEN_COOKIENAME))
+                        if (cookies.Contains(PREVIEW_SESSION_TOKEN_COOKIENAME))
                             return true;
                     }             
                 }

@@ -91,7 +91,7 @@ namespace StubServices
         private static IEnumerable<JObject> Classifications(Node n) => n.Type != 1024 ? Enumerable.Empty<JObject>()
             : DataSet.Items("taxonomies", "classifications").Where(c => (int)c["publicationId"] == n.Pub && (int)c["keywordId"] == n.Id);
 
-        private static IEnumerable<JObject> CustomMetas(Node n, bool v2)
+        private static IEnumerable<JObject> CustomMetas(Node n)
         {
             foreach (var entry in (n.Data["customMeta"] as JArray ?? new JArray()).OfType<JObject>())
             {
@@ -118,7 +118,7 @@ namespace StubServices
             ["Abstract"] = n.Abstract, ["Navigable"] = n.Navigable, ["UsedForIdentification"] = (bool?)n.Data["usedForIdentification"] ?? false,
             ["HasChildren"] = n.HasChildren, ["Left"] = n.Left, ["Right"] = n.Right, ["Depth"] = n.Depth,
             ["TotalRelatedItems"] = Classifications(n).Count(),
-            ["CustomMetas"] = new JArray(CustomMetas(n, false)), ["KeywordRelations"] = new JArray(Relations(n))
+            ["CustomMetas"] = new JArray(CustomMetas(n)), ["KeywordRelations"] = new JArray(Relations(n))
         };
 
         /// <summary>The v2 Keyword entity without its navigation properties.</summary>
@@ -209,7 +209,7 @@ namespace StubServices
                 switch (name)
                 {
                     case "Parent": var parent = node(e).Parent; return parent == null ? null : V2Keyword(request, parent);
-                    case "CustomMetas": return new JArray(CustomMetas(node(e), true));
+                    case "CustomMetas": return new JArray(CustomMetas(node(e)));
                     case "KeywordRelations": return new JArray(Relations(node(e)));
                 }
                 return null;

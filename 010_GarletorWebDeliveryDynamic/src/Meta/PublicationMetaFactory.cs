@@ -60,8 +60,7 @@ namespace Garletor.Web.Delivery.Dynamic.Meta
             TcmUri pubUri = TcmUri.FromString(publicationUri);
             if (pubUri != null)
             {
-                // The uri's item id is used as the publication id here, while GetCustomMeta reads
-                // PublicationId from the uri.
+                // The uri's item id is used as the publication id, as in GetCustomMeta.
                 return GetMeta(pubUri.ItemId);
             }
 
@@ -171,8 +170,7 @@ namespace Garletor.Web.Delivery.Dynamic.Meta
             TcmUri pubUri = TcmUri.FromString(publicationUri);
             if (pubUri != null)
             {
-                // Uses the uri's PublicationId, not its ItemId.
-                return GetCustomMeta(pubUri.PublicationId);
+                return GetCustomMeta(pubUri.ItemId);
             }
 
             return null;
