@@ -312,6 +312,24 @@ namespace Garletor.Web.Delivery.UGC
 		}
 
 		/// <summary>
+		/// Points the client at the publication's UGC community service from discovery, or at
+		/// discovery's default target (key -1) when the publication maps to none.
+		/// </summary>
+		private void ResolveEndpoint(int publicationId)
+		{
+			if (!((IUGCServiceConfiguration)Configuration).UsingDiscoveryService)
+			{
+				return;
+			}
+			IDiscoveryService discovery = DiscoveryServiceProvider.Instance.ServiceClientSingleton;
+			Uri uri = discovery.GetUGCCommunityServiceUri(publicationId) ?? discovery.GetUGCCommunityServiceUri(-1);
+			if (uri != null)
+			{
+				UpdateServiceBaseUri(uri);
+			}
+		}
+
+		/// <summary>
 		/// Retrieves the current user id from the claim store. If you use this client across out of process calls   
 		/// then claims are not persisted and so you would need to pass the user id explicitely. 
 		/// Note that this method is used in all the write operations (post comment,vote etc).

@@ -28,7 +28,7 @@ namespace Garletor.Web.Delivery.Dynamic
             clientFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_ITEM_TYPE, "PageMeta");
             // Only the first result is used; an empty result set yields null rather than an
             // exception.
-            return ExecuteFunc<IPageMeta>(clientFunction, true).FirstOrDefault();
+            return ExecuteFunc<IPageMeta>(clientFunction).FirstOrDefault();
         }
 
         /*
@@ -41,7 +41,7 @@ namespace Garletor.Web.Delivery.Dynamic
             clientFunction.CacheRegion = CacheRegions.REGION;
             clientFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_URL, EncodeUrl(urlPath));
             clientFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_ITEM_TYPE, "BinaryMeta");
-            return ExecuteFunc<IBinaryMeta>(clientFunction, true).FirstOrDefault();
+            return ExecuteFunc<IBinaryMeta>(clientFunction).FirstOrDefault();
         }
     }
 }

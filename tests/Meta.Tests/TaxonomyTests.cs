@@ -16,6 +16,9 @@ public class TaxonomyTests
     private static string Tree(IKeyword k) =>
         k == null ? null : k.KeywordName + (k.KeywordChildren.Count == 0 ? "" : "(" + string.Join(",", k.KeywordChildren.Select(Tree)) + ")");
 
+    /// <summary>True when every child below the keyword has its parent as ParentKeyword.</summary>
+    private static bool Linked(IKeyword k) => k.KeywordChildren.All(c => c.ParentKeyword == k && Linked(c));
+
     [Theory]
     [InlineData("tcm:0-5-1", "tcm:5-20-512,tcm:5-21-512")]
     [InlineData("tcm:0-6-1", null)]
@@ -33,7 +36,9 @@ public class TaxonomyTests
     public void WholeTaxonomyAsHierarchyAndList(string taxonomy, string expected)
     {
         var factory = new TaxonomyFactory();
-        Assert.Equal(expected, Tree(factory.GetTaxonomyKeywords(taxonomy)));
+        var root = factory.GetTaxonomyKeywords(taxonomy);
+        Assert.Equal(expected, Tree(root));
+        Assert.True(root == null || root.ParentKeyword == null && Linked(root));
         var list = factory.GetTaxonomyKeywords(taxonomy, new TaxonomyListFormatter());
         int count = expected == null ? 0 : expected.Split(',', '(').Length - 1;
         Assert.Equal(count, list?.KeywordChildren.Count ?? 0);
@@ -61,7 +66,9 @@ public class TaxonomyTests
     [MemberData(nameof(Filters))]
     public void FilteredTaxonomy(ITaxonomyFilter filter, string expected)
     {
-        Assert.Equal(expected, Tree(new TaxonomyFactory().GetTaxonomyKeywords(Topics, filter)));
+        var root = new TaxonomyFactory().GetTaxonomyKeywords(Topics, filter);
+        Assert.Equal(expected, Tree(root));
+        Assert.True(Linked(root));
     }
 
     [Theory]
@@ -125,5 +132,15 @@ public class TaxonomyTests
         Assert.Equal(new[] { "Home", "News" }, new PageMetaFactory(5).GetTaxonomyPages(factory.GetTaxonomyKeyword("tcm:5-1001-1024"), false).Select(p => p.Title));
         var metas = new ComponentPresentationMetaFactory(5).GetTaxonomyComponentPresentationMetas(factory.GetTaxonomyKeyword("tcm:5-1006-1024"), "tcm:5-50-32", false);
         Assert.Equal(new[] { 104, 105 }, metas.Select(m => m.ComponentId));
+    }
+
+    [Fact]
+    public void MalformedUrisGiveNothing()
+    {
+        var factory = new TaxonomyFactory();
+        Assert.Null(factory.GetTaxonomies("Topics"));
+        Assert.Null(factory.GetTaxonomyKeywords("Topics"));
+        Assert.Null(factory.GetTaxonomyKeyword("Topics"));
+        Assert.Null(new TaxonomyRelationManager().GetTaxonomyKeywords(new[] { "tcm:5-102", "Spring News" }, null, null, 16));
     }
 }

@@ -91,10 +91,10 @@ namespace Tridion.ContentDelivery.UGC.Web.Model
         }
         public Status Status
         {
-            get { return Wrapped.Status; }
+            get { return (Status)Wrapped.Status; }
             // Status is shared with the old enum here, so its numeric values must stay in step
             // with the newer model.
-            set { Wrapped.Status = value; }
+            set { Wrapped.Status = (Garletor.Web.Delivery.UGC.Model.Status)value; }
         }
 
         /// <summary>
