@@ -18,6 +18,7 @@ namespace StubServices
         private const string Prefix = "/ugc/";
         private static readonly object Sync = new object();
         private static List<JObject> _comments, _ratings, _users;
+        private static long _lastCommentId, _lastRatingId;
         private static readonly Regex JsonDate = new Regex(@"^/Date\((-?\d+)([+-]\d+)?\)/$");
 
         public bool Handle(StubRequest request)
@@ -57,6 +58,8 @@ namespace StubServices
             _comments = DataSet.Items("ugc", "comments").Select(c => (JObject)c.DeepClone()).ToList();
             _ratings = DataSet.Items("ugc", "ratings").Select(r => (JObject)r.DeepClone()).ToList();
             foreach (var r in _ratings) r["Id"] = (string)r["Id"];
+            _lastCommentId = _comments.Max(c => (long)c["Id"]);
+            _lastRatingId = _ratings.Max(r => long.Parse((string)r["Id"], CultureInfo.InvariantCulture));
         }
 
         private static void Comments(StubRequest request, string target, ODataCall call)
@@ -78,7 +81,7 @@ namespace StubServices
                 case "POST":
                     if (call.HasParentheses) break;
                     var posted = Entity(request);
-                    comment = new JObject { ["Target"] = target, ["Id"] = _comments.Select(c => (long)c["Id"]).DefaultIfEmpty(0).Max() + 1 };
+                    comment = new JObject { ["Target"] = target, ["Id"] = ++_lastCommentId };
                     foreach (var name in new[] { "ItemPublicationId", "ItemId", "ItemType", "Content", "Moderator", "Score", "Status" })
                         comment[name] = posted[name] ?? JValue.CreateNull();
                     foreach (var name in new[] { "CreationDate", "LastModifiedDate", "ModeratedDate" })
@@ -121,7 +124,7 @@ namespace StubServices
             var rating = new JObject
             {
                 ["Target"] = target,
-                ["Id"] = (_ratings.Select(r => long.Parse((string)r["Id"], CultureInfo.InvariantCulture)).DefaultIfEmpty(0).Max() + 1).ToString(CultureInfo.InvariantCulture),
+                ["Id"] = (++_lastRatingId).ToString(CultureInfo.InvariantCulture),
                 ["ItemPublicationId"] = posted["ItemPublicationId"], ["ItemId"] = posted["ItemId"], ["ItemType"] = posted["ItemType"],
                 ["RatingValue"] = (string)posted["RatingValue"],
                 ["CreationDate"] = Date(posted["CreationDate"], true), ["LastModifiedDate"] = Date(posted["LastModifiedDate"], true),

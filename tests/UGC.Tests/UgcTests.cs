@@ -119,17 +119,16 @@ public class UgcTests : IDisposable
     }
 
     [Theory]
-    [InlineData("GET", 906)]  // the fields come in the query string of a GET
-    [InlineData("POST", 907)] // a POST whose fields are not the ones the controls name
-    public void FormControlsIgnoreRequestsWithoutTheirFields(string verb, int itemId)
+    [InlineData("GET", 906, "text=New&stars=5&vote=up&change=Bye&drop={0}&cid={0}")]   // the fields come with a GET
+    [InlineData("POST", 907, "body=New&score=5&poll=up&edit=Bye&delete={0}&cid={0}")] // none of the fields the controls name
+    public void FormControlsIgnoreRequestsWithoutTheirFields(string verb, int itemId, string fields)
     {
         string item = "tcm:5-" + itemId;
         WebServiceHelper.PostComment(item, "Dave", null, "kept");
-        long id = All(item).Single().Id;
-        string fields = "text=New&stars=5&vote=up&cid=" + id + "&drop=" + id;
+        fields = string.Format(fields, All(item).Single().Id);
 
         if (verb == "GET") Render(new HttpContext(new HttpRequest("", "http://localhost/page.aspx?" + fields, fields), new HttpResponse(new StringWriter())), Controls(item));
-        else Post(fields.Replace("text=", "body=").Replace("stars=", "score=").Replace("vote=", "poll=").Replace("drop=", "delete="), Controls(item));
+        else Post(fields, Controls(item));
 
         var comment = All(item).Single();
         Assert.Equal(new object[] { "kept", 0 }, new object[] { comment.Content, comment.Score });
@@ -160,7 +159,7 @@ public class UgcTests : IDisposable
         return parent;
     }
 
-    /// <summary>Renders the controls on a page within the given request, signed in as the current claim store's user.</summary>
+    /// <summary>Renders the controls within the given request, signed in as the current claim store's user.</summary>
     private static string Render(HttpContext context, Control content)
     {
         var claims = AmbientDataContext.CurrentClaimStore;
@@ -168,9 +167,8 @@ public class UgcTests : IDisposable
         AmbientDataContext.CurrentClaimStore = claims;
         try
         {
-            var page = Tree(new Page(), content);
             var text = new StringWriter();
-            page.RenderControl(new HtmlTextWriter(text));
+            content.RenderControl(new HtmlTextWriter(text));
             return text.ToString();
         }
         finally
