@@ -1,9 +1,9 @@
 // Replaces the content service's dynamic-content calls, answered from data/: the v2 entity sets PageContents and
-// BinaryContents (addressed by key), the v4 functions GetComponentPresentationFunctionImport,
-// GetComponentPresentationContentFunctionImport, GetPublicationMappingsFunctionImport, GetPublicationUrlsFunctionImport
-// and the v4 action GetComponentPresentationMetaActionImport (the component-presentation meta DAO methods).
+// BinaryContents (addressed by key), the v4 functions GetComponentPresentationFunctionImport and
+// GetComponentPresentationContentFunctionImport, and the v4 action GetComponentPresentationMetaActionImport (the
+// component-presentation meta DAO methods). Publication mappings and URLs are answered by ContentEntities.
 // Rendering replaces each {{name}} placeholder by the render parameter / page query variable `name`, empty when absent.
-// Missing items give an empty v2 set, an empty string collection, or 204 for single-valued v4 functions.
+// Missing items give an empty v2 set, an empty collection, or 204 for the single-valued v4 function.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,8 +33,6 @@ namespace StubServices
             {
                 if (call.Name == "GetComponentPresentationFunctionImport") answer = ComponentPresentation;
                 else if (call.Name == "GetComponentPresentationContentFunctionImport") answer = ComponentPresentationContent;
-                else if (call.Name == "GetPublicationMappingsFunctionImport") answer = PublicationMapping;
-                else if (call.Name == "GetPublicationUrlsFunctionImport") answer = PublicationUrls;
             }
             else if (v4 != null && request.Method == "POST" && call.Name == "GetComponentPresentationMetaActionImport")
             {
@@ -162,37 +160,6 @@ namespace StubServices
                 default: throw new FormatException("Unknown component presentation meta DAO method '" + method + "'.");
             }
             request.WriteV4Collection("Collection(Tridion.ContentDelivery.ComponentPresentationMeta)", metas);
-        }
-
-        /// <summary>The mapping with the same protocol, host and port whose path is the longest prefix of the URL's path
-        /// (at most pathScanDepth segments).</summary>
-        private static void PublicationMapping(StubRequest request, ODataCall call)
-        {
-            JObject found = null;
-            if (Uri.TryCreate(call.Get("Url") ?? "", UriKind.Absolute, out var url))
-            {
-                string path = url.AbsolutePath.TrimEnd('/') + "/";
-                found = DataSet.Items("mappings", "mappings")
-                    .Where(m => string.Equals((string)m["protocol"], url.Scheme, StringComparison.OrdinalIgnoreCase)
-                        && string.Equals((string)m["domain"], url.Host, StringComparison.OrdinalIgnoreCase)
-                        && (string)m["port"] == url.Port.ToString())
-                    .Select(m => new { m, prefix = ((string)m["path"] ?? "").TrimEnd('/') + "/" })
-                    .Where(x => path.StartsWith(x.prefix, StringComparison.OrdinalIgnoreCase)
-                        && x.prefix.Count(c => c == '/') - 1 <= ((int?)x.m["pathScanDepth"] ?? int.MaxValue))
-                    .OrderByDescending(x => x.prefix.Length).Select(x => x.m).FirstOrDefault();
-            }
-            WriteSingle(request, "PublicationMapping", found == null ? null : new JObject
-            {
-                ["PublicationId"] = found["publicationId"], ["Protocol"] = found["protocol"], ["Domain"] = found["domain"],
-                ["Port"] = found["port"], ["Path"] = found["path"], ["PathScanDepth"] = found["pathScanDepth"]
-            });
-        }
-
-        private static void PublicationUrls(StubRequest request, ODataCall call)
-        {
-            int pub = Int(call, "PublicationId");
-            var urls = DataSet.Items("mappings", "publicationUrls").FirstOrDefault(u => (int?)u["publicationId"] == pub);
-            WriteSingle(request, "PublicationUrl", urls == null ? null : new JObject { ["Urls"] = urls["urls"] });
         }
     }
 }

@@ -111,12 +111,6 @@ public class DynamicContentTests
     private static byte[] DataFile(string name) => File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
         "..", "..", "..", "..", "..", "stubs", "Services", "data", "binaries", name));
 
-    // Not IBinaryData.Bytes: it leaves the reply stream open, which under Mono stalls every later request to the host.
-    private static byte[] Read(Stream input)
-    {
-        using (input) using (var memory = new MemoryStream()) { input.CopyTo(memory); return memory.ToArray(); }
-    }
-
     [Theory]
     [InlineData(null, "logo_tcm5-105.png", "")]
     [InlineData("Thumbnail", "logo_tcm5-105_thumbnail.png", "thumbnail")]
@@ -127,8 +121,10 @@ public class DynamicContentTests
         var byIds = variant == null ? factory.GetBinary(5, 105) : factory.GetBinary(5, 105, variant);
         var byUri = variant == null ? factory.GetBinary("tcm:5-105") : factory.GetBinary("tcm:5-105", variant);
         if (file == null) { Assert.Null(byIds); Assert.Null(byUri); return; }
-        Assert.Equal(DataFile(file), Read(byIds.InputStream));
-        Assert.Equal(DataFile(file), Read(byUri.InputStream));
+        // Bytes and Size each read the reply anew; an unclosed reply stream stalls later requests to the host.
+        Assert.Equal(DataFile(file), byIds.Bytes);
+        Assert.Equal(DataFile(file).Length, byIds.Size);
+        Assert.Equal(DataFile(file), byUri.Bytes);
         Assert.Equal(expectedVariantId, byUri.VariantId);
         Assert.Null(factory.GetBinary(5, 999));
     }

@@ -46,7 +46,7 @@ public class Explore
         P("page content ids", () => new PageContentFactory().GetPageContent(6, 202)?.String);
         P("page content bad", () => new PageContentFactory().GetPageContent("tcm:5-x")?.String);
         P("binary", () => new BinaryFactory().GetBinary("tcm:5-105", "thumbnail")?.DataSize);
-        P("binary def", () => new BinaryFactory().GetBinary(5, 105)?.Bytes.Length);
+        P("binary def0", () => new BinaryFactory().GetBinary(5, 105)?.Bytes.Length);
         P("cpa", () => new ComponentPresentationAssembler(5).GetContent("tcm:5-102", "tcm:5-51-32", new Dictionary<string, string> { ["suffix"] = "!", ["sort"] = "date" }));
         P("cpa page", () => new ComponentPresentationAssembler("tcm:6-201-64", null).GetContent("tcm:6-101", "tcm:6-51-32"));
         P("cpa bad", () => new ComponentPresentationAssembler().GetContent("", "tcm:5-51-32"));
@@ -123,6 +123,9 @@ public class Explore
         P("q bad tax", () => new Query(new TaxonomyKeywordCriteria("bad", "tcm:5-1003-1024", true)).ExecuteQuery());
         P("q sort sch", () => { var q = new Query(new ItemTypeCriteria(16)); q.AddSorting(new SortParameter(new ComponentSchemaColumn(), SortParameter.Descending)); return q.ExecuteQuery(); });
 
+        P("cpa after", () => new ComponentPresentationAssembler(5).GetContent("tcm:5-102", "tcm:5-51-32"));
+        P("binary def", () => new BinaryFactory().GetBinary(5, 105)?.Bytes.Length);
+        P("pca after", () => new PageContentAssembler().GetContent(5, 201));
         P("pl", () => new PageLink(5).GetLinkAsString("tcm:5-202-64", "top", "class=\"nav\"", "News", false, "a=1"));
         P("pl id", () => new PageLink("tcm:0-5-1").GetLink(203).Url);
         P("pl bad", () => new PageLink(5).GetLinkAsString("bad", null, null, "News", true));

@@ -67,7 +67,7 @@ namespace Garletor.Web.Delivery.Model.Impl
                 // Each read opens a new stream from the service and copies all of it into memory.
                 using (var memoryStream = new MemoryStream())
                 {
-                    InputStream.CopyTo(memoryStream);
+                    using (var input = InputStream) input.CopyTo(memoryStream);
                     return memoryStream.ToArray();
                 }
             }
