@@ -14,20 +14,21 @@ if ! command -v mono >/dev/null || ! command -v fastcgi-mono-server4 >/dev/null 
   SUDO=; [ "$(id -u)" = 0 ] || SUDO=sudo
   $SUDO apt-get update && $SUDO apt-get install -y mono-complete mono-fastcgi-server4 nginx-light
 fi
-for port in $STUB_PORT $FCGI_PORT $HTTP_PORT; do
-  if (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null; then echo "port $port on 127.0.0.1 is in use"; exit 1; fi
-done
 
 cd "$ROOT"
 dotnet build Garletor.sln -nologo -v q
 dotnet build site/Site.csproj -nologo -v q
 
+for port in $STUB_PORT $FCGI_PORT $HTTP_PORT; do
+  if (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null; then echo "port $port on 127.0.0.1 is in use"; exit 1; fi
+done
 mkdir -p "$RUN"
 : > "$RUN/pids"
+fail() { echo "$1 (see $RUN)"; "$SITE/stop.sh" >/dev/null; exit 1; }
 export MONO_IOMAP=all
-mono stubs/Services/bin/Debug/net48/StubServices.exe $STUB_PORT > "$RUN/stubs.log" 2>&1 &
+mono stubs/Services/bin/Debug/net48/StubServices.exe $STUB_PORT > "$RUN/stubs.log" 2>&1 < /dev/null &
 echo $! >> "$RUN/pids"
-fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:$FCGI_PORT > "$RUN/fastcgi.log" 2>&1 &
+fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:$FCGI_PORT > "$RUN/fastcgi.log" 2>&1 < /dev/null &
 echo $! >> "$RUN/pids"
 
 cat > "$RUN/nginx.conf" <<CONF
@@ -51,11 +52,13 @@ http {
   }
 }
 CONF
-nginx -p "$RUN" -e "$RUN/error.log" -c "$RUN/nginx.conf" &
+nginx -p "$RUN" -e "$RUN/error.log" -c "$RUN/nginx.conf" > "$RUN/nginx.log" 2>&1 < /dev/null &
 echo $! >> "$RUN/pids"
 
 for i in $(seq 1 100); do
+  kill -0 $(cat "$RUN/pids") 2>/dev/null || fail "a process ended at start"
   curl -s -o /dev/null http://127.0.0.1:$STUB_PORT/ && curl -s -o /dev/null http://127.0.0.1:$HTTP_PORT/ && break
   sleep 0.2
 done
+curl -s -o /dev/null http://127.0.0.1:$STUB_PORT/ && curl -s -o /dev/null http://127.0.0.1:$HTTP_PORT/ || fail "no answer on ports $STUB_PORT/$HTTP_PORT"
 echo "site: http://127.0.0.1:$HTTP_PORT/Default.aspx (logs in $RUN; stop with $SITE/stop.sh)"
