@@ -8,7 +8,6 @@ using System.Net.Http;
 using System.Security.Authentication;
 using System.Text;
 using Microsoft.Data.OData;
-using Microsoft.OData.Core;
 using Garletor.Web.Delivery.Core;
 using Garletor.Web.Delivery.ServicesCore;
 using Garletor.Web.Delivery.ServicesCore.ClaimStore;
