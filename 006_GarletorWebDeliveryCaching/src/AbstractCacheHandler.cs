@@ -12,7 +12,6 @@ namespace Garletor.Web.Delivery.Caching
     /// </summary>
     public abstract class AbstractCacheHandler<T> : ICache<T>, ICacheHandler, ICacheHandlerSerializer<T>
     {
-        private const uint HashSeed1 = 144;
         private const uint HashSeed2 = 0x9747b28c;
 
         protected CacheHandlerOptions _cacheOptions;
@@ -34,7 +33,7 @@ namespace Garletor.Web.Delivery.Caching
             if (_cacheOptions != null && _cacheOptions.HashKey)
             {
                 byte[] bytes = Encoding.UTF8.GetBytes(key);
-                key = Murmur3.Hash(bytes, (uint)bytes.Length, HashSeed1).ToString("x8") +
+                key = Murmur3.Hash(key).ToString("x8") +
                       Murmur3.Hash(bytes, (uint)bytes.Length, HashSeed2).ToString("x8");
             }
             return string.IsNullOrEmpty(region) ? key : region + ":" + key;

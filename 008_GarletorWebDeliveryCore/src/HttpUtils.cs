@@ -104,20 +104,13 @@ namespace Garletor.Web.Delivery.Core
         {
             HttpWebRequest request = (HttpWebRequest)CreateRequest(uri, headers, null);
             request.Method = method;
+            byte[] bytes = null;
             if (body != null)
             {
-                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                bytes = Encoding.UTF8.GetBytes(body);
                 request.ContentType = contentType;
-                request.ContentLength = bytes.Length;
-                using (Stream stream = request.GetRequestStream())
-                {
-                    stream.Write(bytes, 0, bytes.Length);
-                }
             }
-            using (WebResponse response = request.GetResponse())
-            {
-                return IOUtils.ReadStream(response.GetResponseStream());
-            }
+            return Send(request, bytes);
         }
 
         /// <summary>
@@ -187,23 +180,16 @@ namespace Garletor.Web.Delivery.Core
             {
                 SetHeader(request, header.Key, string.Join(",", header.Value));
             }
+            byte[] body = null;
             if (message.Content != null)
             {
-                byte[] body = message.Content.ReadAsByteArrayAsync().Result;
+                body = message.Content.ReadAsByteArrayAsync().Result;
                 foreach (var header in message.Content.Headers.Where(h => !h.Key.Equals("Content-Length", StringComparison.OrdinalIgnoreCase)))
                 {
                     SetHeader(request, header.Key, string.Join(",", header.Value));
                 }
-                request.ContentLength = body.Length;
-                using (Stream stream = request.GetRequestStream())
-                {
-                    stream.Write(body, 0, body.Length);
-                }
             }
-            using (WebResponse response = request.GetResponse())
-            {
-                return IOUtils.ReadStream(response.GetResponseStream());
-            }
+            return Send(request, body);
         }
 
         /// <summary>
@@ -240,6 +226,26 @@ namespace Garletor.Web.Delivery.Core
             {
                 Logger.Debug("Ping of " + uri + " failed.", e);
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// Writes the body (when there is one) with its Content-Length and returns the reply
+        /// text; an error status throws WebException with the Response set.
+        /// </summary>
+        private static string Send(HttpWebRequest request, byte[] body)
+        {
+            if (body != null)
+            {
+                request.ContentLength = body.Length;
+                using (Stream stream = request.GetRequestStream())
+                {
+                    stream.Write(body, 0, body.Length);
+                }
+            }
+            using (WebResponse response = request.GetResponse())
+            {
+                return IOUtils.ReadStream(response.GetResponseStream());
             }
         }
 

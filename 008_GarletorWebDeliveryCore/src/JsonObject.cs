@@ -74,7 +74,10 @@ namespace Garletor.Web.Delivery.Core
             return jsonObject.ToDictionary(p => p.Key, p => Native(p.Value));
         }
 
-        internal static object Native(object value)
+        /// <summary>
+        /// A JsonObject or JsonArray converted as ToNative does; any other value as it is.
+        /// </summary>
+        public static object Native(object value)
         {
             if (value is JsonObject)
             {

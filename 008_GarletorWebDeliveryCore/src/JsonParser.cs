@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -18,6 +19,9 @@ namespace Garletor.Web.Delivery.Core
     /// </summary>
     public class JsonParser
     {
+        private static readonly ConcurrentDictionary<Type, PropertyInfo[]> _readableProperties =
+            new ConcurrentDictionary<Type, PropertyInfo[]>();
+
         private readonly JsonSettings _settings;
 
         public JsonParser(JsonSettings settings)
@@ -231,30 +235,31 @@ namespace Garletor.Web.Delivery.Core
             }
         }
 
-        private static IEnumerable<PropertyInfo> ReadableProperties(Type type)
+        private static PropertyInfo[] ReadableProperties(Type type)
         {
-            var seen = new HashSet<string>();
-            for (Type current = type; current != null && current != typeof(object); current = current.BaseType)
+            return _readableProperties.GetOrAdd(type, t =>
             {
-                var declared = current.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                // Base-class properties come after the derived ones; within a class the declared order holds.
-                foreach (PropertyInfo property in declared)
+                var seen = new HashSet<string>();
+                var result = new List<PropertyInfo>();
+                for (Type current = t; current != null && current != typeof(object); current = current.BaseType)
                 {
-                    if (property.GetIndexParameters().Length == 0 && property.GetGetMethod() != null &&
-                        !property.IsDefined(typeof(JsonIgnoreSerializationAttribute), true) && seen.Add(property.Name))
+                    var declared = current.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                    // Base-class properties come after the derived ones; within a class the declared order holds.
+                    foreach (PropertyInfo property in declared)
                     {
-                        yield return property;
+                        if (property.GetIndexParameters().Length == 0 && property.GetGetMethod() != null &&
+                            !property.IsDefined(typeof(JsonIgnoreSerializationAttribute), true) && seen.Add(property.Name))
+                        {
+                            result.Add(property);
+                        }
                     }
                 }
-            }
+                return result.ToArray();
+            });
         }
 
         private string KeyText(object key)
         {
-            if (key is Uri)
-            {
-                return ((Uri)key).OriginalString;
-            }
             object tree = ToTree(key, new HashSet<object>(ReferenceComparer.Instance));
             return tree is string ? (string)tree : Convert.ToString(tree, CultureInfo.InvariantCulture);
         }

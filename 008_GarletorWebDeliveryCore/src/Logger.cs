@@ -30,22 +30,6 @@ namespace Garletor.Web.Delivery.Core
             _writer = configuration.LogWriter;
         }
 
-        /// <summary>
-        /// The level in force.
-        /// </summary>
-        public static LOGLEVEL Level
-        {
-            get { return _level; }
-        }
-
-        /// <summary>
-        /// The writer receiving the output (subscribe to MessageWritten to observe it).
-        /// </summary>
-        public static ILogWriter Writer
-        {
-            get { return _writer; }
-        }
-
         public static bool AllowTrace { get { return _level >= LOGLEVEL.TRACE; } }
         public static bool AllowDebug { get { return _level >= LOGLEVEL.DEBUG; } }
         public static bool AllowInfo { get { return _level >= LOGLEVEL.INFO; } }

@@ -27,16 +27,7 @@ namespace Garletor.Web.Delivery.ServicesCore.ClaimStore.Cookie
                     var root = (JsonObject)Json.Deserialize(Base64.Decode(encoded));
                     foreach (string key in root.Keys)
                     {
-                        object value = root[key];
-                        if (value is JsonObject)
-                        {
-                            value = JsonObject.ToNative((JsonObject)value);
-                        }
-                        else if (value is JsonArray)
-                        {
-                            value = JsonArray.ToNative((JsonArray)value);
-                        }
-                        claims[new Uri(key, UriKind.RelativeOrAbsolute)] = value;
+                        claims[new Uri(key, UriKind.RelativeOrAbsolute)] = JsonObject.Native(root[key]);
                     }
                 }
                 catch (Exception ex)
