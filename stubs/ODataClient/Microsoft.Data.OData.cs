@@ -105,12 +105,10 @@ namespace Microsoft.Data.OData
     public sealed class ODataMessageReader : IDisposable
     {
         private readonly IODataResponseMessage _message;
-        private readonly ODataMessageReaderSettings _settings;
 
         public ODataMessageReader(IODataResponseMessage responseMessage, ODataMessageReaderSettings settings)
         {
             _message = responseMessage ?? throw new ArgumentNullException(nameof(responseMessage));
-            _settings = settings ?? new ODataMessageReaderSettings();
         }
 
         public ODataReader CreateODataEntryReader()
@@ -130,11 +128,6 @@ namespace Microsoft.Data.OData
                 throw new ODataException("The payload is not valid XML.", e);
             }
             return new ODataReader(document.Root);
-        }
-
-        public ODataReader CreateODataFeedReader()
-        {
-            return CreateODataEntryReader();
         }
 
         public void Dispose()

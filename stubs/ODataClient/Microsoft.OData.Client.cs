@@ -35,8 +35,6 @@ namespace Microsoft.OData.Client
     /// <summary>The context: service root, request settings and events, queries, functions and actions.</summary>
     public class DataServiceContext : IClientContext
     {
-        private readonly List<KeyValuePair<string, object>> _added = new List<KeyValuePair<string, object>>();
-
         public DataServiceContext(Uri serviceRoot) : this(serviceRoot, ODataProtocolVersion.V4)
         {
         }
@@ -44,14 +42,11 @@ namespace Microsoft.OData.Client
         public DataServiceContext(Uri serviceRoot, ODataProtocolVersion maxProtocolVersion)
         {
             BaseUri = serviceRoot;
-            MaxProtocolVersion = maxProtocolVersion;
             Format = new DataServiceClientFormat();
             MergeOption = MergeOption.AppendOnly;
         }
 
         public virtual Uri BaseUri { get; set; }
-
-        public ODataProtocolVersion MaxProtocolVersion { get; }
 
         public MergeOption MergeOption { get; set; }
 
@@ -77,11 +72,10 @@ namespace Microsoft.OData.Client
             return new DataServiceQuery<T>(new QueryRoot { Path = entitySetName }, this);
         }
 
-        /// <summary>Records an entity to be added to the set (kept by the context; nothing is sent).</summary>
+        /// <summary>Checks the entity to be added to the set (nothing is kept or sent).</summary>
         public void AddObject(string entitySetName, object entity)
         {
             if (entity == null) throw new ArgumentNullException(nameof(entity));
-            _added.Add(new KeyValuePair<string, object>(entitySetName, entity));
         }
 
         /// <summary>Maps a server type name in fullNamespace onto the type of the same name in
@@ -131,7 +125,8 @@ namespace Microsoft.OData.Client
 
         private static string Body(string httpMethod, OperationParameter[] parameters)
         {
-            var body = QueryCore.BodyParameters(parameters, p => p is BodyOperationParameter, p => p.Name, p => p.Value).ToList();
+            var body = (parameters ?? Enumerable.Empty<OperationParameter>()).OfType<BodyOperationParameter>()
+                .Select(p => new KeyValuePair<string, object>(p.Name, p.Value)).ToList();
             return QueryCore.OperationBody(httpMethod, body);
         }
 
@@ -167,24 +162,14 @@ namespace Microsoft.OData.Client
     /// <summary>Reply format settings; JSON is the only format used.</summary>
     public sealed class DataServiceClientFormat
     {
-        private IEdmModel _model;
-
         internal DataServiceClientFormat()
         {
         }
 
         public Func<IEdmModel> LoadServiceModel { get; set; }
 
-        /// <summary>The service model, loaded through LoadServiceModel on first use.</summary>
-        public IEdmModel ServiceModel => _model ?? (_model = LoadServiceModel?.Invoke());
-
         public void UseJson()
         {
-        }
-
-        public void UseJson(IEdmModel serviceModel)
-        {
-            _model = serviceModel;
         }
     }
 
@@ -214,8 +199,6 @@ namespace Microsoft.OData.Client
         }
 
         public DataServiceClientRequestMessage RequestMessage { get; }
-
-        public bool IsBatchPart => false;
     }
 
     /// <summary>The request about to be sent.</summary>
@@ -259,14 +242,14 @@ namespace Microsoft.OData.Client
             _root = root;
             Context = context;
             Expression = System.Linq.Expressions.Expression.Constant(this);
-            Provider = new DataServiceQueryProvider(context);
+            Provider = new QueryProvider(typeof(DataServiceQuery<>), context);
         }
 
         internal DataServiceQuery(Expression expression, DataServiceContext context)
         {
             Context = context;
             Expression = expression;
-            Provider = new DataServiceQueryProvider(context);
+            Provider = new QueryProvider(typeof(DataServiceQuery<>), context);
         }
 
         public DataServiceContext Context { get; }
@@ -347,39 +330,6 @@ namespace Microsoft.OData.Client
         }
     }
 
-    internal sealed class DataServiceQueryProvider : IQueryProvider
-    {
-        private readonly DataServiceContext _context;
-
-        public DataServiceQueryProvider(DataServiceContext context)
-        {
-            _context = context;
-        }
-
-        public IQueryable CreateQuery(Expression expression)
-        {
-            var elementType = expression.Type.GetInterfaces().Concat(new[] { expression.Type })
-                .First(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IQueryable<>)).GetGenericArguments()[0];
-            return (IQueryable)Activator.CreateInstance(typeof(DataServiceQuery<>).MakeGenericType(elementType),
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new object[] { expression, _context }, null);
-        }
-
-        public IQueryable<TElement> CreateQuery<TElement>(Expression expression)
-        {
-            return new DataServiceQuery<TElement>(expression, _context);
-        }
-
-        public object Execute(Expression expression)
-        {
-            return QueryCore.Execute(expression);
-        }
-
-        public TResult Execute<TResult>(Expression expression)
-        {
-            return (TResult)QueryCore.Execute(expression);
-        }
-    }
-
     /// <summary>A single entity (or single-valued result) addressed by a path such as "Set('key')".</summary>
     public class DataServiceQuerySingle<TElement>
     {
@@ -415,11 +365,6 @@ namespace Microsoft.OData.Client
         public TElement GetValue()
         {
             return ClientRuntime.Run<TElement>(Context, "GET", RequestUri, null).FirstOrDefault();
-        }
-
-        public Task<TElement> GetValueAsync()
-        {
-            return QueryCore.AsTask(GetValue);
         }
 
         public override string ToString()

@@ -8,8 +8,11 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Linq.Expressions;
-using System.Threading.Tasks;
 using ODataClientStub.Runtime;
+// The request events carry the same types in both client namespaces.
+using BuildingRequestEventArgs = Microsoft.OData.Client.BuildingRequestEventArgs;
+using DataServiceClientRequestMessage = Microsoft.OData.Client.DataServiceClientRequestMessage;
+using SendingRequest2EventArgs = Microsoft.OData.Client.SendingRequest2EventArgs;
 
 namespace System.Data.Services.Client
 {
@@ -27,11 +30,9 @@ namespace System.Data.Services.Client
         AutoChangeTracking,
     }
 
-    /// <summary>The context: service root, request settings and events, queries, functions and actions.</summary>
+    /// <summary>The context: service root, request settings and events, queries.</summary>
     public class DataServiceContext : IClientContext
     {
-        private readonly List<KeyValuePair<string, object>> _added = new List<KeyValuePair<string, object>>();
-
         public DataServiceContext(Uri serviceRoot)
         {
             BaseUri = serviceRoot;
@@ -49,10 +50,6 @@ namespace System.Data.Services.Client
         /// <summary>Request timeout in milliseconds (0 = the HTTP stack's default).</summary>
         public int Timeout { get; set; }
 
-        public Func<Type, string> ResolveName { get; set; }
-
-        public Func<string, Type> ResolveType { get; set; }
-
         public event EventHandler<BuildingRequestEventArgs> BuildingRequest;
 
         public event EventHandler<SendingRequest2EventArgs> SendingRequest2;
@@ -62,52 +59,9 @@ namespace System.Data.Services.Client
             return new DataServiceQuery<T>(new QueryRoot { Path = entitySetName }, this);
         }
 
-        /// <summary>Records an entity to be added to the set (kept by the context; nothing is sent).</summary>
-        public void AddObject(string entitySetName, object entity)
-        {
-            if (entity == null) throw new ArgumentNullException(nameof(entity));
-            _added.Add(new KeyValuePair<string, object>(entitySetName, entity));
-        }
-
-        public IEnumerable<T> Execute<T>(Uri requestUri)
-        {
-            return ClientRuntime.Run<T>(this, "GET", requestUri, null);
-        }
-
-        public IEnumerable<T> Execute<T>(Uri requestUri, string httpMethod, params OperationParameter[] operationParameters)
-        {
-            return ClientRuntime.Run<T>(this, httpMethod, requestUri, Body(httpMethod, operationParameters));
-        }
-
-        public OperationResponse Execute(Uri requestUri, string httpMethod, params OperationParameter[] operationParameters)
-        {
-            var reply = ClientRuntime.Send(this, httpMethod, requestUri, Body(httpMethod, operationParameters));
-            ClientRuntime.CheckStatus(this, reply, httpMethod);
-            return new OperationResponse(reply.StatusCode, reply.Headers);
-        }
-
-        public Task<IEnumerable<T>> ExecuteAsync<T>(Uri requestUri)
-        {
-            return QueryCore.AsTask(() => Execute<T>(requestUri));
-        }
-
-        public Task<IEnumerable<T>> ExecuteAsync<T>(Uri requestUri, string httpMethod, params OperationParameter[] operationParameters)
-        {
-            return QueryCore.AsTask(() => Execute<T>(requestUri, httpMethod, operationParameters));
-        }
-
-        public Task<OperationResponse> ExecuteAsync(Uri requestUri, string httpMethod, params OperationParameter[] operationParameters)
-        {
-            return QueryCore.AsTask(() => Execute(requestUri, httpMethod, operationParameters));
-        }
-
-        private static string Body(string httpMethod, OperationParameter[] parameters)
-        {
-            var body = QueryCore.BodyParameters(parameters, p => p is BodyOperationParameter, p => p.Name, p => p.Value).ToList();
-            return QueryCore.OperationBody(httpMethod, body);
-        }
-
         bool IClientContext.IsV4 => false;
+
+        Func<string, Type> IClientContext.ResolveType => null;
 
         Uri IClientContext.OnBuildingRequest(string method, Uri uri, IDictionary<string, string> headers)
         {
@@ -136,66 +90,6 @@ namespace System.Data.Services.Client
         }
     }
 
-    public class BuildingRequestEventArgs : EventArgs
-    {
-        internal BuildingRequestEventArgs(string method, Uri requestUri, IDictionary<string, string> headers)
-        {
-            Method = method;
-            RequestUri = requestUri;
-            Headers = headers;
-        }
-
-        /// <summary>The URI to send; a handler may replace it.</summary>
-        public Uri RequestUri { get; set; }
-
-        public string Method { get; set; }
-
-        /// <summary>The request headers; changes made by a handler are sent.</summary>
-        public IDictionary<string, string> Headers { get; }
-    }
-
-    public class SendingRequest2EventArgs : EventArgs
-    {
-        internal SendingRequest2EventArgs(DataServiceClientRequestMessage requestMessage)
-        {
-            RequestMessage = requestMessage;
-        }
-
-        public DataServiceClientRequestMessage RequestMessage { get; }
-
-        public bool IsBatchPart => false;
-    }
-
-    /// <summary>The request about to be sent.</summary>
-    public class DataServiceClientRequestMessage
-    {
-        private readonly IDictionary<string, string> _headers;
-
-        internal DataServiceClientRequestMessage(string method, Uri url, IDictionary<string, string> headers)
-        {
-            Method = method;
-            Url = url;
-            _headers = headers;
-        }
-
-        public Uri Url { get; }
-
-        public string Method { get; }
-
-        public IEnumerable<KeyValuePair<string, string>> Headers => _headers.ToList();
-
-        public string GetHeader(string headerName)
-        {
-            return _headers.TryGetValue(headerName, out var value) ? value : null;
-        }
-
-        public void SetHeader(string headerName, string headerValue)
-        {
-            if (headerValue == null) _headers.Remove(headerName);
-            else _headers[headerName] = headerValue;
-        }
-    }
-
     /// <summary>A query over an entity set (or any path): LINQ operators, $expand and custom options become the
     /// request URL; enumerating runs it.</summary>
     public class DataServiceQuery<TElement> : IOrderedQueryable<TElement>, IQueryRootHolder
@@ -207,14 +101,14 @@ namespace System.Data.Services.Client
             _root = root;
             Context = context;
             Expression = System.Linq.Expressions.Expression.Constant(this);
-            Provider = new DataServiceQueryProvider(context);
+            Provider = new QueryProvider(typeof(DataServiceQuery<>), context);
         }
 
         internal DataServiceQuery(Expression expression, DataServiceContext context)
         {
             Context = context;
             Expression = expression;
-            Provider = new DataServiceQueryProvider(context);
+            Provider = new QueryProvider(typeof(DataServiceQuery<>), context);
         }
 
         public DataServiceContext Context { get; }
@@ -267,11 +161,6 @@ namespace System.Data.Services.Client
             return (List<TElement>)QueryCore.Execute(Expression);
         }
 
-        public Task<IEnumerable<TElement>> ExecuteAsync()
-        {
-            return QueryCore.AsTask(Execute);
-        }
-
         public IEnumerator<TElement> GetEnumerator()
         {
             return Execute().GetEnumerator();
@@ -285,39 +174,6 @@ namespace System.Data.Services.Client
         public override string ToString()
         {
             return QueryCore.ToUriString(Expression);
-        }
-    }
-
-    internal sealed class DataServiceQueryProvider : IQueryProvider
-    {
-        private readonly DataServiceContext _context;
-
-        public DataServiceQueryProvider(DataServiceContext context)
-        {
-            _context = context;
-        }
-
-        public IQueryable CreateQuery(Expression expression)
-        {
-            var elementType = expression.Type.GetInterfaces().Concat(new[] { expression.Type })
-                .First(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IQueryable<>)).GetGenericArguments()[0];
-            return (IQueryable)Activator.CreateInstance(typeof(DataServiceQuery<>).MakeGenericType(elementType),
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new object[] { expression, _context }, null);
-        }
-
-        public IQueryable<TElement> CreateQuery<TElement>(Expression expression)
-        {
-            return new DataServiceQuery<TElement>(expression, _context);
-        }
-
-        public object Execute(Expression expression)
-        {
-            return QueryCore.Execute(expression);
-        }
-
-        public TResult Execute<TResult>(Expression expression)
-        {
-            return (TResult)QueryCore.Execute(expression);
         }
     }
 

@@ -24,7 +24,6 @@ namespace ODataClientStub.Runtime
         bool IgnoreResourceNotFoundException { get; }
         int Timeout { get; }
         Func<string, Type> ResolveType { get; }
-        Func<Type, string> ResolveName { get; }
         /// <summary>Raises BuildingRequest; returns the URI the handlers leave (headers are changed in place).</summary>
         Uri OnBuildingRequest(string method, Uri uri, IDictionary<string, string> headers);
         /// <summary>Raises SendingRequest2 with the final URI, method and headers.</summary>

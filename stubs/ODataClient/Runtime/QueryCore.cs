@@ -1,5 +1,6 @@
 // Stand-in for the OData client libraries (OData v4 client, WCF Data Services 5 client): running a translated LINQ
-// query (sequences and First/Single/Count/Any) and rewriting a query's root for Expand/AddQueryOption.
+// query (sequences and First/Single/Count/Any), rewriting a query's root for Expand/AddQueryOption, and the queries'
+// IQueryProvider.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -99,13 +100,6 @@ namespace ODataClientStub.Runtime
             return tcs.Task;
         }
 
-        public static IEnumerable<KeyValuePair<string, object>> BodyParameters<TParameter>(IEnumerable<TParameter> parameters,
-            Func<TParameter, bool> isBody, Func<TParameter, string> name, Func<TParameter, object> value)
-        {
-            return (parameters ?? Enumerable.Empty<TParameter>()).Where(p => p != null && isBody(p))
-                .Select(p => new KeyValuePair<string, object>(name(p), value(p))).ToList();
-        }
-
         /// <summary>The body of an operation call: the body parameters as JSON; "{}" for a POST/PUT/PATCH without
         /// any; none for other methods.</summary>
         public static string OperationBody(string method, IList<KeyValuePair<string, object>> bodyParameters)
@@ -132,6 +126,48 @@ namespace ODataClientStub.Runtime
                 }
                 return node;
             }
+        }
+    }
+
+    /// <summary>The provider of a client's query type openQueryType (DataServiceQuery&lt;&gt; of either namespace):
+    /// CreateQuery builds openQueryType&lt;element type&gt;(expression, context); Execute runs the expression.</summary>
+    internal sealed class QueryProvider : IQueryProvider
+    {
+        private readonly Type _openQueryType;
+        private readonly object _context;
+
+        public QueryProvider(Type openQueryType, object context)
+        {
+            _openQueryType = openQueryType;
+            _context = context;
+        }
+
+        public IQueryable CreateQuery(Expression expression)
+        {
+            var elementType = expression.Type.GetInterfaces().Concat(new[] { expression.Type })
+                .First(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IQueryable<>)).GetGenericArguments()[0];
+            return Create(elementType, expression);
+        }
+
+        public IQueryable<TElement> CreateQuery<TElement>(Expression expression)
+        {
+            return (IQueryable<TElement>)Create(typeof(TElement), expression);
+        }
+
+        private IQueryable Create(Type elementType, Expression expression)
+        {
+            return (IQueryable)Activator.CreateInstance(_openQueryType.MakeGenericType(elementType),
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new object[] { expression, _context }, null);
+        }
+
+        public object Execute(Expression expression)
+        {
+            return QueryCore.Execute(expression);
+        }
+
+        public TResult Execute<TResult>(Expression expression)
+        {
+            return (TResult)QueryCore.Execute(expression);
         }
     }
 }

@@ -117,24 +117,23 @@ namespace ODataClientStub.Runtime
         /// <summary>Escapes a query option value: letters, digits and -_.~'(),/:$=*!@; stay, everything else is %XX (UTF-8).</summary>
         public static string EscapeValue(string value)
         {
-            var sb = new StringBuilder();
-            foreach (byte b in Encoding.UTF8.GetBytes(value))
-            {
-                char c = (char)b;
-                if (b < 128 && (char.IsLetterOrDigit(c) || Kept.IndexOf(c) >= 0)) sb.Append(c);
-                else sb.Append('%').Append(b.ToString("X2", CultureInfo.InvariantCulture));
-            }
-            return sb.ToString();
+            return Escape(value, Kept);
         }
 
         /// <summary>Escapes a key value for a path segment: letters, digits, -_.~ and ' stay.</summary>
         public static string EscapeKey(string value)
         {
+            return Escape(value, "-_.~'");
+        }
+
+        /// <summary>ASCII letters, digits and the kept characters stay; every other UTF-8 byte becomes %XX.</summary>
+        private static string Escape(string value, string kept)
+        {
             var sb = new StringBuilder();
             foreach (byte b in Encoding.UTF8.GetBytes(value))
             {
                 char c = (char)b;
-                if (b < 128 && (char.IsLetterOrDigit(c) || "-_.~'".IndexOf(c) >= 0)) sb.Append(c);
+                if (b < 128 && (char.IsLetterOrDigit(c) || kept.IndexOf(c) >= 0)) sb.Append(c);
                 else sb.Append('%').Append(b.ToString("X2", CultureInfo.InvariantCulture));
             }
             return sb.ToString();
