@@ -5,7 +5,6 @@
 // Rendering replaces each {{name}} placeholder by the render parameter / page query variable `name`, empty when absent.
 // Missing items give an empty v2 set, an empty collection, or 204 for the single-valued v4 function.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -50,13 +49,6 @@ namespace StubServices
         private static string Render(string content, Func<string, string> value) =>
             content == null ? null : Regex.Replace(content, @"\{\{(\w+)\}\}", m => value(m.Groups[1].Value) ?? "");
 
-        private static JObject V2Entity(StubRequest request, string set, string type, string key, JObject properties)
-        {
-            var entity = new JObject { ["__metadata"] = new JObject { ["uri"] = request.ServiceRoot + set + "(" + key + ")", ["type"] = "Tridion.ContentDelivery." + type } };
-            entity.Merge(properties);
-            return entity;
-        }
-
         private static void PageContents(StubRequest request, ODataCall call)
         {
             int pub = Int(call, "PublicationId"), id = Int(call, "PageId");
@@ -68,7 +60,7 @@ namespace StubServices
             string content = call.GetBool("RenderContent") == false
                 ? (string)page["content"]
                 : Render((string)page["content"], n => variables.TryGetValue(n, out var v) ? v : null);
-            request.WriteV2Entity(V2Entity(request, "PageContents", "PageContent", "PageId=" + id + ",PublicationId=" + pub, new JObject
+            request.WriteV2Entity(OData.V2Entity(request, "PageContents", "PageContent", "PageId=" + id + ",PublicationId=" + pub, new JObject
             {
                 ["PageId"] = id, ["PublicationId"] = pub, ["Content"] = content, ["CharSet"] = (string)page["charSet"]
             }));
@@ -86,28 +78,23 @@ namespace StubServices
             catch (FormatException) { throw new FormatException("VariantId '" + sent + "' is not Base64."); }
             var variant = DataSet.BinaryVariant(DataSet.Binary(pub, id), variantId);
             if (variant == null) { request.WriteV2Collection(new JToken[0]); return; }
-            request.WriteV2Entity(V2Entity(request, "BinaryContents", "BinaryContent", "PublicationId=" + pub + ",BinaryId=" + id + ",VariantId='" + sent + "'", new JObject
+            request.WriteV2Entity(OData.V2Entity(request, "BinaryContents", "BinaryContent", "PublicationId=" + pub + ",BinaryId=" + id + ",VariantId='" + sent + "'", new JObject
             {
                 ["PublicationId"] = pub, ["BinaryId"] = id, ["VariantId"] = sent,
                 ["BinaryContentPath"] = BinaryBytesService.ContentPath(request, pub, id, (string)variant["variantId"])
             }));
         }
 
-        private static JObject FindComponentPresentation(int pub, int componentId, int templateId) =>
-            DataSet.ComponentPresentations(pub, componentId).FirstOrDefault(cp => (int?)cp["templateId"] == templateId);
-
         private static void WriteSingle(StubRequest request, string type, JObject value)
         {
-            if (value == null) { request.WriteStatus(204); return; }
-            var reply = new JObject { ["@odata.context"] = request.ServiceRoot + "$metadata#Tridion.ContentDelivery." + type };
-            reply.Merge(value);
-            request.WriteJson(reply);
+            if (value == null) request.WriteStatus(204);
+            else request.WriteV4Object("Tridion.ContentDelivery." + type, value);
         }
 
         private static void ComponentPresentation(StubRequest request, ODataCall call)
         {
             int pub = Int(call, "PublicationId"), comp = Int(call, "ComponentId"), tmpl = Int(call, "ComponentTemplateId");
-            var cp = FindComponentPresentation(pub, comp, tmpl);
+            var cp = DataSet.ComponentPresentation(pub, comp, tmpl);
             WriteSingle(request, "ComponentPresentation", cp == null ? null : new JObject
             {
                 ["PublicationId"] = pub, ["ComponentId"] = comp, ["ComponentTemplateId"] = tmpl, ["Content"] = cp["content"], ["FileLocation"] = null
@@ -116,7 +103,7 @@ namespace StubServices
 
         private static void ComponentPresentationContent(StubRequest request, ODataCall call)
         {
-            var cp = FindComponentPresentation(Int(call, "PublicationId"), Int(call, "ComponentId"), Int(call, "ComponentTemplateId"));
+            var cp = DataSet.ComponentPresentation(Int(call, "PublicationId"), Int(call, "ComponentId"), Int(call, "ComponentTemplateId"));
             var parameters = call.Parameters.Where(p => !ContentKeys.Contains(p.Key, StringComparer.OrdinalIgnoreCase))
                 .GroupBy(p => p.Key).ToDictionary(g => g.Key, g => g.First().Value);
             if (cp == null) request.WriteV4Strings();

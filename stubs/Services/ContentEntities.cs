@@ -45,24 +45,7 @@ namespace StubServices
         private static void AnswerSet(StubRequest request, ODataCall call, bool pages)
         {
             var items = DataSet.Items(pages ? "pages" : "components").Select(o => pages ? Page(o) : Component(o));
-            foreach (var key in call.Parameters)
-            {
-                string name = key.Key, value = key.Value;
-                items = items.Where(i => string.Equals((string)OData.Property(i, name), value, StringComparison.Ordinal));
-            }
-            var result = OData.ApplyQuery(items, request, Navigation, true);
-            if (!call.HasParentheses)
-            {
-                request.WriteV2Collection(result);
-            }
-            else if (result.Count == 0)
-            {
-                request.WriteError(404, "NotFound", "Resource not found for the segment '" + call + "'.");
-            }
-            else
-            {
-                request.WriteV2Entity(result[0]);
-            }
+            OData.WriteV2Set(request, call, items, Navigation);
         }
 
         private static JObject Page(JObject page) => new JObject
@@ -86,7 +69,7 @@ namespace StubServices
             {
                 case "CustomMetas":
                     var item = entity["Url"] != null ? DataSet.Page(publicationId, (int)entity["ItemId"]) : DataSet.Component(publicationId, (int)entity["ItemId"]);
-                    return new JArray(CustomMetas(item?["customMeta"] as JArray));
+                    return new JArray(CustomMetas(item?["customMeta"]));
                 case "StructureGroup":
                     var page = DataSet.Page(publicationId, (int)entity["ItemId"]);
                     var group = DataSet.StructureGroup(publicationId, (int?)page?["structureGroupId"] ?? 0);
@@ -95,8 +78,7 @@ namespace StubServices
                     var presentations = DataSet.Page(publicationId, (int)entity["ItemId"])?["componentPresentations"] as JArray;
                     return new JArray((presentations ?? new JArray()).OfType<JObject>().Select(cp =>
                     {
-                        var stored = DataSet.ComponentPresentations(publicationId, (int)cp["componentId"])
-                            .FirstOrDefault(o => (int?)o["templateId"] == (int?)cp["templateId"]);
+                        var stored = DataSet.ComponentPresentation(publicationId, (int)cp["componentId"], (int)cp["templateId"]);
                         return new JObject
                         {
                             ["PublicationId"] = publicationId, ["ComponentId"] = cp["componentId"], ["TemplateId"] = cp["templateId"],
@@ -110,10 +92,10 @@ namespace StubServices
             return null;
         }
 
-        /// <summary>One CustomMeta entity per value of each {"name","type","values"} entry.</summary>
-        private static IEnumerable<JObject> CustomMetas(JArray entries)
+        /// <summary>One CustomMeta entity per value of each {"name","type","values"} entry (of a page, component or keyword).</summary>
+        public static IEnumerable<JObject> CustomMetas(JToken entries)
         {
-            foreach (var entry in (entries ?? new JArray()).OfType<JObject>())
+            foreach (var entry in (entries as JArray ?? new JArray()).OfType<JObject>())
             {
                 string type = (string)entry["type"];
                 foreach (var value in (entry["values"] as JArray ?? new JArray()))
@@ -152,14 +134,8 @@ namespace StubServices
                     }
                 }
             }
-            if (best == null)
+            request.WriteV4ObjectOrEmpty("Tridion.ContentDelivery.PublicationMapping", best == null ? null : new JObject
             {
-                request.WriteV4Collection("Collection(Tridion.ContentDelivery.PublicationMapping)", new JToken[0]);
-                return;
-            }
-            request.WriteJson(new JObject
-            {
-                ["@odata.context"] = request.ServiceRoot + "$metadata#Tridion.ContentDelivery.PublicationMapping",
                 ["PublicationId"] = best["publicationId"], ["Protocol"] = best["protocol"], ["Domain"] = best["domain"],
                 ["Port"] = best["port"], ["Path"] = best["path"], ["PathScanDepth"] = best["pathScanDepth"]
             });
@@ -168,16 +144,7 @@ namespace StubServices
         private static void AnswerUrls(StubRequest request, int? publicationId)
         {
             var urls = DataSet.Items("mappings", "publicationUrls").FirstOrDefault(o => (int?)o["publicationId"] == publicationId);
-            if (urls == null)
-            {
-                request.WriteV4Collection("Collection(Tridion.ContentDelivery.PublicationUrl)", new JToken[0]);
-                return;
-            }
-            request.WriteJson(new JObject
-            {
-                ["@odata.context"] = request.ServiceRoot + "$metadata#Tridion.ContentDelivery.PublicationUrl",
-                ["Urls"] = urls["urls"]
-            });
+            request.WriteV4ObjectOrEmpty("Tridion.ContentDelivery.PublicationUrl", urls == null ? null : new JObject { ["Urls"] = urls["urls"] });
         }
     }
 }

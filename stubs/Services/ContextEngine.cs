@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 
@@ -21,7 +20,7 @@ namespace StubServices
 
         public bool Handle(StubRequest request)
         {
-            if (!request.PathStartsWith(Prefix) || (request.Path.Length > Prefix.Length && request.Path[Prefix.Length] != '/')) return false;
+            if (!request.IsService(Prefix)) return false;
             if (!request.RequireToken()) return true;
             if (request.Method != "GET")
             {
@@ -34,11 +33,7 @@ namespace StubServices
             {
                 if (rest.Length == 0)
                 {
-                    request.WriteJson(new JObject
-                    {
-                        ["@odata.context"] = request.ServiceRoot + "$metadata",
-                        ["value"] = new JArray(new[] { "ContextVocabularies", "ContextMaps" }.Select(n => new JObject { ["name"] = n, ["kind"] = "EntitySet", ["url"] = n }))
-                    });
+                    request.WriteServiceDocument(new[] { "ContextVocabularies", "ContextMaps" });
                     return true;
                 }
                 if (rest == "$metadata")
@@ -101,7 +96,7 @@ namespace StubServices
         private static JObject Vocabulary()
         {
             var data = (JObject)DataSet.Get("context");
-            return new JObject { ["id"] = data["id"].DeepClone(), ["propertyDefinitions"] = data["propertyDefinitions"].DeepClone() };
+            return new JObject { ["id"] = data["id"], ["propertyDefinitions"] = data["propertyDefinitions"] };
         }
 
         /// <summary>Evidence items [{"key","value","origin"}…] as (key, value text) pairs.</summary>

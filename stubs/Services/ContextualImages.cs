@@ -24,12 +24,11 @@ namespace StubServices
             if (source >= 0 && rest.Count > 0 && rest[0].Equals("site", StringComparison.OrdinalIgnoreCase)) rest.RemoveAt(0);
             string sourcePath = "/" + Uri.UnescapeDataString(string.Join("/", rest));
 
-            var auth = request.Header("authorization");
             request.SetHeader("X-Cid-Request", "transforms=" + string.Join("/", transforms) + "; source=" + sourcePath + "; query=" + request.RawQuery);
-            request.SetHeader("X-Cid-Bearer", auth != null && auth.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) ? "seen" : "none");
+            request.SetHeader("X-Cid-Bearer", request.BearerToken != null ? "seen" : "none");
 
             var match = DataSet.Items("binaries")
-                .SelectMany(b => (b["variants"] as Newtonsoft.Json.Linq.JArray ?? new Newtonsoft.Json.Linq.JArray()).Select(v => new { Binary = b, Variant = v }))
+                .SelectMany(b => DataSet.Variants(b).Select(v => new { Binary = b, Variant = v }))
                 .FirstOrDefault(x => string.Equals((string)x.Variant["urlPath"], sourcePath, StringComparison.OrdinalIgnoreCase));
             if (match == null)
             {

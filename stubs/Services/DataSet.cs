@@ -57,6 +57,10 @@ namespace StubServices
         public static IEnumerable<JObject> ComponentPresentations(int publicationId, int componentId) => Items("component-presentations")
             .Where(o => (int?)o["publicationId"] == publicationId && (int?)o["componentId"] == componentId);
 
+        /// <summary>The component presentation of a component with the given template in a publication, or null.</summary>
+        public static JObject ComponentPresentation(int publicationId, int componentId, int templateId) =>
+            ComponentPresentations(publicationId, componentId).FirstOrDefault(o => (int?)o["templateId"] == templateId);
+
         /// <summary>True when a variant id names a binary's default variant: null, "", "null", "default", "[#def#]".</summary>
         public static bool IsDefaultVariant(string variantId) =>
             string.IsNullOrEmpty(variantId) || variantId == "null" || variantId.Equals("default", StringComparison.OrdinalIgnoreCase) || variantId == "[#def#]";
@@ -65,9 +69,11 @@ namespace StubServices
         public static JObject BinaryVariant(JObject binary, string variantId)
         {
             string wanted = IsDefaultVariant(variantId) ? "[#def#]" : variantId;
-            return (binary?["variants"] as JArray)?.OfType<JObject>()
-                .FirstOrDefault(v => string.Equals((string)v["variantId"], wanted, StringComparison.OrdinalIgnoreCase));
+            return Variants(binary).FirstOrDefault(v => string.Equals((string)v["variantId"], wanted, StringComparison.OrdinalIgnoreCase));
         }
+
+        /// <summary>The variants of a binary (entry of data/binaries.json); none when the binary is null or has none.</summary>
+        public static IEnumerable<JObject> Variants(JObject binary) => (binary?["variants"] as JArray ?? new JArray()).OfType<JObject>();
 
         /// <summary>Bytes of a file under data/ (path relative to data/, '/' separated).</summary>
         public static byte[] ReadBytes(string relativePath) =>

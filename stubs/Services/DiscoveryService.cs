@@ -16,7 +16,7 @@ namespace StubServices
 
         public bool Handle(StubRequest request)
         {
-            if (!request.PathStartsWith(Prefix) || (request.Path.Length > Prefix.Length && request.Path[Prefix.Length] != '/')) return false;
+            if (!request.IsService(Prefix)) return false;
             var segments = request.SegmentsAfter(Prefix) ?? new string[0];
             var first = segments.Length > 0 ? OData.ParseCall(segments[0]) : null;
 
@@ -30,11 +30,7 @@ namespace StubServices
 
             if (first == null)
             {
-                request.WriteJson(new JObject
-                {
-                    ["@odata.context"] = request.ServiceRoot + "$metadata",
-                    ["value"] = new JArray(SetNames().Select(n => new JObject { ["name"] = n, ["kind"] = "EntitySet", ["url"] = n }))
-                });
+                request.WriteServiceDocument(SetNames());
                 return true;
             }
             if (first.Name == "$metadata")
@@ -49,7 +45,7 @@ namespace StubServices
                 request.WriteError(404, "NotFound", "Unknown entity set '" + first.Name + "'.");
                 return true;
             }
-            Func<JObject, string, JToken> expand = (item, nav) => Navigation(request, item, nav);
+            Func<JObject, string, JToken> expand = (item, nav) => Navigation(request, nav);
 
             if (first.HasParentheses)
             {
@@ -63,7 +59,7 @@ namespace StubServices
                 if (segments.Length > 1)
                 {
                     string nav = Uri.UnescapeDataString(segments[1]);
-                    var value = Navigation(request, entity, nav);
+                    var value = Navigation(request, nav);
                     if (value is JArray array)
                         request.WriteV4Collection(first.Name + "('" + key + "')/" + nav, OData.ApplyQuery(array.OfType<JObject>(), request, expand));
                     else if (value is JObject single)
@@ -92,11 +88,11 @@ namespace StubServices
             switch (set)
             {
                 case "PublicationMappings":
-                    return Data["publicationMappings"].OfType<JObject>().Select(m => (JObject)m.DeepClone()).ToList();
+                    return Data["publicationMappings"].OfType<JObject>().ToList();
                 case "UGCCommunityServiceTargets":
                     return Targets(request).ToList();
                 case "Environments":
-                    return new List<JObject> { (JObject)Data["environment"].DeepClone() };
+                    return new List<JObject> { (JObject)Data["environment"] };
             }
             var capabilities = Data["capabilities"].OfType<JObject>().Where(c => (string)c["set"] == set).ToList();
             if (capabilities.Count == 0) return null;
@@ -105,7 +101,7 @@ namespace StubServices
                 ["id"] = c["id"],
                 ["LastUpdateTime"] = c["LastUpdateTime"],
                 ["URI"] = request.BaseUrl + (string)c["path"],
-                ["ExtensionProperties"] = c["ExtensionProperties"]?.DeepClone() ?? new JArray()
+                ["ExtensionProperties"] = c["ExtensionProperties"] ?? new JArray()
             }).ToList();
         }
 
@@ -116,14 +112,14 @@ namespace StubServices
                 ["URI"] = request.BaseUrl + (string)t["path"]
             });
 
-        private static JToken Navigation(StubRequest request, JObject item, string nav)
+        private static JToken Navigation(StubRequest request, string nav)
         {
             switch (nav)
             {
                 case "UGCCommunityServiceTargets":
                     return new JArray(Targets(request));
                 case "Environment":
-                    return Data["environment"].DeepClone();
+                    return Data["environment"];
                 default:
                     return null;
             }

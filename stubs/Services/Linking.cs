@@ -57,10 +57,7 @@ namespace StubServices
                 ? call.Name.Substring(3, call.Name.Length - 3 - "FunctionImport".Length) : null;
             if (type != "PageLink" && type != "ComponentLink" && type != "DynamicComponentLink" && type != "BinaryLink") return false;
             if (!request.RequireToken()) return true;
-            var result = Resolve(type, call.Get);
-            var reply = new JObject { ["@odata.context"] = request.ServiceRoot + "$metadata#Tridion.ContentDelivery.Link" };
-            foreach (var p in result.Properties()) reply[p.Name] = p.Value;
-            request.WriteJson(reply);
+            request.WriteV4Object("Tridion.ContentDelivery.Link", Resolve(type, call.Get));
             return true;
         }
 
@@ -115,7 +112,7 @@ namespace StubServices
                     int component = Int(get("TargetComponentId")), template = Int(get("TargetTemplateId"));
                     var page = DataSet.Page(pub, Int(get("TargetPageId")));
                     link["TargetURI"] = DataSet.TcmUri(pub, component, 16);
-                    if (page != null && DataSet.ComponentPresentations(pub, component).Any(cp => (int?)cp["templateId"] == template))
+                    if (page != null && DataSet.ComponentPresentation(pub, component, template) != null)
                     {
                         link["Url"] = (string)page["url"];
                     }

@@ -76,8 +76,8 @@ namespace StubServices
                 case "GetComponentMetaFunctionImport":
                     return ComponentMeta(DataSet.Component(Int(call, "PublicationId"), Int(call, "ComponentId")));
                 case "GetComponentPresentationMetaFunctionImport":
-                    return DataSet.ComponentPresentations(Int(call, "PublicationId"), Int(call, "ComponentId"))
-                        .Where(cp => (int)cp["templateId"] == Int(call, "ComponentTemplateId")).Select(PresentationMeta).FirstOrDefault();
+                    var presentation = DataSet.ComponentPresentation(Int(call, "PublicationId"), Int(call, "ComponentId"), Int(call, "ComponentTemplateId"));
+                    return presentation == null ? null : PresentationMeta(presentation);
                 case "GetComponentPresentationMetaListFunctionImport":
                     return new JArray(DataSet.ComponentPresentations(Int(call, "PublicationId"), Int(call, "ComponentId")).Select(PresentationMeta));
                 case "GetPageMetaFunctionImport":
@@ -116,7 +116,7 @@ namespace StubServices
                         var binaries = DataSet.Items("binaries").Where(b => (int)b["publicationId"] == pub
                             && (!call.Has("BinaryId") || (int)b["id"] == Int(call, "BinaryId")));
                         string variantId = call.Has("VariantId") ? call["VariantId"] : null;
-                        return new JArray(binaries.SelectMany(b => Variants(b).Where(v => variantId == null || v == DataSet.BinaryVariant(b, variantId))
+                        return new JArray(binaries.SelectMany(b => DataSet.Variants(b).Where(v => variantId == null || v == DataSet.BinaryVariant(b, variantId))
                             .Select(v => BinaryMeta(b, v))));
                     }
                 case "GetBinaryMetaByUrlFunctionImport":
@@ -165,16 +165,14 @@ namespace StubServices
             return DataSet.Items("publications").Where(p => (string)p[field] == value);
         }
 
-        private static IEnumerable<JObject> Variants(JObject binary) => (binary["variants"] as JArray ?? new JArray()).OfType<JObject>();
-
         /// <summary>Binary metas of the variants whose URL is the given one, each followed by the other variants of its binary.</summary>
         private static IEnumerable<JObject> BinariesByUrl(string url, int? publicationId)
         {
             foreach (var binary in DataSet.Items("binaries").Where(b => publicationId == null || (int)b["publicationId"] == publicationId))
             {
-                var matched = Variants(binary).Where(v => (string)v["urlPath"] == url).ToList();
+                var matched = DataSet.Variants(binary).Where(v => (string)v["urlPath"] == url).ToList();
                 if (matched.Count == 0) continue;
-                foreach (var variant in matched.Concat(Variants(binary).Except(matched))) yield return BinaryMeta(binary, variant);
+                foreach (var variant in matched.Concat(DataSet.Variants(binary).Except(matched))) yield return BinaryMeta(binary, variant);
             }
         }
 
@@ -223,7 +221,7 @@ namespace StubServices
             o["urlPath"] = page["url"];
             o["structureGroup"] = DataSet.TcmUri(pub, (int)page["structureGroupId"], 4);
             o["componentPresentationMetas"] = new JArray((page["componentPresentations"] as JArray ?? new JArray()).OfType<JObject>()
-                .Select(cp => DataSet.ComponentPresentations(pub, (int)cp["componentId"]).FirstOrDefault(s => (int)s["templateId"] == (int)cp["templateId"]))
+                .Select(cp => DataSet.ComponentPresentation(pub, (int)cp["componentId"], (int)cp["templateId"]))
                 .Where(cp => cp != null).Select(PresentationMeta));
             return o;
         }

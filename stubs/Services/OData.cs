@@ -197,6 +197,38 @@ namespace StubServices
             return list;
         }
 
+        /// <summary>Answers a v2 entity set: the items whose properties equal the segment's key parameters, with the request's
+        /// query applied (collections wrapped); the collection when the segment has no parentheses, else the first item or 404.</summary>
+        public static void WriteV2Set(StubRequest request, ODataCall call, IEnumerable<JObject> items, Func<JObject, string, JToken> expand)
+        {
+            foreach (var key in call.Parameters)
+            {
+                string name = key.Key, value = key.Value;
+                items = items.Where(i => string.Equals((string)Property(i, name), value, StringComparison.Ordinal));
+            }
+            var result = ApplyQuery(items, request, expand, true);
+            if (!call.HasParentheses)
+            {
+                request.WriteV2Collection(result);
+            }
+            else if (result.Count == 0)
+            {
+                request.WriteError(404, "NotFound", "Resource not found for the segment '" + call + "'.");
+            }
+            else
+            {
+                request.WriteV2Entity(result[0]);
+            }
+        }
+
+        /// <summary>A v2 entity: __metadata {uri: service root + set(key), type: Tridion.ContentDelivery.type} followed by the properties.</summary>
+        public static JObject V2Entity(StubRequest request, string set, string type, string key, JObject properties)
+        {
+            var entity = new JObject { ["__metadata"] = new JObject { ["uri"] = request.ServiceRoot + set + "(" + key + ")", ["type"] = "Tridion.ContentDelivery." + type } };
+            entity.Merge(properties);
+            return entity;
+        }
+
         /// <summary>Sorts by an $orderby text: `X`, `X desc`, `X asc, Y desc`.</summary>
         public static IEnumerable<JObject> OrderBy(IEnumerable<JObject> items, string orderby)
         {

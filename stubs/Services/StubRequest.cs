@@ -108,16 +108,25 @@ namespace StubServices
             return rest?.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
+        /// <summary>True when the unescaped path is the prefix itself or goes on below it with '/' (case-insensitive).</summary>
+        public bool IsService(string prefix) =>
+            PathStartsWith(prefix) && !(Path.Length > prefix.Length && Path[prefix.Length] != '/');
+
+        /// <summary>The token of an "Authorization: Bearer …" header, or null when none came.</summary>
+        public string BearerToken
+        {
+            get
+            {
+                string auth = Header("authorization");
+                return auth != null && auth.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) ? auth.Substring(7).Trim() : null;
+            }
+        }
+
         /// <summary>Checks the bearer token when OAuth is on; writes 401 and returns false when it is missing or not granted.</summary>
         public bool RequireToken()
         {
             if (!StubConfig.OAuthEnabled) return true;
-            string auth = Header("authorization");
-            string token = null;
-            if (auth != null && auth.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase))
-            {
-                token = auth.Substring(7).Trim();
-            }
+            string token = BearerToken;
             if (token != null && TokenStore.IsValid(token)) return true;
             WriteError(401, "401", token == null ? "Missing bearer token." : "The bearer token is not valid or has expired.");
             return false;
@@ -164,12 +173,35 @@ namespace StubServices
             WriteJson(new JObject { ["@odata.context"] = V4Context(context), ["value"] = new JArray(items.Select(i => i.DeepClone())) });
         }
 
-        /// <summary>OData v4 single entity: the object itself with @odata.context first.</summary>
+        /// <summary>OData v4 single entity: the object itself with @odata.context (ending in "/$entity") first.</summary>
         public void WriteV4Entity(string context, JObject entity)
         {
-            var result = new JObject { ["@odata.context"] = V4Context(context + (context.EndsWith("/$entity") ? "" : "/$entity")) };
-            foreach (var p in entity.Properties()) result[p.Name] = p.Value.DeepClone();
+            WriteV4Object(context + (context.EndsWith("/$entity") ? "" : "/$entity"), entity);
+        }
+
+        /// <summary>OData v4 single object: the object itself with @odata.context first, the context taken as given.</summary>
+        public void WriteV4Object(string context, JObject value)
+        {
+            var result = new JObject { ["@odata.context"] = V4Context(context) };
+            foreach (var p in value.Properties()) result[p.Name] = p.Value.DeepClone();
             WriteJson(result);
+        }
+
+        /// <summary>The single value of a function of the given type, or an empty Collection(type) when there is none (null).</summary>
+        public void WriteV4ObjectOrEmpty(string type, JObject value)
+        {
+            if (value == null) WriteV4Collection("Collection(" + type + ")", new JToken[0]);
+            else WriteV4Object(type, value);
+        }
+
+        /// <summary>The service document: {"@odata.context":"…/$metadata","value":[{"name","kind":"EntitySet","url"}…]}.</summary>
+        public void WriteServiceDocument(IEnumerable<string> sets)
+        {
+            WriteJson(new JObject
+            {
+                ["@odata.context"] = ServiceRoot + "$metadata",
+                ["value"] = new JArray(sets.Select(n => new JObject { ["name"] = n, ["kind"] = "EntitySet", ["url"] = n }))
+            });
         }
 
         /// <summary>OData v4 reply of a function/action returning strings: {"value":["…"]}.</summary>
@@ -185,15 +217,15 @@ namespace StubServices
         }
 
         /// <summary>OData v2 verbose single entity: {"d":{…}}, dates as \/Date(ms)\/.</summary>
-        public void WriteV2Entity(JToken entity)
+        public void WriteV2Entity(JToken entity, int status = 200)
         {
-            WriteV2(new JObject { ["d"] = entity.DeepClone() });
+            WriteV2(new JObject { ["d"] = entity.DeepClone() }, status);
         }
 
-        private void WriteV2(JObject root)
+        private void WriteV2(JObject root, int status = 200)
         {
             SetHeader("DataServiceVersion", "2.0");
-            WriteText(Serialize(root, DateFormatHandling.MicrosoftDateFormat), "application/json; charset=utf-8");
+            WriteText(Serialize(root, DateFormatHandling.MicrosoftDateFormat), "application/json; charset=utf-8", status);
         }
 
         /// <summary>The service root of this request: everything of the path up to and including the ".svc" segment (or the given prefix).</summary>

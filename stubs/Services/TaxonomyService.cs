@@ -39,14 +39,16 @@ namespace StubServices
                 if (request.RequireToken()) TaxonomyKeywords(request, call);
                 return true;
             }
-            if (v4 != null && OData.ParseCall(v4).Name == "GetTaxonomiesByPublicationIdFunctionImport")
+            var v4Call = v4 == null ? null : OData.ParseCall(v4);
+            if (v4Call != null && v4Call.Name == "GetTaxonomiesByPublicationIdFunctionImport")
             {
-                if (request.RequireToken()) Taxonomies(request, OData.ParseCall(v4));
+                if (request.RequireToken()) Taxonomies(request, v4Call);
                 return true;
             }
-            if (v2 != null && OData.ParseCall(v2).Name == "Keywords")
+            var v2Call = v2 == null ? null : OData.ParseCall(v2);
+            if (v2Call != null && v2Call.Name == "Keywords")
             {
-                if (request.RequireToken()) V2Keywords(request, OData.ParseCall(v2));
+                if (request.RequireToken()) V2Keywords(request, v2Call);
                 return true;
             }
             return false;
@@ -91,21 +93,7 @@ namespace StubServices
         private static IEnumerable<JObject> Classifications(Node n) => n.Type != 1024 ? Enumerable.Empty<JObject>()
             : DataSet.Items("taxonomies", "classifications").Where(c => (int)c["publicationId"] == n.Pub && (int)c["keywordId"] == n.Id);
 
-        private static IEnumerable<JObject> CustomMetas(Node n)
-        {
-            foreach (var entry in (n.Data["customMeta"] as JArray ?? new JArray()).OfType<JObject>())
-            {
-                string type = (string)entry["type"];
-                foreach (var value in entry["values"] as JArray ?? new JArray())
-                {
-                    yield return new JObject
-                    {
-                        ["KeyName"] = entry["name"], ["StringValue"] = type == "STRING" ? value : null,
-                        ["FloatValue"] = type == "FLOAT" ? value : null, ["DateValue"] = type == "DATE" ? value : null
-                    };
-                }
-            }
-        }
+        private static IEnumerable<JObject> CustomMetas(Node n) => ContentEntities.CustomMetas(n.Data["customMeta"]);
 
         private static IEnumerable<JObject> Relations(Node n) =>
             (n.Data["relatedKeywords"] as JArray ?? new JArray()).Select(id => new JObject { ["KeywordToId"] = id });
@@ -122,18 +110,14 @@ namespace StubServices
         };
 
         /// <summary>The v2 Keyword entity without its navigation properties.</summary>
-        private static JObject V2Keyword(StubRequest request, Node n) => new JObject
-        {
-            ["__metadata"] = new JObject
+        private static JObject V2Keyword(StubRequest request, Node n) =>
+            OData.V2Entity(request, "Keywords", "Keyword", "PublicationId=" + n.Pub + ",Id=" + n.Id + ",ItemType=" + n.Type, new JObject
             {
-                ["uri"] = request.ServiceRoot + "Keywords(PublicationId=" + n.Pub + ",Id=" + n.Id + ",ItemType=" + n.Type + ")",
-                ["type"] = "Tridion.ContentDelivery.Keyword"
-            },
-            ["PublicationId"] = n.Pub, ["Id"] = n.Id, ["ItemType"] = n.Type, ["TaxonomyId"] = n.Taxonomy, ["Title"] = n.Data["title"],
-            ["Key"] = n.Data["key"], ["Description"] = n.Data["description"], ["Abstract"] = n.Abstract, ["Navigable"] = n.Navigable,
-            ["IsUsedForIdentification"] = (bool?)n.Data["usedForIdentification"] ?? false, ["HasChildren"] = n.HasChildren,
-            ["Left"] = n.Left, ["Right"] = n.Right, ["Depth"] = n.Depth, ["TotalRelatedItems"] = Classifications(n).Count()
-        };
+                ["PublicationId"] = n.Pub, ["Id"] = n.Id, ["ItemType"] = n.Type, ["TaxonomyId"] = n.Taxonomy, ["Title"] = n.Data["title"],
+                ["Key"] = n.Data["key"], ["Description"] = n.Data["description"], ["Abstract"] = n.Abstract, ["Navigable"] = n.Navigable,
+                ["IsUsedForIdentification"] = (bool?)n.Data["usedForIdentification"] ?? false, ["HasChildren"] = n.HasChildren,
+                ["Left"] = n.Left, ["Right"] = n.Right, ["Depth"] = n.Depth, ["TotalRelatedItems"] = Classifications(n).Count()
+            });
 
         // ---- calls -------------------------------------------------------------------------------------------------
 
@@ -143,16 +127,7 @@ namespace StubServices
                 : throw new FormatException("GetTaxonomiesByPublicationIdFunctionImport takes one number PublicationId.");
             var uris = DataSet.Items("taxonomies", "categories").Where(c => (int)c["publicationId"] == pub)
                 .Select(c => DataSet.TcmUri(pub, (int)c["id"], 512)).ToList();
-            if (uris.Count == 0)
-            {
-                request.WriteV4Collection("Collection(Tridion.ContentDelivery.KeywordURI)", new JToken[0]);
-                return;
-            }
-            request.WriteJson(new JObject
-            {
-                ["@odata.context"] = request.ServiceRoot + "$metadata#Tridion.ContentDelivery.KeywordURI",
-                ["KeywordURIs"] = new JArray(uris)
-            });
+            request.WriteV4ObjectOrEmpty("Tridion.ContentDelivery.KeywordURI", uris.Count == 0 ? null : new JObject { ["KeywordURIs"] = new JArray(uris) });
         }
 
         private static void TaxonomyKeywords(StubRequest request, ODataCall call)
@@ -198,13 +173,8 @@ namespace StubServices
         private static void V2Keywords(StubRequest request, ODataCall call)
         {
             var nodes = DataSet.Items("taxonomies", "categories").SelectMany(c => Tree((int)c["publicationId"], (int)c["id"])).ToList();
-            IEnumerable<JObject> items = nodes.Select(n => V2Keyword(request, n));
-            foreach (var key in call.Parameters)
-            {
-                items = items.Where(i => string.Equals((string)OData.Property(i, key.Key), key.Value, StringComparison.Ordinal));
-            }
             Func<JObject, Node> node = e => nodes.First(n => n.Pub == (int)e["PublicationId"] && n.Id == (int)e["Id"] && n.Type == (int)e["ItemType"]);
-            var result = OData.ApplyQuery(items, request, (e, name) =>
+            OData.WriteV2Set(request, call, nodes.Select(n => V2Keyword(request, n)), (e, name) =>
             {
                 switch (name)
                 {
@@ -213,10 +183,7 @@ namespace StubServices
                     case "KeywordRelations": return new JArray(Relations(node(e)));
                 }
                 return null;
-            }, true);
-            if (!call.HasParentheses) request.WriteV2Collection(result);
-            else if (result.Count == 0) request.WriteError(404, "NotFound", "Resource not found for the segment '" + call + "'.");
-            else request.WriteV2Entity(result[0]);
+            });
         }
 
         // ---- filters -----------------------------------------------------------------------------------------------

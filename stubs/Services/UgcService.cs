@@ -241,9 +241,7 @@ namespace StubServices
         /// <summary>201 with the new entity in v2 verbose JSON.</summary>
         private static void Created(StubRequest request, JObject stored)
         {
-            var entity = Strip(new List<JObject> { Served(stored) })[0];
-            request.SetHeader("DataServiceVersion", "2.0");
-            request.WriteText(StubRequest.Serialize(new JObject { ["d"] = entity }, DateFormatHandling.MicrosoftDateFormat), "application/json; charset=utf-8", 201);
+            request.WriteV2Entity(Strip(new List<JObject> { Served(stored) })[0], 201);
         }
     }
 }
