@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Starts the example site: builds the solution and site/Site.csproj, then runs stubs/Services on 127.0.0.1:8085,
+# Starts the example site: builds stubs/Services and site/Site.csproj, then runs stubs/Services on 127.0.0.1:8085,
 # fastcgi-mono-server4 on 127.0.0.1:9085 and nginx on 127.0.0.1:8080. PIDs go to $SITE_RUN_DIR/pids (stop.sh).
 set -euo pipefail
 SITE="$(cd "$(dirname "$0")" && pwd)"
@@ -16,7 +16,7 @@ if ! command -v mono >/dev/null || ! command -v fastcgi-mono-server4 >/dev/null 
 fi
 
 cd "$ROOT"
-dotnet build Garletor.sln -nologo -v q
+dotnet build stubs/Services/Services.csproj -nologo -v q
 dotnet build site/Site.csproj -nologo -v q
 
 for port in $STUB_PORT $FCGI_PORT $HTTP_PORT; do

@@ -99,12 +99,11 @@ namespace Garletor.Web.Delivery.UGC
         }
 
         /// <summary>
-        /// The uri of the token service ("token-service-uri"); the client takes its token provider
-        /// from discovery.
+        /// No separate token endpoint: the client takes its token provider from discovery.
         /// </summary>
         public Uri TokenServiceEndpoint
         {
-            get { return HttpUtils.CreateUri(AppConfigReader.GetSetting("token-service-uri"), UriKind.Absolute); }
+            get { return null; }
         }
     }
 }

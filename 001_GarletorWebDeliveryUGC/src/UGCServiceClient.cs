@@ -325,7 +325,7 @@ namespace Garletor.Web.Delivery.UGC
 			Uri uri = discovery.GetUGCCommunityServiceUri(publicationId) ?? discovery.GetUGCCommunityServiceUri(-1);
 			if (uri != null)
 			{
-				UpdateServiceBaseUri(uri);
+				((ODataV2Service)_service).UpdateServiceBaseUri(uri);
 			}
 		}
 

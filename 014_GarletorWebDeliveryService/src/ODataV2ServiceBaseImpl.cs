@@ -72,11 +72,6 @@ namespace Garletor.Web.Delivery.Service
         public virtual T Service => (T)(_service as Service.ODataV2Service).Service;
 
         /// <summary>
-        /// delegates to _service.UpdateServiceBaseUri
-        /// </summary>
-        protected void UpdateServiceBaseUri(Uri uri) => (_service as Service.ODataV2Service).UpdateServiceBaseUri(uri);
-
-        /// <summary>
         /// delegates to _service.Configuration
         /// </summary>
         public virtual IServiceConfiguration Configuration => _service.Configuration;

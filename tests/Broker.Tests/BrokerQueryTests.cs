@@ -90,25 +90,10 @@ public class BrokerQueryTests
     [Fact]
     public void AuthenticationErrorsSurface()
     {
-        // A fresh AppDomain whose settings carry a wrong client secret (Mono reads them from <base>/System.Web.dll.Config).
-        string base_ = Path.Combine(Path.GetTempPath(), "broker-wrong-secret-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(base_);
-        foreach (var dll in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll")) File.Copy(dll, Path.Combine(base_, Path.GetFileName(dll)));
+        // A fresh AppDomain whose settings carry a wrong client secret.
         string config = File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Replace("site-secret", "wrong-secret");
-        File.WriteAllText(Path.Combine(base_, "System.Web.dll.Config"), config);
-        File.WriteAllText(Path.Combine(base_, "wrong.config"), config);
-        var domain = AppDomain.CreateDomain("wrong-secret", null,
-            new AppDomainSetup { ApplicationBase = base_, ConfigurationFile = Path.Combine(base_, "wrong.config") });
-        try
-        {
-            var probe = (WrongSecretProbe)domain.CreateInstanceAndUnwrap(typeof(WrongSecretProbe).Assembly.FullName, typeof(WrongSecretProbe).FullName);
-            Assert.Equal(typeof(System.Security.Authentication.AuthenticationException).FullName, probe.Run());
-        }
-        finally
-        {
-            AppDomain.Unload(domain);
-            Directory.Delete(base_, true);
-        }
+        Assert.Equal(typeof(System.Security.Authentication.AuthenticationException).FullName,
+            IsolatedDomain.Run("broker-wrong-secret", config, (WrongSecretProbe probe) => probe.Run()));
     }
 }
 

@@ -35,27 +35,12 @@ public class DiscoveryTests
     [Fact]
     public void WithoutDiscoveryTheTokenAndContentServiceSettingsAreUsed()
     {
-        // A fresh AppDomain in a copy of bin whose settings lack discovery (Mono reads them from <base>/System.Web.dll.Config).
-        string base_ = Path.Combine(Path.GetTempPath(), "no-discovery-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(base_);
-        foreach (var dll in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll")) File.Copy(dll, Path.Combine(base_, Path.GetFileName(dll)));
-        var config = Path.Combine(base_, "System.Web.dll.Config");
-        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NoDiscovery.config"), config);
-        var domain = AppDomain.CreateDomain("no-discovery", null,
-            new AppDomainSetup { ApplicationBase = base_, ConfigurationFile = config });
-        try
-        {
-            var probe = (NoDiscoveryProbe)domain.CreateInstanceAndUnwrap(typeof(NoDiscoveryProbe).Assembly.FullName, typeof(NoDiscoveryProbe).FullName);
-            var result = probe.Run();
-            Assert.Equal("True", result[0]);
-            Assert.False(string.IsNullOrEmpty(result[1]));
-            Assert.Equal("http://127.0.0.1:8085/client/v4/content.svc", result[2].TrimEnd('/'));
-        }
-        finally
-        {
-            AppDomain.Unload(domain);
-            Directory.Delete(base_, true);
-        }
+        // A fresh AppDomain in a copy of bin whose settings lack discovery.
+        var config = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NoDiscovery.config"));
+        var result = IsolatedDomain.Run("no-discovery", config, (NoDiscoveryProbe probe) => probe.Run());
+        Assert.Equal("True", result[0]);
+        Assert.False(string.IsNullOrEmpty(result[1]));
+        Assert.Equal("http://127.0.0.1:8085/client/v4/content.svc", result[2].TrimEnd('/'));
     }
 
     [Theory]

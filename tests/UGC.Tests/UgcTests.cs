@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Web;
-using System.Web.Hosting;
 using System.Web.UI;
+using AspNetTesting;
 using Garletor.Web.Delivery.ADF.ClaimStore;
 using Garletor.Web.Delivery.ServicesCore.ClaimStore;
 using Garletor.Web.Delivery.UGC;
@@ -177,19 +177,6 @@ public class UgcTests : IDisposable
         }
     }
 
-    private static void Post(string form, Control content) => Render(new HttpContext(new FormPost(form)), content);
-
-    /// <summary>A POST of url-encoded form fields to /page.aspx.</summary>
-    private class FormPost : SimpleWorkerRequest
-    {
-        private readonly byte[] _body;
-
-        public FormPost(string form) : base("/", Path.GetTempPath(), "page.aspx", "", new StringWriter()) => _body = System.Text.Encoding.UTF8.GetBytes(form);
-
-        public override string GetHttpVerbName() => "POST";
-        public override byte[] GetPreloadedEntityBody() => _body;
-        public override bool IsEntireEntityBodyIsPreloaded() => true;
-        public override string GetKnownRequestHeader(int index) =>
-            index == HeaderContentType ? "application/x-www-form-urlencoded" : index == HeaderContentLength ? _body.Length.ToString() : base.GetKnownRequestHeader(index);
-    }
+    /// <summary>Renders the controls within a POST of url-encoded form fields to /page.aspx.</summary>
+    private static void Post(string form, Control content) => Render(new HttpContext(new TestWorkerRequest("/page.aspx", "POST", form)), content);
 }

@@ -2,6 +2,7 @@ using Garletor.Web.Delivery.ContentService;
 using Garletor.Web.Delivery.Core;
 using Garletor.Web.Delivery.Model;
 using Garletor.Web.Delivery.Service;
+using Garletor.Web.Delivery.Service.Model;
 using System;
 namespace Garletor.Web.Delivery.Linking.Impl
 {
@@ -66,13 +67,13 @@ namespace Garletor.Web.Delivery.Linking.Impl
             // link types.
             var getLinkFunction = new ODataV4ClientFunction(ContentServiceClientConstants.FUNCTION_GET_DYNAMIC_COMPONENT_LINK) { CacheRegion = AbstractLink.REGION };
             // Sends the instance's PublicationId, which is 0 when the constructor URI was invalid.
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, PublicationId, false, AbstractODataRequest.QuotingMethod.FORCE);
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_TARGET_PAGE_ID, targetPageId, false, AbstractODataRequest.QuotingMethod.FORCE);
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_TARGET_COMPONENT_ID, targetComponentId, false, AbstractODataRequest.QuotingMethod.FORCE);
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_TARGET_TEMPLATE_ID, targetTemplateId, false, AbstractODataRequest.QuotingMethod.FORCE);
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_LINK_TAG_ATTRIBUTES, linkTagAttributes, true, AbstractODataRequest.QuotingMethod.FORCE);
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_LINK_TEXT, linkText, true, AbstractODataRequest.QuotingMethod.FORCE);
-            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_SHOW_TEXT_ON_FAIL, showTextOnFail, false, AbstractODataRequest.QuotingMethod.FORCE); 
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_PUBLICATION_ID, PublicationId, false, AbstractODataRequest.QuotingMethod.ALWAYS);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_TARGET_PAGE_ID, targetPageId, false, AbstractODataRequest.QuotingMethod.ALWAYS);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_TARGET_COMPONENT_ID, targetComponentId, false, AbstractODataRequest.QuotingMethod.ALWAYS);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_TARGET_TEMPLATE_ID, targetTemplateId, false, AbstractODataRequest.QuotingMethod.ALWAYS);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_LINK_TAG_ATTRIBUTES, linkTagAttributes, true, AbstractODataRequest.QuotingMethod.ALWAYS);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_LINK_TEXT, linkText, true, AbstractODataRequest.QuotingMethod.ALWAYS);
+            getLinkFunction.WithParam(ContentServiceClientConstants.QUERY_PARAM_SHOW_TEXT_ON_FAIL, showTextOnFail, false, AbstractODataRequest.QuotingMethod.ALWAYS); 
 
             return ExecuteFunc(getLinkFunction);
         }

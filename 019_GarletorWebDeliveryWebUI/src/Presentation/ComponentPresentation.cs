@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Web;
 using System.Web.UI;
 using Garletor.Web.Delivery.Core;
 using Garletor.Web.Delivery.Dynamic;
@@ -32,7 +33,7 @@ namespace Garletor.Web.Delivery.WebUI.Presentation
         /// </summary>
         protected override void Render(HtmlTextWriter writer)
         {
-            if (!ControlUtils.InRequest)
+            if (HttpContext.Current == null || HttpContext.Current.Application == null)
             {
                 return;
             }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Web;
 using System.Web.UI;
 using Garletor.Web.Delivery.Dynamic.Formatter;
 using Garletor.Web.Delivery.Dynamic.Taxonomies;
@@ -49,7 +50,7 @@ namespace Garletor.Web.Delivery.WebUI.Taxonomy
         /// </summary>
         protected override void Render(HtmlTextWriter writer)
         {
-            if (!ControlUtils.InRequest)
+            if (HttpContext.Current == null || HttpContext.Current.Application == null)
             {
                 return;
             }
