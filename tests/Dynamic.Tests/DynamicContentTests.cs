@@ -23,6 +23,7 @@ public class DynamicContentTests
         if (expected == null) { Assert.Null(byIds); Assert.Null(byUri); return; }
         Assert.Contains(expected, byIds.String);
         Assert.Equal(byIds.String, byUri.String);
+        Assert.Equal(byIds.String, new StreamReader(byUri.InputStream).ReadToEnd());
         Assert.Equal(new[] { pub, page }, new[] { byUri.PublicationId, byUri.Id });
     }
 

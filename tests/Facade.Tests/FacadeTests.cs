@@ -31,7 +31,9 @@ public class FacadeTests
         Assert.Equal(new[] { "Releases", "Widgets" }, factory.GetTaxonomyKeywords("tcm:5-20-512", "tcm:5-104", new Keyword[0], null).Select(k => k.KeywordName));
         Assert.Null(factory.GetComponentPresentation("nonsense", "tcm:5-51-32"));
 
-        Assert.Contains("<h1>Nachrichten</h1>", new PageContentFactory().GetPageContent(6, 202).String);
+        var page = new PageContentFactory().GetPageContent(6, 202);
+        Assert.Contains("<h1>Nachrichten</h1>", page.String);
+        Assert.Equal(page.String, new StreamReader(page.InputStream).ReadToEnd());
         Assert.Null(new PageContentFactory().GetPageContent("tcm:5-x"));
         Assert.Equal(File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "stubs", "Services", "data", "binaries", "logo_tcm5-105_thumbnail.png")),
             new BinaryFactory().GetBinary("tcm:5-105", "thumbnail").Bytes);
