@@ -73,7 +73,6 @@ namespace Garletor.Web.Delivery.ContentService
         public static readonly string LINK_TYPE_PAGE = "PageLink";
         public static readonly string QUERY_PARAM_ANCHOR = "Anchor";
         public static readonly string QUERY_PARAM_PARAMETERS = "Parameters";
-        public static readonly string FUNCTION_GET_DYNAMIC_COMPONENT_LINK = "GetDynamicComponentLinkFunctionImport";
 
         // Binaries
         public static readonly string QUERY_PARAM_VARIANT_ID = "VariantId";

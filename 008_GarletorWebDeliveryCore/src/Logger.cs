@@ -18,15 +18,7 @@ namespace Garletor.Web.Delivery.Core
         static Logger()
         {
             ILogConfiguration configuration = new LogConfiguration();
-            try
-            {
-                _level = configuration.LogLevel;
-            }
-            catch (ArgumentException)
-            {
-                // An unknown log-level name: keep errors only rather than failing every caller.
-                _level = LOGLEVEL.ERROR;
-            }
+            _level = configuration.LogLevel;
             _writer = configuration.LogWriter;
         }
 

@@ -2,7 +2,7 @@ namespace Garletor.Web.Delivery.Core
 {
     /// <summary>
     /// Gives the entity-set name of an entity type name with the English plural rules the service
-    /// names follow: "Capability" gives "Capabilities", "Keyword" "Keywords", "Status" "Statuses".
+    /// names follow: "Capability" gives "Capabilities", "Keyword" "Keywords".
     /// </summary>
     public static class Pluralizer
     {
@@ -17,10 +17,6 @@ namespace Garletor.Web.Delivery.Core
             if (lower.Length > 1 && lower.EndsWith("y") && "aeiou".IndexOf(lower[lower.Length - 2]) < 0)
             {
                 return clrTypeName.Substring(0, clrTypeName.Length - 1) + "ies";
-            }
-            if (lower.EndsWith("s") || lower.EndsWith("x") || lower.EndsWith("z") || lower.EndsWith("ch") || lower.EndsWith("sh"))
-            {
-                return clrTypeName + "es";
             }
             return clrTypeName + "s";
         }

@@ -38,7 +38,7 @@ namespace Garletor.Web.Delivery.Core
         /// <summary>
         /// Converts a Java-style date format into a .NET custom format string.
         /// </summary>
-        public static string ToDotNetFormat(string javaFormat)
+        private static string ToDotNetFormat(string javaFormat)
         {
             var result = new StringBuilder();
             for (int i = 0; i < javaFormat.Length; i++)

@@ -10,16 +10,6 @@ namespace Garletor.Web.Delivery.DiscoveryService
     public interface IDiscoveryService : IODataV4Service
     {
         /// <summary>
-        /// Gets the service name.
-        /// </summary>
-        string ServiceName { get; }
-
-        /// <summary>
-        /// The token-service uri, if available.
-        /// </summary>
-        Uri OAuthTokenServiceUri { get; }
-
-        /// <summary>
         /// The content-service uri, if available.
         /// </summary>
         Uri ContentServiceUri { get; }

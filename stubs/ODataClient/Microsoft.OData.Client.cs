@@ -105,7 +105,7 @@ namespace Microsoft.OData.Client
         {
             var reply = ClientRuntime.Send(this, httpMethod, requestUri, Body(httpMethod, operationParameters));
             ClientRuntime.CheckStatus(this, reply, httpMethod);
-            return new OperationResponse(reply.StatusCode, reply.Headers);
+            return new OperationResponse(reply.StatusCode);
         }
 
         public Task<IEnumerable<T>> ExecuteAsync<T>(Uri requestUri)
@@ -146,11 +146,11 @@ namespace Microsoft.OData.Client
             SendingRequest2?.Invoke(this, new SendingRequest2EventArgs(new DataServiceClientRequestMessage(method, uri, headers)));
         }
 
-        Exception IClientContext.QueryFailed(int statusCode, string message, IDictionary<string, string> headers)
+        Exception IClientContext.QueryFailed(int statusCode, string message)
         {
             var inner = new DataServiceClientException(message, statusCode);
             return new DataServiceQueryException("An error occurred while processing this request.", inner,
-                new QueryOperationResponse(statusCode, headers, inner));
+                new QueryOperationResponse(statusCode));
         }
 
         Exception IClientContext.TransportFailed(Exception inner)
@@ -479,24 +479,18 @@ namespace Microsoft.OData.Client
 
     public class OperationResponse
     {
-        internal OperationResponse(int statusCode, IDictionary<string, string> headers)
+        internal OperationResponse(int statusCode)
         {
             StatusCode = statusCode;
-            Headers = headers ?? new Dictionary<string, string>();
         }
 
         public int StatusCode { get; }
-
-        public IDictionary<string, string> Headers { get; }
-
-        public Exception Error { get; internal set; }
     }
 
     public class QueryOperationResponse : OperationResponse
     {
-        internal QueryOperationResponse(int statusCode, IDictionary<string, string> headers, Exception error) : base(statusCode, headers)
+        internal QueryOperationResponse(int statusCode) : base(statusCode)
         {
-            Error = error;
         }
     }
 

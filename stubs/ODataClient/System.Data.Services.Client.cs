@@ -77,11 +77,11 @@ namespace System.Data.Services.Client
             SendingRequest2?.Invoke(this, new SendingRequest2EventArgs(new DataServiceClientRequestMessage(method, uri, headers)));
         }
 
-        Exception IClientContext.QueryFailed(int statusCode, string message, IDictionary<string, string> headers)
+        Exception IClientContext.QueryFailed(int statusCode, string message)
         {
             var inner = new DataServiceClientException(message, statusCode);
             return new DataServiceQueryException("An error occurred while processing this request.", inner,
-                new QueryOperationResponse(statusCode, headers, inner));
+                new QueryOperationResponse(statusCode));
         }
 
         Exception IClientContext.TransportFailed(Exception inner)
@@ -224,24 +224,18 @@ namespace System.Data.Services.Client
 
     public class OperationResponse
     {
-        internal OperationResponse(int statusCode, IDictionary<string, string> headers)
+        internal OperationResponse(int statusCode)
         {
             StatusCode = statusCode;
-            Headers = headers ?? new Dictionary<string, string>();
         }
 
         public int StatusCode { get; }
-
-        public IDictionary<string, string> Headers { get; }
-
-        public Exception Error { get; internal set; }
     }
 
     public class QueryOperationResponse : OperationResponse
     {
-        internal QueryOperationResponse(int statusCode, IDictionary<string, string> headers, Exception error) : base(statusCode, headers)
+        internal QueryOperationResponse(int statusCode) : base(statusCode)
         {
-            Error = error;
         }
     }
 

@@ -1,7 +1,5 @@
 // Part of the remote-services stand-in; replaces the contextual image service (an image renderer, which can't be
-// had here). Under /cid/ it answers the forwarded path and query with the source image from the data set, untouched,
-// and says in response headers what it was asked: X-Cid-Request (transform segments, source path, query) and
-// X-Cid-Bearer ("seen" when the request carried a granted bearer token, "none" when OAuth is off and none came).
+// had here). Under /cid/ it answers the forwarded path with the source image from the data set, untouched.
 using System;
 using System.Linq;
 
@@ -19,13 +17,9 @@ namespace StubServices
 
             // "<transform>/…/source/site/<path>": the segments before "source" are the transforms; "site" names the origin.
             int source = Array.FindIndex(segments, s => s.Equals("source", StringComparison.OrdinalIgnoreCase));
-            var transforms = source < 0 ? new string[0] : segments.Take(source).ToArray();
             var rest = segments.Skip(source + 1).ToList();
             if (source >= 0 && rest.Count > 0 && rest[0].Equals("site", StringComparison.OrdinalIgnoreCase)) rest.RemoveAt(0);
             string sourcePath = "/" + Uri.UnescapeDataString(string.Join("/", rest));
-
-            request.SetHeader("X-Cid-Request", "transforms=" + string.Join("/", transforms) + "; source=" + sourcePath + "; query=" + request.RawQuery);
-            request.SetHeader("X-Cid-Bearer", request.BearerToken != null ? "seen" : "none");
 
             var match = DataSet.Items("binaries")
                 .SelectMany(b => DataSet.Variants(b).Select(v => new { Binary = b, Variant = v }))

@@ -1,6 +1,6 @@
 // Replaces the UGC community service (OData v2 at /ugc/<target>/, one store per discovery target): the entity sets
 // Comments (GET with $filter/$orderby/$skip/$top/$expand=User; POST; PUT and DELETE by key), Ratings (GET, POST),
-// Users and ItemStats (computed from the comments and ratings held), and the operations CommentScoreIncrement and
+// ItemStats (computed from the comments and ratings held), and the operations CommentScoreIncrement and
 // CommentScoreDecrement (?commentId=). Kept in memory, seeded from data/ugc.json; every request needs a token.
 using System;
 using System.Collections.Generic;
@@ -41,7 +41,6 @@ namespace StubServices
                 {
                     case "Comments": Comments(request, target, call); break;
                     case "Ratings": Ratings(request, target, call); break;
-                    case "Users": Users(request, call); break;
                     case "ItemStats": ItemStats(request, target); break;
                     case "CommentScoreIncrement": Vote(request, target, 1); break;
                     case "CommentScoreDecrement": Vote(request, target, -1); break;
@@ -132,12 +131,6 @@ namespace StubServices
             };
             _ratings.Add(rating);
             Created(request, rating);
-        }
-
-        private static void Users(StubRequest request, ODataCall call)
-        {
-            var held = _users.Where(u => !call.HasParentheses || (string)u["Id"] == call.Key);
-            request.WriteV2Collection(OData.ApplyQuery(held, request));
         }
 
         /// <summary>One statistic per item that has comments or ratings: counts, average rating and latest dates.</summary>

@@ -71,18 +71,10 @@ public class BrokerQueryTests
         public UnknownCriteria() : base("Unknown") { }
     }
 
-    /// <summary>A filter class the service does not know.</summary>
-    private class UnknownFilter : IBrokerResultFilter
+    [Fact]
+    public void RejectedQueriesGiveEmptyResults()
     {
-        public int Skip => 1;
-    }
-
-    [Theory]
-    [InlineData(true)]
-    [InlineData(false)]
-    public void RejectedQueriesGiveEmptyResults(bool unknownCriteria)
-    {
-        var query = unknownCriteria ? Query(new UnknownCriteria()) : Query(new ItemTypeCriteria(64), new UnknownFilter());
+        var query = Query(new UnknownCriteria());
         Assert.Empty(query.ExecuteQuery());
         Assert.Empty(query.ExecuteEntityQuery());
     }

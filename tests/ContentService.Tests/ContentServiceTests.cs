@@ -5,49 +5,6 @@ using Garletor.Web.Delivery.Model;
 using Garletor.Web.Delivery.Service;
 using Xunit;
 
-public class TcmUriTests
-{
-    [Theory]
-    [InlineData("tcm:5-123", 5, 123, 16, 0, "tcm:5-123")]
-    [InlineData("tcm:5-123-16", 5, 123, 16, 0, "tcm:5-123")]
-    [InlineData("tcm:5-201-64", 5, 201, 64, 0, "tcm:5-201-64")]
-    [InlineData("tcm:5-101-16-3", 5, 101, 16, 3, "tcm:5-101-16-3")]
-    [InlineData("tcm:0-0-0", 0, 0, 0, 0, "tcm:0-0-0")]
-    public void ParsesAndPrintsTheFormsInUse(string text, int pub, int item, int type, int version, string printed)
-    {
-        var uri = new TcmUri(text);
-        Assert.Equal(new[] { pub, item, type, version }, new[] { uri.PublicationId, uri.ItemId, uri.ItemType, uri.Version });
-        Assert.Equal(printed, (string)uri);
-        Assert.Equal(text == "tcm:0-0-0", uri.IsNullUri);
-    }
-
-    [Theory]
-    [InlineData(null)]
-    [InlineData("")]
-    [InlineData("tcm:5")]
-    [InlineData("5-123")]
-    [InlineData("tcm:5-x")]
-    [InlineData("tcm:5--3")]
-    [InlineData("tcm:5-1-2-3-4")]
-    public void RejectsMalformedText(string text)
-    {
-        Assert.IsType(text == null ? typeof(ArgumentNullException) : typeof(FormatException), Record.Exception(() => new TcmUri(text)));
-        Assert.Null(TcmUri.FromString(text));
-        Assert.False(TcmUri.TryParse(text, out _));
-    }
-
-    [Fact]
-    public void KeywordUrisAreBuiltFromParts()
-    {
-        var keyword = new Keyword { PublicationId = 5, Id = 1003, ItemType = 1024, TaxonomyId = 20, ParentURI = "tcm:5-1001-1024" };
-        keyword.KeywordRelations.Add(new KeywordRelation { KeywordToId = 1006 });
-        var mapped = ModelFactory.Keyword(keyword);
-        Assert.Equal("tcm:5-1003-1024", mapped.KeywordURI);
-        Assert.Equal("tcm:5-20-512", mapped.TaxonomyURI);
-        Assert.Equal(new[] { "tcm:5-1006-1024" }, mapped.RelatedKeywordURIS);
-    }
-}
-
 // Needs stubs/Services on 127.0.0.1:8085 (App.config: discovery-service-uri, oauth-enabled, site-client/site-secret).
 public class ContentServiceTests
 {

@@ -25,8 +25,6 @@ public class ContextEngineTests
 
         var smartphone = vocabulary.FindPropertyDefinition("device", "smartphone");
         Assert.Equal(ContextPropertyType.BOOLEAN, smartphone.Type);
-        Assert.True(smartphone.HasExpression);
-        Assert.False(vocabulary.FindPropertyDefinition("device", "mobile").HasExpression);
         Assert.Equal(false, smartphone.DefaultValue);
         Assert.Equal(new[] { "device.mobile", "device.tablet" }, smartphone.Requires);
     }

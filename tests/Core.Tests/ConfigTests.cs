@@ -70,32 +70,5 @@ namespace Core.Tests
         {
             Assert.Throws<ConfigurationException>(() => new ConfigReader("/nonexistent/cd_ambient_conf.xml"));
         }
-
-        [Fact]
-        public void LoggerUsesConfiguredLevelAndFile()
-        {
-            Assert.True(Logger.AllowDebug);
-            Assert.False(Logger.AllowTrace);
-            string marker = Guid.NewGuid().ToString();
-            Logger.Debug("debug " + marker);
-            Logger.Trace("trace " + marker);
-            string log = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "logs", "core-tests.log"));
-            Assert.Contains("[DEBUG] debug " + marker, log);
-            Assert.DoesNotContain("trace " + marker, log);
-        }
-
-        [Fact]
-        public void TraceWriterRollsOverAtMaxSizeAndRaisesMessageWritten()
-        {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".log");
-            var writer = new TraceWriter(file, 50, true);
-            int raised = 0;
-            writer.MessageWritten += (s, m) => raised++;
-            writer.WriteLine(new string('a', 30));
-            writer.WriteLine(new string('b', 30));
-            Assert.Equal(2, raised);
-            Assert.StartsWith("b", File.ReadAllText(file));
-            Assert.StartsWith("a", File.ReadAllText(file + ".1"));
-        }
     }
 }

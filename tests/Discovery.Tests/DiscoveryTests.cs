@@ -16,7 +16,6 @@ public class DiscoveryTests
     public void ProviderGivesServiceUrisAndToken()
     {
         var client = DiscoveryServiceProvider.Instance.ServiceClient;
-        Assert.Equal(new Uri(Stub + "token.svc"), client.OAuthTokenServiceUri);
         Assert.Equal(new Uri(Stub + "content.svc"), client.ContentServiceUri);
         Assert.True(client.OAuthEnabled);
         Assert.False(string.IsNullOrEmpty(DiscoveryServiceProvider.DefaultTokenProvider.Token.AccessToken));

@@ -3,7 +3,7 @@ using Garletor.Web.Delivery.Service;
 using Xunit;
 using Q = Garletor.Web.Delivery.Service.AbstractODataRequest.QuotingMethod;
 
-// Parameter rendering of 014's requests (REMOTE.md §0.2).
+// Parameter rendering of 014's requests.
 public class RequestTests
 {
     [Theory]

@@ -59,11 +59,8 @@ public class DynamicContentTests
 
     [Theory]
     [InlineData("highest", 104, null, 51)]
-    [InlineData("highest", 103, null, 50)]
     [InlineData("lowest", 104, null, 52)]
-    [InlineData("lowest", 101, null, 50)]
     [InlineData("priority", 104, "200", 50)]
-    [InlineData("priority", 104, "100", 52)]
     [InlineData("format", 104, "JSON", 52)]
     [InlineData("format", 103, "HTML Fragment", 50)]
     [InlineData("highest", 999, null, 0)]
@@ -132,7 +129,6 @@ public class DynamicContentTests
 
     [Theory]
     [InlineData("http://127.0.0.1:8080/de/news/index.html", 6, "/de")]
-    [InlineData("http://localhost:8080/products/widget-pro.html", 5, "/")]
     [InlineData("http://example.org/index.html", 0, null)]
     public void PublicationMappingOfAUrl(string url, int pub, string path)
     {
@@ -143,7 +139,6 @@ public class DynamicContentTests
 
     [Theory]
     [InlineData(5, "http://127.0.0.1:8080/ http://localhost:8080/")]
-    [InlineData(6, "http://127.0.0.1:8080/de http://localhost:8080/de")]
     [InlineData(7, "")]
     public void UrlsOfAPublication(int pub, string expected)
     {

@@ -173,7 +173,6 @@ public class FacadeTests
             case "DynamicComponentLink": return new UI.DynamicComponentLink { PageUri = "tcm:5-201-64", ComponentUri = "tcm:5-106", TemplateUri = "tcm:5-52-32", LinkText = "Contact" };
             case "BinaryLink": return new UI.BinaryLink { BinaryUri = "tcm:5-105", VariantId = "thumbnail", LinkText = "Logo", LinkAttributes = "class=\"img\"" };
             case "ComponentPresentation": return new UI.ComponentPresentation { ComponentUri = "tcm:5-101", TemplateUri = "tcm:5-51-32" };
-            case "ComponentPresentation without template": return new UI.ComponentPresentation { ComponentUri = "tcm:5-101" };
             case "TaxonomyControl":
                 var taxonomy = new UI.TaxonomyControl { TaxonomyUri = "tcm:5-20-512" };
                 taxonomy.SetSelectedKeywords(new[] { new Keyword("tcm:5-20-512", "tcm:5-1003-1024") });
@@ -192,7 +191,6 @@ public class FacadeTests
     [InlineData("DynamicComponentLink", "<a href=\"/index.html\">Contact</a>")]
     [InlineData("BinaryLink", "<a href=\"/media/logo_tcm5-105_thumbnail.png\" class=\"img\">Logo</a>")]
     [InlineData("ComponentPresentation", "<article class=\"full\"><h2>Welcome</h2><p>Hello , welcome to the example site.</p></article>")]
-    [InlineData("ComponentPresentation without template", "")]
     [InlineData("TaxonomyControl", "<ul><li>Topics<ul><li class=\"expanded\">News<ul><li>Company News</li><li class=\"selected\">Product News<ul><li>Releases</li></ul></li></ul></li>"
         + "<li>Products<ul><li>Widgets</li><li>Gadgets</li></ul></li><li>Archive</li><li>Events</li></ul></li></ul>")]
     [InlineData("TaxonomyControl depth 1 as list", "<ul><li>Topics<ul><li>News</li><li>Products</li><li>Archive</li><li>Events</li></ul></li></ul>")]

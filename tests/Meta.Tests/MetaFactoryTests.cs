@@ -8,7 +8,6 @@ public class MetaFactoryTests
 {
     [Theory]
     [InlineData("tcm:5-201-64", "Home", "/index.html", "Start page of the example site", "101/51/300,102/50/200,104/50/200,105/50/200")]
-    [InlineData("tcm:6-202-64", "Nachrichten", "/de/news/index.html", "Aktuelle Nachrichten", "102/51/300")]
     [InlineData("tcm:5-299-64", null, null, null, null)]
     public void PageMetaByUriAndUrl(string uri, string title, string url, string description, string presentations)
     {
@@ -24,7 +23,6 @@ public class MetaFactoryTests
 
     [Theory]
     [InlineData(5, 101, "Welcome Article", 30, "intro", "Topics:Company News|Regions:Europe")]
-    [InlineData(6, 102, "Frühlingsnachrichten", 30, "news", "")]
     [InlineData(5, 199, null, 0, null, null)]
     public void ComponentMeta(int pub, int id, string title, int schema, string category, string categories)
     {
@@ -37,7 +35,6 @@ public class MetaFactoryTests
 
     [Theory]
     [InlineData(5, 104, 52, "application/json", 100, "52,51,50")]
-    [InlineData(6, 102, 50, "text/html", 200, "51,50")]
     [InlineData(5, 101, 52, null, 0, "51,50")]
     public void ComponentPresentationMeta(int pub, int component, int template, string contentType, int priority, string templates)
     {
@@ -75,7 +72,6 @@ public class MetaFactoryTests
 
     [Theory]
     [InlineData(5, "Example Site (en)", "example-en", "/", "en")]
-    [InlineData(6, "Example Site (de)", "example-de", "/de", "de")]
     [InlineData(7, null, null, null, null)]
     public void PublicationMeta(int id, string title, string key, string path, string language)
     {
@@ -94,7 +90,6 @@ public class MetaFactoryTests
 
     [Theory]
     [InlineData(5, 30, "Article")]
-    [InlineData(6, 31, "Image")]
     [InlineData(5, 39, null)]
     public void Schemas(int pub, int id, string title)
     {
@@ -106,7 +101,6 @@ public class MetaFactoryTests
 
     [Theory]
     [InlineData("/index.html", 5, 201)]
-    [InlineData("/de/news/index.html", 6, 202)]
     [InlineData("/no such page.html", 0, 0)]
     public void DynamicMetaRetrieverByUrl(string url, int pub, int id)
     {

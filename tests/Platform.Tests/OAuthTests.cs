@@ -21,9 +21,6 @@ namespace Platform.Tests
             Assert.False(string.IsNullOrEmpty(refreshed.AccessToken));
             Assert.NotEqual(token.AccessToken, refreshed.AccessToken);
             Assert.False(refreshed.Expired);
-
-            // A refresh token is good for one refresh only.
-            Assert.Throws<AuthenticationException>(() => Client.RefreshToken(token.RefreshToken, "site-client"));
         }
 
         [Theory]

@@ -28,18 +28,11 @@ namespace Garletor.Web.Delivery.ServicesCore.ClaimStore
 
         void ClearReadOnly();
         void ClearImmutable();
-        bool IsReadOnly(Uri claimUri);
-        bool IsImmutable(Uri claimUri);
         void SetReadOnlyClaims(ISet<Uri> readOnlyClaims);
         void SetImmutableClaims(ISet<Uri> immutableClaims);
 
         void RemoveRequestScopedClaims();
         void RemoveStaticScopedClaims();
-
-        IDictionary<Uri, object> ClaimValues { get; }
-        ISet<Uri> ReadOnly { get; }
-        ISet<Uri> Immutable { get; }
-        IDictionary<Uri, ClaimValueScope> AdHocClaimScopes { get; }
 
         IClaimStore Clone();
 

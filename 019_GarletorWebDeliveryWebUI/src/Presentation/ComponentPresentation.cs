@@ -1,9 +1,7 @@
 using System.ComponentModel;
 using System.Web;
 using System.Web.UI;
-using Garletor.Web.Delivery.Core;
 using Garletor.Web.Delivery.Dynamic;
-using Garletor.Web.Delivery.Model;
 
 namespace Garletor.Web.Delivery.WebUI.Presentation
 {
@@ -29,19 +27,12 @@ namespace Garletor.Web.Delivery.WebUI.Presentation
         public string TemplateUri { get; set; }
 
         /// <summary>
-        /// Writes the assembled content as is; a missing or malformed URI writes nothing.
+        /// Writes the assembled content as is; a malformed URI throws, as TcmUri does.
         /// </summary>
         protected override void Render(HtmlTextWriter writer)
         {
             if (HttpContext.Current == null || HttpContext.Current.Application == null)
             {
-                return;
-            }
-
-            TcmUri uri;
-            if (!TcmUri.TryParse(ComponentUri, out uri) || !TcmUri.TryParse(TemplateUri, out uri))
-            {
-                Logger.Warn("ComponentPresentation control: invalid ComponentUri '" + ComponentUri + "' or TemplateUri '" + TemplateUri + "'");
                 return;
             }
 

@@ -28,7 +28,7 @@ namespace ODataClientStub.Runtime
         Uri OnBuildingRequest(string method, Uri uri, IDictionary<string, string> headers);
         /// <summary>Raises SendingRequest2 with the final URI, method and headers.</summary>
         void OnSendingRequest(string method, Uri uri, IDictionary<string, string> headers);
-        Exception QueryFailed(int statusCode, string message, IDictionary<string, string> headers);
+        Exception QueryFailed(int statusCode, string message);
         Exception TransportFailed(Exception inner);
     }
 
@@ -36,7 +36,6 @@ namespace ODataClientStub.Runtime
     {
         public int StatusCode;
         public string Text;
-        public Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
     }
 
     internal static class ClientRuntime
@@ -114,7 +113,6 @@ namespace ODataClientStub.Runtime
                 using (response)
                 {
                     var reply = new Reply { StatusCode = (int)response.StatusCode };
-                    foreach (string key in response.Headers.AllKeys) reply.Headers[key] = response.Headers[key];
                     byte[] data;
                     using (var rs = response.GetResponseStream())
                     using (var ms = new MemoryStream())
@@ -218,7 +216,7 @@ namespace ODataClientStub.Runtime
             }
             if (reply.StatusCode >= 400)
             {
-                throw ctx.QueryFailed(reply.StatusCode, ErrorMessage(reply), reply.Headers);
+                throw ctx.QueryFailed(reply.StatusCode, ErrorMessage(reply));
             }
         }
 
