@@ -29,11 +29,10 @@ namespace StubServices
             }
             int q = raw.IndexOf('?');
             RawPath = q < 0 ? raw : raw.Substring(0, q);
-            RawQuery = q < 0 ? "" : raw.Substring(q + 1);
             Path = Uri.UnescapeDataString(RawPath);
             QueryPairs = new List<KeyValuePair<string, string>>();
             Query = new Dictionary<string, string>(StringComparer.Ordinal);
-            foreach (var pair in ParsePairs(RawQuery, true))
+            foreach (var pair in ParsePairs(q < 0 ? "" : raw.Substring(q + 1), true))
             {
                 QueryPairs.Add(pair);
                 if (!Query.ContainsKey(pair.Key)) Query[pair.Key] = pair.Value;
@@ -49,7 +48,6 @@ namespace StubServices
         public string RawPath { get; }
         /// <summary>The absolute path, unescaped.</summary>
         public string Path { get; }
-        public string RawQuery { get; }
         /// <summary>Query options, decoded; the first value of a repeated name.</summary>
         public Dictionary<string, string> Query { get; }
         /// <summary>Query options, decoded, in the order sent.</summary>
@@ -113,7 +111,7 @@ namespace StubServices
             PathStartsWith(prefix) && !(Path.Length > prefix.Length && Path[prefix.Length] != '/');
 
         /// <summary>The token of an "Authorization: Bearer …" header, or null when none came.</summary>
-        public string BearerToken
+        private string BearerToken
         {
             get
             {
