@@ -93,9 +93,10 @@ namespace Garletor.Web.Delivery.UGC
 				rawComments = rawComments.Where(x => x.Status == values[0] || x.Status == values[1] || x.Status == values[2] || x.Status == values[3]
 						|| x.Status == values[4] || x.Status == values[5]);
 				var orderedComments = orderDescending ? rawComments.OrderByDescending(x => x.CreationDate) : rawComments.OrderBy(x => x.CreationDate);
-				// Skip and Take are passed through as given; the Comments control defaults both to
-				// -1.
-				List<Comment> list = orderedComments.Skip(skip).Take(top).ToList();
+				// Skip and Take are applied only for non-negative values; the Comments control
+				// defaults both to -1.
+				var paged = orderedComments.Skip(Math.Max(skip, 0));
+				List<Comment> list = (top >= 0 ? paged.Take(top) : paged).ToList();
 				if (list != null)
 				{
 					foreach (Comment comment in list)
@@ -178,9 +179,10 @@ namespace Garletor.Web.Delivery.UGC
 			}
 			catch (Exception e)
 			{
-				// Failures are logged and swallowed, so the caller cannot tell whether the post
+				// Failures are logged and rethrown, so the caller can tell whether the post
 				// succeeded.
 				Logger.Error(String.Format("Failed to post comment for uri: {0} user: {1}", itemUri, username), e);
+				throw;
 			}
 		}
 
@@ -245,6 +247,7 @@ namespace Garletor.Web.Delivery.UGC
 			catch (Exception e)
 			{
 				Logger.Error("Failed to edit comment with uri: " + itemUri, e);
+				throw;
 			}
 		}
 
