@@ -44,10 +44,10 @@ namespace Garletor.Web.Delivery.UGC.UI
 		{
 			if (HttpContext.Current != null && HttpContext.Current.Application != null)
 			{
-				if (String.IsNullOrEmpty(Var))
+				if (String.IsNullOrEmpty(Var) || String.IsNullOrEmpty(Comments))
 				{
 					// With no Var set, the Comments property is overwritten with the default list
-					// name, even if a key was given.
+					// name, even if a key was given; with no key set, the default list is used too.
 					Comments = UI.Comments.DEFAULT_COMMENTS_VARIABLE;
 				}
 				Object collection = HttpContext.Current.Items[Comments];
