@@ -35,15 +35,19 @@ namespace Garletor.Web.Delivery.UGC.Utilities
 				long utcOffsetMinutes = (long)currentOffset.TotalMinutes;
 				sb = new StringBuilder("\"\\/Date(");
 				sb.Append(ToJavaLongDate((DateTime)dateToConvert));
-				// The offset is written in minutes with a sign, e.g. 120 gives "+120"; a negative
-				// value carries its own '-', and zero is left out.
+				// The offset is written as signed hours and minutes, e.g. 120 gives "+0200" and
+				// -330 gives "-0530"; zero is left out.
 				if (utcOffsetMinutes != 0)
 				{
 					if (utcOffsetMinutes > 0)
 					{
 						sb.Append('+');
 					}
-					sb.Append(utcOffsetMinutes);
+					else
+					{
+						sb.Append('-');
+					}
+					sb.Append((Math.Abs(utcOffsetMinutes) / 60 * 100 + Math.Abs(utcOffsetMinutes) % 60).ToString("0000"));
 				}
 				sb.Append(")\\/\"");
 			}
@@ -56,8 +60,8 @@ namespace Garletor.Web.Delivery.UGC.Utilities
 
 		private static long ToJavaLongDate(DateTime date)
 		{
-			// The date is subtracted as given, with no conversion to UTC.
-			return (long)(date - JAVA_START_DATE).TotalMilliseconds;
+			// The date is converted to UTC before the epoch is subtracted.
+			return (long)(date.ToUniversalTime() - JAVA_START_DATE).TotalMilliseconds;
 		}
 
 		/// <summary>
