@@ -100,10 +100,9 @@ namespace Garletor.Web.Context.OData.Client.Adapters
                 {
                     foreach (var definition in _contextVocabulary.PropertyDefinitions)
                     {
-                        // With ||, a definition with a null AspectName but a property name still
-                        // gets through, and TryGetValue then throws ArgumentNullException on the
+                        // Definitions missing either name are skipped, so TryGetValue never sees a
                         // null key.
-                        if (definition.AspectName != null || definition.PropertyName != null)
+                        if (definition.AspectName != null && definition.PropertyName != null)
                         {
                             ODataContextAspectDefinition aspectDefinition;
                             aspectDefinitions.TryGetValue(definition.AspectName, out aspectDefinition);
@@ -113,11 +112,8 @@ namespace Garletor.Web.Context.OData.Client.Adapters
                                 {
                                     AspectName = definition.AspectName
                                 };
-                                // The first definition of a new aspect is added here and added
-                                // again at the following Add, so it appears twice in that aspect's
-                                // list. This depends on the initialiser creating
-                                // PropertyDefinitions; if it does not, this line throws.
-                                aspectDefinition.PropertyDefinitions.Add(definition);
+                                // The definition is added below; this depends on the
+                                // initialiser creating PropertyDefinitions.
                                 aspectDefinitions.Add(aspectDefinition.AspectName, aspectDefinition);
                             }
                             aspectDefinition.PropertyDefinitions.Add(definition);
