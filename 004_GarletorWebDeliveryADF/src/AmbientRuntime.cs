@@ -383,6 +383,7 @@ namespace Garletor.Web.Delivery.ADF
             {
                 foreach (string param in request.QueryString)
                 {
+                    if (param == null) continue;
                     // Repeated query keys arrive as one comma-joined value.
                     requestParameters.Add(param, new string[] { request.QueryString[param] });
                 }
@@ -393,7 +394,7 @@ namespace Garletor.Web.Delivery.ADF
                 foreach (string param in request.Form)
                 {
                     // ignore .net postback params
-                    if ("__VIEWSTATE".Equals(param) || "__EVENTVALIDATION".Equals(param))
+                    if (param == null || "__VIEWSTATE".Equals(param) || "__EVENTVALIDATION".Equals(param))
                         continue;
 
                     // A form field with the same name as a query parameter is appended to it. For
@@ -432,9 +433,9 @@ namespace Garletor.Web.Delivery.ADF
             serverVariables.Add("REMOTE_HOST", serverMap.Get("REMOTE_HOST"));
             serverVariables.Add("REMOTE_USER", serverMap.Get("REMOTE_USER"));
             serverVariables.Add("REQUEST_METHOD", serverMap.Get("REQUEST_METHOD"));
-            // The comparison is exact and case-sensitive. Any other value, or a missing variable,
+            // The comparison ignores case. Any other value, or a missing variable,
             // yields "false".
-            serverVariables.Add("SECURE", serverMap.Get("HTTPS") == "ON" ? "true" : "false");
+            serverVariables.Add("SECURE", string.Equals(serverMap.Get("HTTPS"), "ON", StringComparison.OrdinalIgnoreCase) ? "true" : "false");
             serverVariables.Add("SCRIPT_NAME", serverMap.Get("SCRIPT_NAME"));
             serverVariables.Add("SERVER_NAME", serverMap.Get("SERVER_NAME"));
             serverVariables.Add("SERVER_PORT", serverMap.Get("SERVER_PORT"));
