@@ -193,9 +193,9 @@ namespace Garletor.Web.Delivery.ADF.ClaimStore
 
             if (IsImmutable(claimUri))
             {
-                // An immutable claim is overwritten only while its stored value is null. Any other
-                // value is kept, and the attempt is only logged.
-                if (ClaimValues[claimUri] == null)
+                // An immutable claim is written only while it has no stored value or its stored
+                // value is null. Any other value is kept, and the attempt is only logged.
+                if (!ClaimValues.ContainsKey(claimUri) || ClaimValues[claimUri] == null)
                 {
                     // immutable claims can only be set to initial null value
                     ClaimValues[claimUri] = value;
