@@ -41,16 +41,15 @@ namespace Garletor.Web.Delivery.Broker.Querying.Criteria.Categorization
         }
 
         /// <summary>
-        /// Keywords is added through List.ToString, which gives the type name rather than the
-        /// keywords, so any two criteria with the same publication and category get the same
-        /// signature.
+        /// Keywords are joined into the signature, so criteria with the same publication and
+        /// category but different keywords get different signatures.
         /// </summary>
         protected override string Signature
         {
             get
             {
                 // There is no separator between base.Signature and PublicationId.
-                return base.Signature + PublicationId + ":" + Category + ":" + Keywords;
+                return base.Signature + PublicationId + ":" + Category + ":" + (Keywords != null ? string.Join(",", Keywords) : null);
             }
         }
 
