@@ -97,12 +97,12 @@ namespace Garletor.Web.Delivery.Broker.Querying.Criteria.Categorization
         }
 
         /// <summary>
-        /// Keywords goes through List.ToString, which gives the type name, so the keyword values do
-        /// not change the signature.
+        /// The keyword values are joined into the signature, so different keyword values give
+        /// different signatures.
         /// </summary>
         protected override string Signature
         {
-            get { return base.Signature + ":" + CategoryName + ":" + Keywords; }   
+            get { return base.Signature + ":" + CategoryName + ":" + (Keywords != null ? string.Join(",", Keywords) : null); }   
         }
     }
 }
