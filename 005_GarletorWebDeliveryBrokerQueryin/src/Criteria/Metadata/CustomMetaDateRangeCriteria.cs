@@ -59,23 +59,30 @@ namespace Garletor.Web.Delivery.Broker.Querying.Criteria.Metadata
         /// <param name="rangeIncluded">Determines if the the range values are included or excluded from the results</param>
         public CustomMetaDateRangeCriteria(string metaFieldName, string dateFormat, string beginRange, string endRange, bool rangeIncluded) : base(CRITERIA_NAME, MetadataType.DATE, metaFieldName, rangeIncluded)
         {
-            // Each bound is parsed separately, so a bad begin date does not stop the end date from
-            // being parsed.
+            // Each bound is parsed separately; a null or empty bound is left open.
             try
             {
-                // If parsing throws, the exception is swallowed and BeginRange stays null, so the
-                // criteria is still built with an open begin bound.
+                // If the begin string is null or empty, BeginRange stays null, so the criteria is
+                // built with an open begin bound; any other parse error reaches the caller.
                 BeginRange = TimeUtils.ParseDate(beginRange, dateFormat);
             }
-            catch { }
+            catch
+            {
+                if (!string.IsNullOrEmpty(beginRange))
+                    throw;
+            }
 
-            // Same rule for the end bound: when parsing fails, EndRange stays null and no error
-            // reaches the caller.
+            // Same rule for the end bound: a null or empty string leaves EndRange null, and any
+            // other parse error reaches the caller.
             try
             {
                 EndRange = TimeUtils.ParseDate(endRange, dateFormat);
             }
-            catch { }
+            catch
+            {
+                if (!string.IsNullOrEmpty(endRange))
+                    throw;
+            }
         }
 
         /// <summary>
