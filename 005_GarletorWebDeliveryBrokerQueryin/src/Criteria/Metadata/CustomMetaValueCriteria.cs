@@ -261,13 +261,13 @@ namespace Garletor.Web.Delivery.Broker.Querying.Criteria.Metadata
         }
 
         /// <summary>
-        /// The signature is chosen by whether MetadataKey is empty: an empty key uses the empty key
-        /// itself, a non-empty key uses this instance's unique id. For example, key "x" with id 7
-        /// gives "CMV.7", and an empty key gives "CMV.".
+        /// The signature is chosen by whether MetadataKey is empty: an empty key uses this
+        /// instance's unique id, a non-empty key uses the key itself. For example, key "x"
+        /// gives "CMV.x", and an empty key with id 7 gives "CMV.7".
         /// </summary>
         protected override string Signature
         {
-            get { return "CMV." + (string.IsNullOrEmpty(MetadataKey) ? MetadataKey : _signatureId.ToString()); }
+            get { return "CMV." + (string.IsNullOrEmpty(MetadataKey) ? _signatureId.ToString() : MetadataKey); }
         }
 
         public override string ToString()
