@@ -65,12 +65,12 @@ namespace Garletor.Web.Delivery.Broker.Querying.Criteria.Metadata
         }
 
         /// <summary>
-        /// The signature joins type, field and both bounds, so criteria with the same values share
-        /// a signature; a null bound shows up as an empty segment, as in "...:DATE:f::".
+        /// The signature joins type, field, both bounds and the inclusion flag, so criteria with the same values share
+        /// a signature; a null bound shows up as an empty segment, as in "...:DATE:f:::False".
         /// </summary>
         protected override string Signature
         {
-            get { return base.Signature + ":" + MetadataType + ":" + FieldName + ":" + BeginRange + ":" + EndRange; }
+            get { return base.Signature + ":" + MetadataType + ":" + FieldName + ":" + BeginRange + ":" + EndRange + ":" + RangeIncluded; }
         }
     }
 }
