@@ -109,9 +109,9 @@ namespace Garletor.Web.Delivery.Caching.CacheHandlers.DefaultMemCache
             // Null values are never stored, so a later Get still misses.
             if (value != null)
             {
-                // MemoryCache.Add keeps an existing entry, so a second Set on the same key leaves
-                // the old value in place while still returning the new one.
-                _cache.Add(GetCacheKey(key, region), value, CreatePolicy(region, cacheItemPolicy));
+                // MemoryCache.Set replaces an existing entry, so a second Set on the same key
+                // stores the new value.
+                _cache.Set(GetCacheKey(key, region), value, CreatePolicy(region, cacheItemPolicy));
             }
 
             return value;
@@ -148,8 +148,8 @@ namespace Garletor.Web.Delivery.Caching.CacheHandlers.DefaultMemCache
                 return (T)_cache[normalizedKey];
             }
 
-            // The factory runs outside any lock; concurrent callers may each run it, and Add keeps
-            // the first value stored.
+            // The factory runs outside any lock; concurrent callers may each run it, and the last
+            // value stored wins.
             return Set(key, valueFactory(), region, cacheItemPolicy);
         }
 
