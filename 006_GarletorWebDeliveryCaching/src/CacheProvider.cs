@@ -153,14 +153,12 @@ namespace Garletor.Web.Delivery.Caching
 
         public Task RemoveAsync(string key)
         {
-            this.GetCache().RemoveAsync(key);
-            return CacheProvider<T>.CompletedTask;
+            return this.GetCache().RemoveAsync(key) ?? CacheProvider<T>.CompletedTask;
         }
 
         public Task RemoveAsync(string key, string region)
         {
-            this.GetCache(region).RemoveAsync(key,region);
-            return CacheProvider<T>.CompletedTask;
+            return this.GetCache(region).RemoveAsync(key,region) ?? CacheProvider<T>.CompletedTask;
         }
 
         public void Dispose()
