@@ -115,9 +115,9 @@ namespace Garletor.Web.Delivery.Core
         /// <returns>True if an element exists irt your demands, false otherwise</returns>
         public bool ElementExistsAndContainsAttribute(string path, string attributeName, bool attributeValue)
         {
-            // The bool cast on a missing attribute throws, so GetElements logs it and returns
-            // null, giving false.
-            if (GetElements(path, x => x.Where(y => (bool)y.Attribute(attributeName) == attributeValue).Select(z => z).FirstOrDefault(), null) == null)
+            // Elements without the attribute are skipped; an invalid value throws, so GetElements
+            // logs it and returns null, giving false.
+            if (GetElements(path, x => x.Where(y => (bool?)y.Attribute(attributeName) == attributeValue).Select(z => z).FirstOrDefault(), null) == null)
             {
                 return false;
             }
