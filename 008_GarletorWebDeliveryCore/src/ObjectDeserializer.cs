@@ -71,9 +71,9 @@ namespace Garletor.Web.Delivery.Core
             // use the configured type specific deserializer instead of doing this manually.
             //
             object typeSpecificDeserializedInstance;
-            // _settings is dereferenced without a check, so the parameterless constructor leaves
-            // an instance on which this call throws.
-            if (_settings.TypeSpecificDeserializer(type, value, out typeSpecificDeserializedInstance))
+            // _settings is null when the parameterless constructor was used, so this step is then
+            // skipped.
+            if (_settings != null && _settings.TypeSpecificDeserializer(type, value, out typeSpecificDeserializedInstance))
             {
                 return typeSpecificDeserializedInstance;
             }
@@ -85,7 +85,7 @@ namespace Garletor.Web.Delivery.Core
             Type typeHint = type;
 
             // If there is an override for deserializing json dictionaries given below in "CustomInstanceCreator" hook, use that instead.
-            if (_settings.DeserializeObject != null)
+            if (_settings != null && _settings.DeserializeObject != null)
             {
                 // The hook may replace both the target type and the value; a null type is restored
                 // from typeHint.
@@ -423,7 +423,7 @@ namespace Garletor.Web.Delivery.Core
             //
             // If there is an override for instantiating user types, or indeed types that have no parameterless constructor, apply it here.
             //
-            if (_settings.CustomInstanceCreator != null)
+            if (_settings != null && _settings.CustomInstanceCreator != null)
             {
                 instance = _settings.CustomInstanceCreator(type, constructorArgs);
             }
