@@ -278,12 +278,11 @@ namespace Garletor.Web.Delivery.DiscoveryService
             {
                 try
                 {
-                    // The map is built only once, on the first call. It is assigned before the
-                    // queries run, so if building fails partway the partial or empty map stays and
-                    // is never rebuilt.
+                    // The map is built only once, on the first successful call. It is stored only
+                    // after the queries complete, so a failed build is retried on the next call.
                     if (_ugcCommunityServiceUriMappings == null)
                     {
-                        _ugcCommunityServiceUriMappings = new Dictionary<int, Uri>();
+                        var mappings = new Dictionary<int, Uri>();
                         var clientQuery = new ODataClientQuery();
                         // Expanding the targets fetches them in the same request as the
                         // capability.
@@ -311,7 +310,7 @@ namespace Garletor.Web.Delivery.DiscoveryService
                                             // with a warning and the others still load.
                                             var targetName = mapping.ExtensionProperties.Where(x => x.Key == "UGCTargetName").Select(x => x.Value).First();
                                             var uri = new Uri(targets.Where(x => x.Name == targetName).Select(x => x.URI).First());
-                                            _ugcCommunityServiceUriMappings.Add(Int32.Parse(mapping.Id), uri);
+                                            mappings.Add(Int32.Parse(mapping.Id), uri);
                                         }
                                         catch (UriFormatException)
                                         {
@@ -326,7 +325,7 @@ namespace Garletor.Web.Delivery.DiscoveryService
 
                                 // The default is added after the publication entries, under key
                                 // -1.
-                                _ugcCommunityServiceUriMappings.Add(-1, defaultUri);
+                                mappings.Add(-1, defaultUri);
                             }
                             else
                             {
@@ -337,6 +336,8 @@ namespace Garletor.Web.Delivery.DiscoveryService
                         {
                             Logger.Info("No UGC community-service capability found.");
                         }
+
+                        _ugcCommunityServiceUriMappings = mappings;
                     }
 
                     // A publication with no mapping gets null, not the default URI.
