@@ -42,6 +42,8 @@ namespace Garletor.Web.Delivery.DiscoveryService
 
         private static volatile bool _createTokenProvider = true;
 
+        private static volatile bool _tokenProviderReady;
+
         private static volatile IOAuthTokenProvider _defaultTokenProvider;
 
         private IDiscoveryServiceConfiguration _config;
@@ -125,7 +127,7 @@ namespace Garletor.Web.Delivery.DiscoveryService
                 // The setup runs at most once per process. The flag is cleared before the work
                 // starts, so a failed attempt is not retried and later calls keep getting the same
                 // result, which may be null.
-                if (_createTokenProvider)
+                if (!_tokenProviderReady)
                 {
                     lock (_syncOAuth)
                     {
@@ -161,6 +163,8 @@ namespace Garletor.Web.Delivery.DiscoveryService
                                 }
                             }
                         }
+
+                        _tokenProviderReady = true;
                     }
                 }
                 
