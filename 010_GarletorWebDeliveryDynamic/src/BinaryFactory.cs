@@ -21,10 +21,10 @@ namespace Garletor.Web.Delivery.Dynamic
             Logger.Debug(string.Format("Getting default binary for binaryURI: {0}.", binaryUri));
             // A URI that fails to parse is logged and yields null rather than an exception;
             // NotSupportedException alone is passed on to the caller.
+            TcmUri tcmURI;
             try
             {
-                var tcmURI = new TcmUri(binaryUri);
-                return GetBinary(tcmURI.PublicationId, tcmURI.ItemId);
+                tcmURI = new TcmUri(binaryUri);
             }
             catch (NotSupportedException)
             {
@@ -35,6 +35,7 @@ namespace Garletor.Web.Delivery.Dynamic
                 Logger.Error("Unable to parse the given binaryURI.", ex);
                 return null;
             }
+            return GetBinary(tcmURI.PublicationId, tcmURI.ItemId);
         }
 
         /// <summary>
@@ -44,10 +45,10 @@ namespace Garletor.Web.Delivery.Dynamic
         public IBinaryData GetBinary(string binaryUri, string variantId)
         {
             Logger.Debug(string.Format("Getting binary for binaryURI: {0} and variantid: {1}.", binaryUri, variantId));
+            TcmUri tcmURI;
             try
             {
-                var tcmURI = new TcmUri(binaryUri);
-                return GetBinary(tcmURI.PublicationId, tcmURI.ItemId, variantId);
+                tcmURI = new TcmUri(binaryUri);
             }
             catch (NotSupportedException)
             {
@@ -58,6 +59,7 @@ namespace Garletor.Web.Delivery.Dynamic
                 Logger.Error("Unable to parse the given binaryURI.", ex);
                 return null;
             }
+            return GetBinary(tcmURI.PublicationId, tcmURI.ItemId, variantId);
         }
 
         public IBinaryData GetBinary(int publicationId, int binaryId)
