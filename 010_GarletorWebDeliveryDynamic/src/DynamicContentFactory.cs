@@ -4,7 +4,7 @@ using System;
 namespace Garletor.Web.Delivery.Dynamic
 {
 	/// <summary>
-	/// Holds one lazily created instance of each retriever and assembler, shared by every caller.
+	/// Holds one lazily created instance of each retriever, shared by every caller, and creates a new assembler per call.
 	/// </summary>
 	public static class DynamicContentFactory
 	{
@@ -17,15 +17,12 @@ namespace Garletor.Web.Delivery.Dynamic
 		static readonly Lazy<IDynamicMappingsRetriever> _dynamicMappingsRetriever = new Lazy<IDynamicMappingsRetriever>(() => new DynamicMappingsRetrieverImpl());
 		public static IDynamicMappingsRetriever DynamicMappingsRetriever { get { return _dynamicMappingsRetriever.Value; } }
 
-		static readonly Lazy<IComponentPresentationAssembler> _componentPresentationAssembler = new Lazy<IComponentPresentationAssembler>(() => new ComponentPresentationAssemblerImpl());
-
         public static IComponentPresentationAssembler ComponentPresentationAssembler(int publicationId)
         {
-            // All overloads return the same assembler instance and overwrite its state, so
-            // concurrent callers with different publications or pages can see each other's values.
-            var assemblerImpl = (ComponentPresentationAssemblerImpl)_componentPresentationAssembler.Value;
-            // Page id is reset to -1 so a page set by an earlier caller is not sent with this
-            // request.
+            // Each overload returns a new assembler instance, so concurrent callers with
+            // different publications or pages do not see each other's values.
+            var assemblerImpl = new ComponentPresentationAssemblerImpl();
+            // Page id is set to -1 so no page is sent with this request.
             assemblerImpl.PageId = -1;
             assemblerImpl.PublicationId = publicationId;
 
@@ -34,7 +31,7 @@ namespace Garletor.Web.Delivery.Dynamic
 
         public static IComponentPresentationAssembler ComponentPresentationAssembler(int publicationId, int pageId)
         {
-            var assemblerImpl = (ComponentPresentationAssemblerImpl)_componentPresentationAssembler.Value;
+            var assemblerImpl = new ComponentPresentationAssemblerImpl();
             assemblerImpl.PageId = pageId;
             assemblerImpl.PublicationId = publicationId;
 
@@ -43,7 +40,7 @@ namespace Garletor.Web.Delivery.Dynamic
 
         public static IComponentPresentationAssembler ComponentPresentationAssembler(string itemUri)
         {
-            var assemblerImpl = (ComponentPresentationAssemblerImpl)_componentPresentationAssembler.Value;
+            var assemblerImpl = new ComponentPresentationAssemblerImpl();
             assemblerImpl.PageId = -1;
             // Publication is reset before ItemUri is set, which assigns it again from the URI or
             // leaves -1 if the URI does not parse.
