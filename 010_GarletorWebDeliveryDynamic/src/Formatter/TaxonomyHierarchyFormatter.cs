@@ -92,7 +92,11 @@ namespace Garletor.Web.Delivery.Dynamic.Formatter
                 }
             }
 
-            // An empty list leaves rootKeyword null, and this line then throws.
+            // An empty list leaves rootKeyword null, and then no root is returned.
+            if (rootKeyword == null)
+            {
+                return null;
+            }
             Logger.Debug("Root of the Taxonomy used: " + rootKeyword.KeywordName);
             // The root's parent is cleared so that upward traversal stops at it.
             rootKeyword.ParentKeyword = null;
