@@ -87,12 +87,16 @@ namespace Garletor.Web.Delivery.Dynamic.Taxonomies.Filters
                         // set aside and every other filter is AND-ed into one group.
                         if (!filter.FilterName.Equals(DepthFilter.FILTER_NAME))
                         {
+                            string context = filter.FilterTaxonomyContext;
+                            if (string.IsNullOrEmpty(context))
+                                continue;
+
                             if (query.Length > 0)
                                 query.Append(" AND ");
 
-                            // An empty context from a sub-filter still gets an " AND " before it
-                            // here.
-                            query.Append(filter.FilterTaxonomyContext);
+                            // An empty context from a sub-filter is skipped above and gets no
+                            // " AND " before it.
+                            query.Append(context);
                         }
                         else
                         {
