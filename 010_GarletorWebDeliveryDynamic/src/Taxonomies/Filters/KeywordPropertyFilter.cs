@@ -65,10 +65,10 @@ namespace Garletor.Web.Delivery.Dynamic.Taxonomies.Filters
                 // With neither flag set the context stays empty, so no condition is added.
                 if (context.Length > 0)
                 {
-                    context.Insert(0, "(");
+                    context.Insert(0, "((");
                     // The OR branch always keeps the starting keyword itself, whatever its
                     // properties.
-                    context.Append(") OR TF1.id=TF.id");
+                    context.Append(") OR TF1.id=TF.id)");
                 }
                 return context.ToString();
             }
