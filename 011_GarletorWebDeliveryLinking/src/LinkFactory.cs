@@ -10,21 +10,13 @@ namespace Garletor.Web.Delivery.Linking
     {
 
         /// <summary>
-        /// One retriever is shared by every caller of BatchLink and is created on first use.
-        /// Because it is shared, its collected requests and results are shared too.
-        /// </summary>
-        private static readonly Lazy<IBatchLinkRetriever> _batchLinkRetriever = 
-            new Lazy<IBatchLinkRetriever>(() => new BatchLinkRetrieverImpl());
-        
-
-        /// <summary>
         /// Instantiates an object that can be used to retrieve a 'BinaryLink'
         /// </summary>
         /// <param name="publicationId">Publication id to be used in the communication with CIL</param>
         /// <returns>an object object implementing the <see cref="IBinaryLink"/> interface.</returns>
         public static IBinaryLink BinaryLink(int publicationId)
         {
-            // Every call returns a new instance. Only the batch retriever is shared.
+            // Every call returns a new instance.
             return new BinaryLinkImpl(publicationId);
         }
 
@@ -110,9 +102,9 @@ namespace Garletor.Web.Delivery.Linking
         {
             get
             {
-                // Returns the same instance every time, so requests added by one caller are
-                // executed and cleared by another.
-                return _batchLinkRetriever.Value;
+                // Returns a new instance every time, so requests added by one caller are
+                // executed and cleared only by that caller.
+                return new BatchLinkRetrieverImpl();
             }
         }
     }
