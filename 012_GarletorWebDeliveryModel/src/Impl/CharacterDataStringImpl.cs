@@ -50,7 +50,7 @@ namespace Garletor.Web.Delivery.Model.Impl
             {
                 // Converts names such as "UTF8" to "UTF-8" and "UTF16" to "UTF-16".
                 // Encoding.GetEncoding throws ArgumentException for a name it does not know.
-                encoding = encoding.Replace("UTF", "UTF-");
+                encoding = encoding.Replace("UTF-", "UTF").Replace("UTF", "UTF-");
                 return new MemoryStream(Encoding.GetEncoding(encoding).GetBytes(Content == null ? "" : Content));
             }
         }
