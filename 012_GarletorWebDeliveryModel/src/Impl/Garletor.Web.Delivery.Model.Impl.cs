@@ -16,7 +16,8 @@ namespace Garletor.Web.Delivery.Model.Impl {
     class CategoryImpl : ICategory {
         /// <summary>
         /// Holds the keywords behind both Keywords and KeywordList. It stays null until one of the
-        /// setters or AddKeyword runs, so reading either getter on a new instance throws.
+        /// setters or AddKeyword runs; KeywordList then returns an empty array, while reading
+        /// Keywords on a new instance throws.
         /// </summary>
         List<IKeyword> _keywords;
 
@@ -56,7 +57,7 @@ namespace Garletor.Web.Delivery.Model.Impl {
             get {
                 // Returns a copy, so callers cannot add to or remove from the internal list
                 // through the array.
-                return _keywords.ToArray();
+                return _keywords == null ? new IKeyword[0] : _keywords.ToArray();
             }
             set {
                 // Copies the given array into a new list, so later changes to the caller's array
@@ -491,8 +492,8 @@ namespace Garletor.Web.Delivery.Model.Impl {
         public void SetRelatedKeywords(ICategory[] categories) {
             RelatedKeywords = new List<IRelatedKeyword>();
             foreach (ICategory cat in categories) {
-                // A category built without keywords has a null list inside, and reading
-                // KeywordList then throws here.
+                // A category built without keywords gives an empty KeywordList and adds no
+                // records here.
                 foreach (IKeyword keyword in cat.KeywordList) {
                     IRelatedKeyword rs = new RelatedKeywordImpl();
                     // A value of -1 marks a keyword whose URIs could not be parsed. Such records
@@ -546,8 +547,11 @@ namespace Garletor.Web.Delivery.Model.Impl {
         public PageItemMetaImpl(IPageMeta pageMeta) :
             base(pageMeta, pageMeta.CustomMeta, ItemTypes.PAGE) {
             if (pageMeta.StructureGroup != null) {
-                // RelatedKeywords is null here when the page has no categories, so a page that has
-                // a structure group but no categories throws at this call.
+                // RelatedKeywords is null here when the page has no categories, so it is created
+                // before the structure group is added.
+                if (this.RelatedKeywords == null) {
+                    this.RelatedKeywords = new List<IRelatedKeyword>();
+                }
                 this.RelatedKeywords.Add(CreateStructureGroup(pageMeta.StructureGroup));
             }
             this.FileName = pageMeta.Path;
