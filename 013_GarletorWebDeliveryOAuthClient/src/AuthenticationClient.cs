@@ -74,10 +74,10 @@ namespace Garletor.Web.Delivery.OAuthClient
                 throw new ArgumentNullException("clientSecret");
             }
 
-            // Values are joined into the form body without URL encoding, so an id or secret that
-            // contains '&', '=' or '+' changes how the service reads the body.
+            // Values are URL encoded before they are joined into the form body, so an id or secret
+            // that contains '&', '=' or '+' is read by the service as written.
             string parameters = string.Format("{0}client_id={1}&client_secret={2}", IncludeGrantType ? "grant_type=client_credentials&" : string.Empty,
-                                                clientId, clientSecret);
+                                                Uri.EscapeDataString(clientId), Uri.EscapeDataString(clientSecret));
 
             if (!string.IsNullOrEmpty(resource))
             {
@@ -105,7 +105,7 @@ namespace Garletor.Web.Delivery.OAuthClient
                 throw new ArgumentNullException("clientSecret");
             }
             string parameters = string.Format("{0}client_id={1}&client_secret={2}", IncludeGrantType ? "grant_type=client_credentials&" : string.Empty,
-                                clientId, clientSecret);
+                                Uri.EscapeDataString(clientId), Uri.EscapeDataString(clientSecret));
 
             if (!string.IsNullOrEmpty(resource))
             {
@@ -133,10 +133,10 @@ namespace Garletor.Web.Delivery.OAuthClient
             // "grant_type=refresh_token&refresh_token=abc". The client id and resource are
             // appended only when they are non-empty.
             string parameters = string.Format("{0}refresh_token={1}", IncludeGrantType ? "grant_type=refresh_token&" : string.Empty,
-                                refreshToken);
+                                Uri.EscapeDataString(refreshToken));
             if (!string.IsNullOrEmpty(clientId))
             {
-                parameters += "&client_id=" + clientId;
+                parameters += "&client_id=" + Uri.EscapeDataString(clientId);
             }
 
             if (!string.IsNullOrEmpty(resource))
@@ -162,10 +162,10 @@ namespace Garletor.Web.Delivery.OAuthClient
             }
 
             string parameters = string.Format("{0}refresh_token={1}", IncludeGrantType ? "grant_type=refresh_token&" : string.Empty,
-                                refreshToken);
+                                Uri.EscapeDataString(refreshToken));
             if (!string.IsNullOrEmpty(clientId))
             {
-                parameters += "&client_id=" + clientId;
+                parameters += "&client_id=" + Uri.EscapeDataString(clientId);
             }
             if (!string.IsNullOrEmpty(resource))
             {

@@ -97,7 +97,7 @@ namespace StubServices
             return true;
         }
 
-        // Form values arrive as sent (not URL-encoded by the client); a value that was encoded is accepted too.
+        // Form values are read undecoded; a value matches as sent or once URL-decoded.
         private static bool Same(string sent, string expected) =>
             sent != null && (sent == expected || StubRequest.UrlDecode(sent) == expected);
 
