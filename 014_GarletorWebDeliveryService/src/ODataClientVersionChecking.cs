@@ -47,9 +47,11 @@ namespace Garletor.Web.Delivery.Service
                             }
                         };
                 }
-                var res = HttpUtils.CreateRequest(HttpUtils.CreateUri(serviceUri, UriKind.Absolute), authHeader, null).GetResponse();
-                var responseCisVersion = res.Headers[CIS_VERSION_HEADER];
-                res.Close();
+                string responseCisVersion;
+                using (var res = HttpUtils.CreateRequest(HttpUtils.CreateUri(serviceUri, UriKind.Absolute), authHeader, null).GetResponse())
+                {
+                    responseCisVersion = res.Headers[CIS_VERSION_HEADER];
+                }
 
                 if (responseCisVersion != null)
                     Version.TryParse(responseCisVersion, out _cisVersion);
