@@ -262,8 +262,8 @@ namespace Garletor.Web.Delivery.Service
                     var uri = new Uri(string.Format("{0}{1}", BaseUri(_service), action));
                     var result = _service.Execute(uri, HttpMethod.Post.ToString(), action.OperationParameters);
 
-                    // Only status 200 counts as success; 204 or any other status returns false.
-                    return result.StatusCode == 200;
+                    // Status 200 or 204 counts as success; any other status returns false.
+                    return result.StatusCode == 200 || result.StatusCode == 204;
                 }
                 catch (Exception ex)
                 {
