@@ -54,13 +54,14 @@ namespace Garletor.Web.Delivery.Service
                         return _nullCache;
                     }
                     // While a preview session is available caching is bypassed and any existing
-                    // cache is disposed. _cache is not cleared, so once preview ends the same
-                    // disposed instance is returned again.
+                    // cache is disposed. _cache is cleared, so once preview ends a new instance
+                    // is created.
                     if (Utils.IsPreviewSessionAvailable)
                     {
                         if (_cache != null)
                         {
                             _cache.Dispose();
+                            _cache = null;
                         }
                         return _nullCache;
                     }
