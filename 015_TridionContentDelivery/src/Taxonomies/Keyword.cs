@@ -64,9 +64,8 @@ namespace Tridion.ContentDelivery.Taxonomies
 
         public Keyword ParentKeyword
         {
-            // Always returns a new wrapper, even when there is no parent, so a wrapper around null
-            // can come back. Reading its properties then throws.
-            get { return new Keyword(Wrapped.ParentKeyword); }
+            // Returns a new wrapper on each read, or null when there is no parent.
+            get { return Wrapped.ParentKeyword == null ? null : new Keyword(Wrapped.ParentKeyword); }
             // A null value throws NullReferenceException, because value.Wrapped is read.
             set { Wrapped.ParentKeyword = value.Wrapped; }
         }
