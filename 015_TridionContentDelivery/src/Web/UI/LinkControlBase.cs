@@ -19,6 +19,14 @@ namespace Tridion.ContentDelivery.Web.UI
         public bool TextOnFail { get; set; }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="LinkControlBase"/> class.
+        /// </summary>
+        protected LinkControlBase()
+        {
+            this.TextOnFail = true;
+        }
+
+        /// <summary>
         /// Gets or sets the HTML attributes to give any link generated.
         /// This could include attributes such as <c>target</c> or <c>alt</c>.
         /// </summary>
