@@ -45,6 +45,15 @@ namespace Tridion.ContentDelivery.Web.UI
         [Category("Appearance"), Bindable(true), DefaultValue("tcm:0-0-0")]
         public string TemplateUri { get; set; }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ComponentLink"/> class with the declared defaults.
+        /// </summary>
+        public ComponentLink()
+        {
+            this.AddAnchor = true;
+            this.PageUri = "tcm:0-0-0";
+            this.TemplateUri = "tcm:0-0-0";
+        }
 
 
         /// <summary>
