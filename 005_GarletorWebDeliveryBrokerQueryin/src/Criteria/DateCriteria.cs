@@ -30,12 +30,14 @@ namespace Garletor.Web.Delivery.Broker.Querying.Criteria
         {
             try
             {
-                // Any parse failure is swallowed, so a bad string silently becomes
-                // DateTime.MinValue.
+                // A null or empty string leaves DateTime.MinValue; any other parse failure
+                // reaches the caller.
                 ConvertedDate = TimeUtils.ParseDate(stringDate, dateFormat);
             }
             catch
             {
+                if (!string.IsNullOrEmpty(stringDate))
+                    throw;
             }
         }
 
@@ -59,11 +61,14 @@ namespace Garletor.Web.Delivery.Broker.Querying.Criteria
                 try
                 {
                     // This runs only if the primary format failed. If this second attempt fails
-                    // too, ConvertedDate stays DateTime.MinValue.
+                    // too, a null or empty string leaves DateTime.MinValue and any other reaches
+                    // the caller.
                     ConvertedDate = TimeUtils.ParseDate(stringDate, BACKWARDS_COMPATIBLE_DATE_FORMAT);
                 }
                 catch
                 {
+                    if (!string.IsNullOrEmpty(stringDate))
+                        throw;
                 }
             }
         }
