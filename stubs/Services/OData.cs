@@ -179,7 +179,7 @@ namespace StubServices
 
         internal static bool Truthy(JToken t) => t != null && t.Type == JTokenType.Boolean && (bool)t;
 
-        /// <summary>Applies the request's $filter, $orderby, $skip, $top (negative values ignored) and $expand to the entities.
+        /// <summary>Applies the request's $filter, $orderby, $skip, $top (a negative one is a bad request) and $expand to the entities.
         /// expand(item, navigationName) returns the navigation value (object, array or null); wrapCollections makes v2 {"results":[…]}.</summary>
         public static List<JObject> ApplyQuery(IEnumerable<JObject> items, StubRequest request,
             Func<JObject, string, JToken> expand = null, bool wrapCollections = false)
@@ -187,8 +187,8 @@ namespace StubServices
             IEnumerable<JObject> result = items;
             if (request.Query.TryGetValue("$filter", out var filter)) result = result.Where(ParseFilter(filter));
             if (request.Query.TryGetValue("$orderby", out var orderby)) result = OrderBy(result, orderby);
-            if (request.Query.TryGetValue("$skip", out var skip) && int.TryParse(skip, out var s) && s > 0) result = result.Skip(s);
-            if (request.Query.TryGetValue("$top", out var top) && int.TryParse(top, out var t) && t >= 0) result = result.Take(t);
+            if (request.Query.TryGetValue("$skip", out var skip)) result = result.Skip(Paging("$skip", skip));
+            if (request.Query.TryGetValue("$top", out var top)) result = result.Take(Paging("$top", top));
             var list = result.ToList();
             if (expand != null && request.Query.TryGetValue("$expand", out var expandOption))
             {
@@ -196,6 +196,9 @@ namespace StubServices
             }
             return list;
         }
+
+        private static int Paging(string option, string value) =>
+            int.TryParse(value, out var n) && n >= 0 ? n : throw new FormatException(option + " must be a non-negative integer, not '" + value + "'.");
 
         /// <summary>Answers a v2 entity set: the items whose properties equal the segment's key parameters, with the request's
         /// query applied (collections wrapped); the collection when the segment has no parentheses, else the first item or 404.</summary>
