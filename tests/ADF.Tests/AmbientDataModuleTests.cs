@@ -79,10 +79,11 @@ public class AmbientDataModuleTests
         var browser = new Browser();
         browser.Session["user"] = "bob";
         browser.Cookies["flavour"] = "mint";
-        var visit = browser.Request("/products/index.aspx?q=a", form: "f=1&__VIEWSTATE=zz", setup: w => w.Headers["X-Test"] = "1");
+        // A bare value without a name, in the query and in the form, is no parameter.
+        var visit = browser.Request("/products/index.aspx?q=a&bare", form: "f=1&__VIEWSTATE=zz&lone", setup: w => { w.Headers["X-Test"] = "1"; w.Secure = true; });
 
         Assert.Equal("/products/index.aspx", visit.Claim(WebClaims.REQUEST_URI, true));
-        Assert.Equal("http://localhost/products/index.aspx", visit.Claim(WebClaims.REQUEST_FULL_URL, true));
+        Assert.Equal("https://localhost/products/index.aspx", visit.Claim(WebClaims.REQUEST_FULL_URL, true));
         Assert.Equal(new[] { "1" }, ((Dictionary<string, string[]>)visit.Claim(WebClaims.REQUEST_HEADERS, true))["x-test"]);
         Assert.Equal("mint", ((Dictionary<string, string>)visit.Claim(WebClaims.REQUEST_COOKIES, true))["flavour"]);
         var parameters = (Dictionary<string, string[]>)visit.Claim(WebClaims.REQUEST_PARAMETERS, true);
@@ -92,6 +93,7 @@ public class AmbientDataModuleTests
         var serverVariables = (Dictionary<string, string>)visit.Claim(WebClaims.SERVER_VARIABLES, true);
         Assert.Equal("POST", serverVariables["REQUEST_METHOD"]);
         Assert.Equal("127.0.0.1", serverVariables["REMOTE_ADDR"]);
+        Assert.Equal("true", serverVariables["SECURE"]);
         // The session is there from PreRequestHandlerExecute on.
         Assert.Null(visit.Claim(WebClaims.SESSION_ATTRIBUTES, true));
         Assert.Equal("bob", At(visit.Claim(WebClaims.SESSION_ATTRIBUTES), "user"));
@@ -114,6 +116,17 @@ public class AmbientDataModuleTests
         });
         Assert.NotNull(before);
         Assert.Same(before, after);
+    }
+
+    [Fact]
+    public void AnImmutableClaimKeepsItsFirstValue()
+    {
+        var store = new Garletor.Web.Delivery.ADF.ClaimStore.ClaimStore();
+        var claim = new Uri("test:claim:once");
+        store.SetImmutableClaims(new HashSet<Uri> { claim });
+        store.Put(claim, "first");
+        store.Put(claim, "second");
+        Assert.Equal("first", store.Get(claim));
     }
 
     [Fact]

@@ -21,6 +21,7 @@ namespace AspNetTesting
         public MemoryStream Sent { get; } = new MemoryStream();
         public List<KeyValuePair<string, string>> SentHeaders { get; } = new List<KeyValuePair<string, string>>();
         public int SentStatus { get; private set; }
+        public bool Secure { get; set; }
 
         public TestWorkerRequest(string pathAndQuery, string verb = "GET", string body = null)
         {
@@ -47,13 +48,14 @@ namespace AspNetTesting
         public override string GetRemoteAddress() => "127.0.0.1";
         public override int GetRemotePort() => 50000;
         public override string GetLocalAddress() => "127.0.0.1";
-        public override int GetLocalPort() => 80;
+        public override int GetLocalPort() => Secure ? 443 : 80;
         public override string GetServerName() => "localhost";
         public override string GetAppPath() => "/";
         public override string GetAppPathTranslated() => AspNetTestHost.AppPath;
         public override string GetFilePathTranslated() => MapPath(_path);
         public override string MapPath(string virtualPath) => Path.Combine(AspNetTestHost.AppPath, virtualPath.TrimStart('/'));
-        public override string GetServerVariable(string name) => name == "SERVER_PROTOCOL" ? "HTTP/1.1" : null;
+        public override bool IsSecure() => Secure;
+        public override string GetServerVariable(string name) => name == "SERVER_PROTOCOL" ? "HTTP/1.1" : name == "HTTPS" && Secure ? "on" : null;
         public override string GetKnownRequestHeader(int index) => Headers.TryGetValue(GetKnownRequestHeaderName(index), out var v) ? v : null;
         public override string[][] GetUnknownRequestHeaders() =>
             Headers.Where(h => GetKnownRequestHeaderIndex(h.Key) < 0).Select(h => new[] { h.Key, h.Value }).ToArray();

@@ -72,6 +72,13 @@ public class BrokerQueryTests
     }
 
     [Fact]
+    public void AMalformedDateBoundIsRefused()
+    {
+        Assert.Throws<FormatException>(() => new CustomMetaDateRangeCriteria("since", "not a date", null, true));
+        Assert.Throws<FormatException>(() => new ItemCreationDateCriteria("not a date", FieldOperator.GREATER_THAN));
+    }
+
+    [Fact]
     public void RejectedQueriesGiveEmptyResults()
     {
         var query = Query(new UnknownCriteria());

@@ -8,7 +8,6 @@ using Garletor.Web.Delivery.Model.Meta;
 using Xunit;
 
 // Needs stubs/Services on 127.0.0.1:8085 (App.config: discovery-service-uri, oauth-enabled, site-client/site-secret).
-// One class: the component-presentation assembler is a shared instance.
 public class DynamicContentTests
 {
     [Theory]
@@ -104,6 +103,10 @@ public class DynamicContentTests
             DynamicContentFactory.ComponentPresentationAssembler(6, 201).GetContent("tcm:6-101", "tcm:6-51-32", new Dictionary<string, string> { ["visitor"] = "Anna" }));
         Assert.Contains("\"currency\":\"\"", DynamicContentFactory.ComponentPresentationAssembler("tcm:5-203-64").GetContent(104, 52));
         Assert.Null(DynamicContentFactory.ComponentPresentationAssembler("tcm:5-203-64").GetContent(109, 51));
+        // An assembler keeps its publication when another caller asks for one of its own.
+        var english = DynamicContentFactory.ComponentPresentationAssembler(5);
+        DynamicContentFactory.ComponentPresentationAssembler(6, 201);
+        Assert.Contains("<h2>Spring News</h2>", english.GetContent(102, 51, parameters));
     }
 
     private static byte[] DataFile(string name) => File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,

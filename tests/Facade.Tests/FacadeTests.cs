@@ -13,7 +13,7 @@ using Xunit;
 using UI = Tridion.ContentDelivery.Web.UI;
 
 // Needs stubs/Services on 127.0.0.1:8085 (App.config: discovery-service-uri, oauth-enabled, site-client/site-secret).
-// One class: the component-presentation assembler is a shared instance and the control tests set HttpContext.Current.
+// One class: the control tests set HttpContext.Current.
 public class FacadeTests
 {
     private static string Tree(Keyword k) => k == null ? "" :
@@ -100,6 +100,7 @@ public class FacadeTests
         var widgets = factory.GetTaxonomyKeyword("tcm:5-1006-1024");
         Assert.Equal(new object[] { "Widgets", "tcm:5-1005-1024", "blue", 3 }, new object[] { widgets.KeywordName, widgets.ParentKeyword.KeywordUri, widgets.KeywordMeta.GetFirstValue("color"), widgets.ReferencedContentCount });
         Assert.Equal(new[] { "tcm:5-1004-1024" }, widgets.GetRelatedKeywordUris());
+        Assert.Null(factory.GetTaxonomyKeywords("tcm:5-20-512").ParentKeyword);
 
         var relations = new TaxonomyRelationManager();
         var productNews = new Keyword("tcm:5-20-512", "tcm:5-1003-1024");
@@ -168,8 +169,10 @@ public class FacadeTests
         {
             case "PageLink": return new UI.PageLink { PageUri = "tcm:5-202-64", LinkText = "News", Anchor = "top", Parameters = "a=1", LinkAttributes = "class=\"nav\"" };
             case "unresolved PageLink": return new UI.PageLink { PageUri = "tcm:5-299-64", LinkText = "Gone", TextOnFail = true };
+            case "unresolved PageLink, text by default": return new UI.PageLink { PageUri = "tcm:5-299-64", LinkText = "Gone" };
             case "malformed PageLink": return new UI.PageLink { PageUri = "tcm:5-bad", LinkText = "News", TextOnFail = true };
             case "ComponentLink": return new UI.ComponentLink { PageUri = "tcm:5-201-64", ComponentUri = "tcm:5-102", TemplateUri = "tcm:0-0-0", LinkText = "Spring", AddAnchor = true };
+            case "ComponentLink with its defaults": return new UI.ComponentLink { PageUri = "tcm:5-201-64", ComponentUri = "tcm:5-102", LinkText = "Spring" };
             case "DynamicComponentLink": return new UI.DynamicComponentLink { PageUri = "tcm:5-201-64", ComponentUri = "tcm:5-106", TemplateUri = "tcm:5-52-32", LinkText = "Contact" };
             case "BinaryLink": return new UI.BinaryLink { BinaryUri = "tcm:5-105", VariantId = "thumbnail", LinkText = "Logo", LinkAttributes = "class=\"img\"" };
             case "ComponentPresentation": return new UI.ComponentPresentation { ComponentUri = "tcm:5-101", TemplateUri = "tcm:5-51-32" };
@@ -186,8 +189,10 @@ public class FacadeTests
     [Theory]
     [InlineData("PageLink", "<a href=\"/news/index.html?a=1#top\" class=\"nav\">News</a>")]
     [InlineData("unresolved PageLink", "Gone")]
+    [InlineData("unresolved PageLink, text by default", "Gone")]
     [InlineData("malformed PageLink", null)]
     [InlineData("ComponentLink", "<a href=\"/news/index.html#102_51\">Spring</a>")]
+    [InlineData("ComponentLink with its defaults", "<a href=\"/news/index.html#102_51\">Spring</a>")]
     [InlineData("DynamicComponentLink", "<a href=\"/index.html\">Contact</a>")]
     [InlineData("BinaryLink", "<a href=\"/media/logo_tcm5-105_thumbnail.png\" class=\"img\">Logo</a>")]
     [InlineData("ComponentPresentation", "<article class=\"full\"><h2>Welcome</h2><p>Hello , welcome to the example site.</p></article>")]

@@ -59,6 +59,9 @@ namespace Platform.Tests
                 Assert.Equal(compressed.Value, flags.HasFlag(CacheSerializerFlags.COMPRESSED));
                 Assert.True(flags.HasFlag(CacheSerializerFlags.NATIVE));
             }
+            var changed = new List<string> { "changed" };
+            Provider.Set(key, changed, region);
+            Assert.Equal(changed, (List<string>)Provider.Get(key, region));
         }
 
         [Fact]

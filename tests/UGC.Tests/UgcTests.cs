@@ -57,6 +57,9 @@ public class UgcTests : IDisposable
 
         WebServiceHelper.RemoveComment(id);
         Assert.Empty(All(item));
+        // A post or edit that fails reaches the caller.
+        Assert.ThrowsAny<Exception>(() => WebServiceHelper.EditComment(item, id, "gone"));
+        Assert.ThrowsAny<Exception>(() => WebServiceHelper.PostComment("tcm:5-x", "Dave", null, "lost"));
     }
 
     [Fact]
@@ -99,6 +102,9 @@ public class UgcTests : IDisposable
                 new LiteralControl("/"), new ContextVariable { Var = "ugcItemStats.averageRating" }));
 
         Assert.Equal("mine(own)yours(other)2/3", Render(new HttpContext(new HttpRequest("", "http://localhost/page.aspx", ""), new HttpResponse(new StringWriter())), page));
+        // A loop with its own variable name reads the default list when no list key is given.
+        var named = Tree(new Comments { ItemURI = item }, Tree(new ForEachComment { Var = "c" }, new ContextVariable { Var = "c.content" }));
+        Assert.Equal("mineyours", Render(new HttpContext(new HttpRequest("", "http://localhost/page.aspx", ""), new HttpResponse(new StringWriter())), named));
     }
 
     [Fact]
