@@ -14,7 +14,7 @@ namespace Garletor.Web.Delivery.Model.Impl
         public TemplateItemMetaImpl() 
         {
             ItemSelector = "template";
-            ItemType = 32;
+            ItemType = ItemTypes.COMPONENT_TEMPLATE;
             Title = "template";
             Trustee = "unknown";
             ComponentPresentationMeta = new List<IComponentPresentationMeta>();
