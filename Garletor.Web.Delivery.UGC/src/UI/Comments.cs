@@ -21,8 +21,7 @@ namespace Garletor.Web.Delivery.UGC.UI
 
 		public Comments()
 		{
-			// -1 is the "not set" default; it is passed unchanged to Skip and Take in the service
-			// client.
+			// -1 is the "not set" default; the service client then applies no Skip or Take.
 			Top = -1;
 			Skip = -1;
 			Submitted = true;
