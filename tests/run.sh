@@ -14,11 +14,12 @@ for i in $(seq 1 50); do
   curl -s -o /dev/null http://127.0.0.1:8085/ && redis-cli -p 6379 ping >/dev/null 2>&1 && break
   sleep 0.2
 done
-# Each test project runs on its own; a project whose Mono test host crashed (not a failed test) runs once more.
+# Each test project runs on its own; a project whose Mono test host crashed or loaded an assembly without code
+# ("Method has zero rva", not a failed test) runs once more.
 status=0; passed=0; failed=0
 for proj in $(dotnet sln Garletor.sln list | grep '^tests/'); do
   out=$(dotnet test "$proj" --no-build -nologo 2>&1) || {
-    if grep -q 'Test host process crashed' <<<"$out"; then out=$(dotnet test "$proj" --no-build -nologo 2>&1) || status=1; else status=1; fi
+    if grep -qE 'Test host process crashed|Method has zero rva' <<<"$out"; then out=$(dotnet test "$proj" --no-build -nologo 2>&1) || status=1; else status=1; fi
   }
   echo "$out" | grep -vE '^\s*$'
   passed=$((passed + $(grep -oE 'Passed: +[0-9]+' <<<"$out" | grep -oE '[0-9]+' | tail -1 || echo 0)))
