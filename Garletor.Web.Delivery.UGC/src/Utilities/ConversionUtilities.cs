@@ -47,7 +47,7 @@ namespace Garletor.Web.Delivery.UGC.Utilities
 					{
 						sb.Append('-');
 					}
-					sb.Append((Math.Abs(utcOffsetMinutes) / 60 * 100 + Math.Abs(utcOffsetMinutes) % 60).ToString("0000"));
+					sb.Append(currentOffset.ToString("hhmm"));
 				}
 				sb.Append(")\\/\"");
 			}
