@@ -140,16 +140,13 @@ namespace Garletor.Web.Context.Image.Proxy
                     if (webRequest.Method.ToUpper() == "POST") // Copy content if POST method.
                     {
                         Logger.Debug("POST Method detected: Writing input stream.", null);
-                        // The body is read whole into memory, decoded as UTF-8, and written
-                        // through a StreamWriter. The bytes sent therefore match the input only
-                        // when the input is valid UTF-8.
+                        // The body is read whole into memory and written unchanged, so the bytes
+                        // sent match the copied Content-Length.
                         byte[] bPost = ctx.Request.BinaryRead(ctx.Request.TotalBytes);
-                        char[] bPostChars = Encoding.UTF8.GetChars(bPost, 0, bPost.Length);
 
-                        using (var swPost = new StreamWriter(webRequest.GetRequestStream())) 
+                        using (var swPost = webRequest.GetRequestStream()) 
                         {
-                            swPost.Write(bPostChars);
-                            swPost.Flush();
+                            swPost.Write(bPost, 0, bPost.Length);
                         }
                     }
                     
@@ -196,8 +193,9 @@ namespace Garletor.Web.Context.Image.Proxy
                         byte[] bytes = IOUtils.ConvertStreamToByteArray(webResponse.GetResponseStream());
                         // The body is written before the content type, status and headers are set.
                         // This works only while the response is still buffered and its headers
-                        // have not been flushed.
-                        IOUtils.WriteData(ctx.Response.OutputStream, bytes);
+                        // have not been flushed. An empty body, as a redirect has, is not written:
+                        // Mono's response stream refuses a zero-length write.
+                        if (bytes.Length > 0) IOUtils.WriteData(ctx.Response.OutputStream, bytes);
 
                         // Copy content type for response
                         ctx.Response.ContentType = webResponse.ContentType;
@@ -205,6 +203,11 @@ namespace Garletor.Web.Context.Image.Proxy
                         // Copy back status
                         ctx.Response.StatusCode = (int)webResponse.StatusCode;
                         ctx.Response.StatusDescription = webResponse.StatusDescription;
+                        if (!String.IsNullOrEmpty(webResponse.Headers["Location"]))
+                        {
+                            // A 3xx names its target here; the browser needs it to follow.
+                            ctx.Response.AppendHeader("Location", webResponse.Headers["Location"]);
+                        }
 
                         if (!String.IsNullOrEmpty(webResponse.ContentEncoding))
                         {
