@@ -33,7 +33,8 @@ namespace Garletor.Web.Delivery.Linking
         /// <returns></returns>
         public static ComponentLinkRequest Create
         {
-            // Each read returns a new request with ShowAnchorParam already set to true.
+            // Each read returns a new request with ShowAnchorParam already set to true and no
+            // template excluded.
             get
             {
                 return new ComponentLinkRequest();
@@ -46,8 +47,9 @@ namespace Garletor.Web.Delivery.Linking
         public ComponentLinkRequest()
         {
             // By default the anchor is shown. Callers must set it to false explicitly to leave it
-            // out.
+            // out. -1 excludes no template, as the single component link sends it.
             ShowAnchorParam = true;
+            ExcludeTemplateId = -1;
         }
 
         /// <summary>
@@ -67,8 +69,8 @@ namespace Garletor.Web.Delivery.Linking
         /// </summary>
         protected override void ValidateParams()
         {
-            // All three ids are required, and 0 counts as missing. The exclude template id must
-            // therefore also be non-zero.
+            // All three ids are required, and 0 counts as missing. The exclude template id is -1
+            // unless the caller sets it.
             if (SourcePageId == 0)
             {
                 throw new ArgumentException("SourcePageId is not specified.");

@@ -85,7 +85,7 @@ public class LinkingTests
         var batch = LinkFactory.BatchLink;
         batch.ClearRequestData();
         string page = batch.AddLinkRequest(new PageLinkRequest { PublicationId = 5, TargetPageId = 203, Anchor = "specs", LinkText = "Widget's page" });
-        string component = batch.AddLinkRequest(new ComponentLinkRequest { PublicationId = 5, SourcePageId = 201, TargetComponentId = 104, ExcludeTemplateId = -1, LinkText = "Widget" });
+        string component = batch.AddLinkRequest(new ComponentLinkRequest { PublicationId = 5, SourcePageId = 201, TargetComponentId = 104, LinkText = "Widget" });
         string dynamic = batch.AddLinkRequest(new DynamicComponentLinkRequest { PublicationId = 5, TargetPageId = 201, TargetComponentId = 106, TargetTemplateId = 50, LinkText = "Contact" });
         string binary = batch.AddLinkRequest(new BinaryLinkRequest { PublicationId = 5, BinaryComponentId = 105, VariantId = "thumbnail", LinkText = "Logo", TagAttributes = "alt=\"a b\"" });
         Assert.Throws<ExecuteRequestException>(() => batch.GetLink(page));
@@ -106,7 +106,7 @@ public class LinkingTests
     public void BatchRequestWithoutItsTargetIsRejected(string kind)
     {
         IBatchLinkRequest request = kind == "page" ? new PageLinkRequest()
-            : kind == "component" ? new ComponentLinkRequest { SourcePageId = 201, TargetComponentId = 104 }
+            : kind == "component" ? new ComponentLinkRequest { SourcePageId = 201 }
             : kind == "dynamic" ? new DynamicComponentLinkRequest { TargetPageId = 201, TargetComponentId = 106 }
             : (IBatchLinkRequest)new BinaryLinkRequest { BinaryComponentId = 105 };
         Assert.Throws<ArgumentException>(() => request.LinkRequestParameters);
