@@ -113,6 +113,7 @@ public class FacadeTests
 
     [Theory]
     [InlineData("components by title descending, paged", "tcm:5-101 tcm:5-102 tcm:5-106")]
+    [InlineData("sorting read back from its list", "tcm:5-101 tcm:5-102 tcm:5-106")]
     [InlineData("pages by title, limited", "tcm:5-201-64 tcm:6-202-64")]
     [InlineData("components by schema descending", "tcm:5-104 tcm:5-105 tcm:5-101 tcm:5-102 tcm:5-103 tcm:5-106 tcm:6-101 tcm:6-102")]
     [InlineData("title like", "tcm:5-102 tcm:5-103 tcm:5-202-64")]
@@ -129,6 +130,14 @@ public class FacadeTests
             case "components by title descending, paged":
                 query.Criteria = CriteriaFactory.And(new PublicationCriteria(5), new ItemTypeCriteria(16));
                 query.AddSorting(new SortParameter(new ItemTitleColumn(), SortParameter.Descending));
+                query.SetResultFilter(new PagingFilter(1, 3));
+                break;
+            case "sorting read back from its list":
+                var sorting = new Sorting();
+                sorting.AddParameter(new SortParameter(SortParameter.ItemTitle, SortParameter.Descending));
+                var added = (SortParameter)sorting.GetSortingParameters()[0];
+                query.Criteria = CriteriaFactory.And(new PublicationCriteria(5), new ItemTypeCriteria(16));
+                query.AddSorting(new SortParameter(added.SortingColumn, added.SortingDirection));
                 query.SetResultFilter(new PagingFilter(1, 3));
                 break;
             case "pages by title, limited":

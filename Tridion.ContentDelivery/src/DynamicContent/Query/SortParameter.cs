@@ -99,12 +99,14 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
         }
 
         /// <summary>
-        /// Wraps an existing broker parameter, as used by Sorting.GetSortingParameters. Only the
-        /// broker object is set here.
+        /// Wraps an existing broker parameter, as used by Sorting.GetSortingParameters. The getters
+        /// return the column and direction the broker object holds.
         /// </summary>
         internal SortParameter(Garletor.Web.Delivery.Broker.Querying.Sorting.SortParameter sortParameter)
         {
             _sortParamater = sortParameter;
+            sortColumn = new SortColumn(sortParameter.SortColumn);
+            sortDirection = new SortDirection(sortParameter.SortingDirection);
         }
 
         public SortColumn SortingColumn

@@ -40,8 +40,7 @@ namespace Tridion.ContentDelivery.DynamicContent.Query
             var result = new ArrayList();
             foreach (Garletor.Web.Delivery.Broker.Querying.Sorting.IBrokerSortParameter sortParameter in sortParameters)
             {
-                // A parameter that is not the concrete broker SortParameter type becomes a wrapper
-                // around null.
+                // AddParameter adds only the concrete broker SortParameter type, so the cast holds.
                 result.Add(new SortParameter(sortParameter as Garletor.Web.Delivery.Broker.Querying.Sorting.SortParameter));
             }
             return result;
