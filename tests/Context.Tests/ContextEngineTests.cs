@@ -29,6 +29,14 @@ public class ContextEngineTests
         Assert.Equal(new[] { "device.mobile", "device.tablet" }, smartphone.Requires);
     }
 
+    [Fact]
+    public void AVersionValueConvertsToTheRemoteForm()
+    {
+        var version = Caller.GetVocabulary().PropertyDefinitions.First(d => d.PropertyName == "version").DefaultValue.VersionValue;
+        var remote = ODataContextPropertyValueAdapter.ValueOf(version, ContextPropertyType.VERSION);
+        Assert.Equal("0.0", ((IVersion)new ODataContextPropertyValueAdapter(remote).GetValue()).Name);
+    }
+
     [Theory]
     [InlineData("Mozilla/5.0 (Windows NT 10.0; Win64; x64; rv:121.0) Gecko/20100101 Firefox/121.0", "Firefox", 121, "Windows", false, false)]
     [InlineData("Mozilla/5.0 (iPhone; CPU iPhone OS 17_1_2 like Mac OS X) AppleWebKit/605.1.15 (KHTML, like Gecko) Version/17.1 Mobile/15E148 Safari/604.1",

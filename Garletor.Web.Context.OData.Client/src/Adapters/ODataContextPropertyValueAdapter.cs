@@ -96,9 +96,9 @@ namespace Garletor.Web.Context.OData.Client.Adapters
                     oDataContextPropertyValue.FloatValue = ((float)objectValue);
                     oDataContextPropertyValue.Type = ODataContextPropertyType.FLOAT;
                     break;
-                // SET and PATH require the remote collection and path types here, not the ISet and
-                // GenericContextSegmentPath that GetValue produces, so a value read by GetValue
-                // does not convert back through this method.
+                // SET, PATH and VERSION require the remote collection, path and version types here,
+                // not the ISet, GenericContextSegmentPath and GenericVersion that GetValue produces,
+                // so a value read by GetValue does not convert back through this method.
                 case ContextPropertyType.SET:
                     oDataContextPropertyValue.SetValue = ((ObservableCollection<string>)objectValue);
                     oDataContextPropertyValue.Type = ODataContextPropertyType.SET;
@@ -107,7 +107,10 @@ namespace Garletor.Web.Context.OData.Client.Adapters
                     oDataContextPropertyValue.PathValue = ((ODataContextSegmentPath)objectValue);
                     oDataContextPropertyValue.Type = ODataContextPropertyType.PATH;
                     break;
-                // VERSION has no case, so it reaches this default and is cast to string.
+                case ContextPropertyType.VERSION:
+                    oDataContextPropertyValue.VersionValue = ((ODataVersion)objectValue);
+                    oDataContextPropertyValue.Type = ODataContextPropertyType.VERSION;
+                    break;
                 default:
                     oDataContextPropertyValue.StringValue = (string)objectValue;
                     oDataContextPropertyValue.Type = ODataContextPropertyType.STRING;
