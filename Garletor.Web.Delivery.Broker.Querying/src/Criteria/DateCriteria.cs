@@ -4,8 +4,8 @@ using Garletor.Web.Delivery.Core;
 namespace Garletor.Web.Delivery.Broker.Querying.Criteria
 {
     /// <summary>
-    /// Base for date comparisons. When parsing a string date fails, ConvertedDate keeps
-    /// DateTime.MinValue instead of throwing.
+    /// Base for date comparisons. A null or empty string date leaves ConvertedDate at
+    /// DateTime.MinValue; any other string that fails to parse throws.
     /// </summary>
     public abstract class DateCriteria : Criteria
     {
